@@ -1,0 +1,13 @@
+/// <summary>
+/// Highscore table initialisation has no extra setup.
+/// </summary>
+public class HighscoreTableController : HighscoreTableControllerBase
+{
+	public HighscoreTableController() : base()
+	{
+	}
+
+	public override void InitializeHighscoreTable(HighscoreTableViewModel highscoreTable) {
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using NetworkApi.DataObjects;
+
+/// <summary>
+/// Empty view model with no members.
+/// </summary>
+public class LevelInfoViewModel {
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using NetworkApi.DataObjects;
+using Ngraph.LDataHolder.JsonUtils;
+using GameModels.Game;
+
+/// <summary>
+/// Empty view model with no members.
+/// </summary>
+public class MentorMissionDataViewModel {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete player view with only the base behaviour.
+/// </summary>
+public class PlayerView : PlayerViewBase {}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state and does nothing in Start or Update.
+/// </summary>
+public class RestartMissionWindow : MonoBehaviour {
+    void Start() {
+    }
+
+    void Update() {
+    }
+}

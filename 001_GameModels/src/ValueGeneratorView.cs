@@ -1,0 +1,9 @@
+using UnityEngine;
+using avmView.value_generator;
+
+/// <summary>
+/// Adds nothing to ValueGenerator; it gives the generator a separate component type to attach.
+/// </summary>
+public class ValueGeneratorView : ValueGenerator
+{
+}
