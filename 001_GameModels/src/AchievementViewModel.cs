@@ -17,4 +17,10 @@ public class AchievementViewModel : ViewModel
 	public virtual string AssetType { get { return _AssetTypeProperty.Value; } set { _AssetTypeProperty.Value = value; } }
 	public virtual int WinCount { get { return _WinCountProperty.Value; } set { _WinCountProperty.Value = value; } }
 	public virtual string AchievementLevelKey { get { return _AchievementLevelKeyProperty.Value; } set { _AchievementLevelKeyProperty.Value = value; } }
+
+	public AchievementTypeENUM AchievementType { get; set; }
+	public bool IsActive { get; set; }
+	public bool IsCompleted { get; set; }
+	public int Value { get; set; }
+	public int GoalValue { get; set; }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GameModels.Game;
 using Assets.MarketMadnessGame._Scripts;
 using System.Linq;
-using NetworkApi.DataObjects;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Reactor.ViewModel;
 
 /// <summary>
 /// Display text for a mission challenge; capital, time and commission are strings, separate from

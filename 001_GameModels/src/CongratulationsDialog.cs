@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using P31;
 using GameModels;
-using GameModels.Services;
 
 /// <summary>
 /// Shows money won and runs a callback after hiding.

@@ -35,7 +35,8 @@ public class GameDataSync : ViewComponent  {
 	/// <summary>
 	/// Each pass pulls the whole profile and rebuilds player fields, settings, achievements and
 	/// power-ups. It then merges trading locations, missions and trades, and waits 900 seconds
-	/// before the next pass.
+	/// before the next pass. A pass that gets no status, a status other than OK, no profile or no
+	/// trade centers ends the coroutine there.
 	/// </summary>
 	public IEnumerator BackEndSyncCR()
 	{
@@ -57,7 +58,7 @@ public class GameDataSync : ViewComponent  {
 
 			if (status == null)
 			{
-				yield return null;
+				yield break;
 			}
 
 			if (status.Code != ServiceStatusViewModel.OK || pdata.Response == null)
@@ -65,7 +66,7 @@ public class GameDataSync : ViewComponent  {
 				//If we are here it's because we can't get the data that the server is giving us.
 				//This may happen if there is an issue with the service and we need to update our client to adjust to it.
 				Console.WriteLine("@@@@@ - GET all user data fail ");
-				yield return null;
+				yield break;
 			}
 
 			PlayerData data = pdata.Response;
@@ -111,7 +112,7 @@ public class GameDataSync : ViewComponent  {
 			{
 				foreach(Achievement achievement in data.Achievements)
 				{
-					AchievementViewModel achievementVM=Player.Controller.CreateAchievement();
+					AchievementViewModel achievementVM=LocationController.PlayerController.AchievementController.CreateAchievement();
 					achievementVM.AssetType=achievement.AssetType.Trim();
 					achievementVM.AchievementType=(AchievementTypeENUM)achievement.AchievementType;
 					  
@@ -173,7 +174,7 @@ public class GameDataSync : ViewComponent  {
 									if(powUpID==pow.PowerUpBaseId && powUpLabel.Length>0)
 									{
 										found=true;
-										powUp=Player.Controller.CreatePowerUp();
+										powUp=LocationController.PlayerController.PowerUpController.CreatePowerUp();
 										powUp.PowerUpBaseId=pow.PowerUpBaseId;
 										powUp.IsReal=pow.IsReal;
 										powUp.AssetType=pow.AssetType;
@@ -195,7 +196,7 @@ public class GameDataSync : ViewComponent  {
 								}
 								if(!found)
 								{
-									powUp=Player.Controller.CreatePowerUp();
+									powUp=LocationController.PlayerController.PowerUpController.CreatePowerUp();
 									powUp.PowerUpBaseId=pow.PowerUpBaseId;
 									powUp.IsReal=pow.IsReal;
 									powUp.AssetType=pow.AssetType;
@@ -232,7 +233,7 @@ public class GameDataSync : ViewComponent  {
 			int starsNum=0;
 			if(data.TradeCenters==null)
 			{
-				yield return null;
+				yield break;
 			}
 			
 			foreach(TradeCenter tradeCenter in data.TradeCenters)
@@ -324,7 +325,7 @@ public class GameDataSync : ViewComponent  {
 					
 					location.Mentor=mentor;
 					// Overrides any per-mission icon so every mission shows its location's mentor.
-					location.Missions.ForEach(delegate(MissionViewModel m)
+					location.Missions.ToList().ForEach(delegate(MissionViewModel m)
 							{
 								m.MentorIconName = mentor.IconName;
 							});
@@ -452,7 +453,7 @@ public class GameDataSync : ViewComponent  {
 					}
 					
 					loadedLoc.Mentor=mentor;
-					loadedLoc.Missions.ForEach(delegate(MissionViewModel m)
+					loadedLoc.Missions.ToList().ForEach(delegate(MissionViewModel m)
 							{
 								m.MentorIconName = mentor.IconName;
 							});
@@ -489,7 +490,7 @@ public class GameDataSync : ViewComponent  {
 
 			if(data.GalmelorTradeCenters==null)
 			{
-				yield return null;
+				yield break;
 			}
 			
 			foreach(TradeCenter tradeCenter in data.GalmelorTradeCenters)
@@ -564,7 +565,7 @@ public class GameDataSync : ViewComponent  {
 						mentor = LocationController.GalmelorTradeMentors[0]; 
 					}					
 					location.Mentor=mentor;
-					location.Missions.ForEach(delegate(MissionViewModel m)
+					location.Missions.ToList().ForEach(delegate(MissionViewModel m)
 							{
 								m.MentorIconName = mentor.IconName;
 							});
@@ -679,7 +680,7 @@ public class GameDataSync : ViewComponent  {
 					}
 					
 					loadedLoc.Mentor=mentor;
-					loadedLoc.Missions.ForEach(delegate(MissionViewModel m)
+					loadedLoc.Missions.ToList().ForEach(delegate(MissionViewModel m)
 							{
 								m.MentorIconName = mentor.IconName;
 							});

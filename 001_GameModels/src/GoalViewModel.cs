@@ -1,4 +1,3 @@
-using Reactor.ViewModel;
 
 /// <summary>
 /// Three star thresholds for a goal; nothing here checks that they rise from Star1Value to

@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using DarkTonic.MasterAudio;
-using GameBalance;
 
 using GameModels;
 using GameModels.Game;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
 using TimeSpan = System.TimeSpan;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ngraph.Givenfeeder.Utils;
 using Assets.MarketMadnessGame._Scripts;
 
 /// <summary>

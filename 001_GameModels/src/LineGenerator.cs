@@ -3,9 +3,7 @@ using System.Collections;
 using System.Linq;
 using Assets.MarketMadnessGame._Scripts;
 using NetworkApi.DataObjects;
-using Torsavo.MarketMadness;
 using System.Collections.Generic;
-using Assets.MarketMadnessGame._Scripts.Extensions;
 
 /// <summary>
 /// Draws one trade's live rate line by pulling a point from the feeder every physics step.

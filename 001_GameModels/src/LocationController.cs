@@ -1,4 +1,5 @@
 using GameModels.Game;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -26,7 +27,7 @@ public class LocationController : LocationControllerBase
         locationViewModel.RelevantGameState = (GameState) tradeCenter.RelevantGameState;
         // A trade center counts as unlocked once it has any missions.
         locationViewModel.IsUnlocked = tradeCenter.Missions.Any();
-        locationViewModel.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint) DataModels.EntityStatus.Active);
+        locationViewModel.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint) EntryStatus.Open);
         locationViewModel.NameInStore = tradeCenter.NameInStore;
         foreach (Mission mission in tradeCenter.Missions)
         {
@@ -58,5 +59,39 @@ public class LocationController : LocationControllerBase
             GameAnalyticsSDK.Events.GA_Design.NewEvent("GoToLocation:" + location.Name);
     }
 
+    #region Profile sync
+    // Used by GameDataSync's steady-state sync.
+    [Inject]
+    public PlayerController PlayerController { get; set; }
 
+    public ICollection<LocationViewModel> Locations
+    {
+        get { return MarketMadnessGameController.instance.MarketMadnessGame.Locations; }
+    }
+
+    public List<MentorViewModel> Mentors = new List<MentorViewModel>();
+
+    public List<PowerUpViewModel> AllPowerUps = new List<PowerUpViewModel>();
+
+    public List<LocationViewModel> GalmelorTradeLocations = new List<LocationViewModel>();
+
+    public List<MentorViewModel> GalmelorTradeMentors = new List<MentorViewModel>();
+
+    /// <summary>
+    /// Galmelor missions are built by the one mission controller there is.
+    /// </summary>
+    public MissionController GalmelorTradeMissionController
+    {
+        get { return MissionController; }
+    }
+
+    /// <summary>
+    /// Shows the capital that the last sync brought.
+    /// </summary>
+    public void UpdateCommissionAndCapital()
+    {
+        PlayerViewModel player = MarketMadnessGameController.instance.MarketMadnessGame.Player;
+        player.PersonalCapital = player.Capital;
+    }
+    #endregion
 }

@@ -131,4 +131,12 @@ public class LocationViewModel : ViewModel
     public string NameInStore { get; set; }
 
     public int BonusWhenOpened { get; set; }
+
+    public string Code { get; set; }
+
+    public int TotalMissionNumber { get; set; }
+
+    public int CurrentMissionNumber { get; set; }
+
+    public MentorViewModel Mentor { get; set; }
 }

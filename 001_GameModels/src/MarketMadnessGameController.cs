@@ -2,28 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using Ass.MarketMadness;
-using ng;
-using NGraphForUnity.scripts.ngraph;
-using ngraph;
-using NGraphForUnity.scripts.ngraph.Components;
-using Prime31;
 using DarkTonic.MasterAudio;
 using NetworkApi;
 using GameModels.Game;
 using GameModels;
-using GameModels.Analytics;
-using GameModels.Persistence;
-using Newtonsoft.Json;
-using DataModels;
-using DataModels.Domains;
-using DataModels.Domains.Users;
-using M = GameModels.Game;
-using Rest;
-using Player = GameModels.Game.Player;
-using PowerUp = GameModels.Game.PowerUp;
-using RelevanceDegree = M.RelevanceDegree;
-using IPlayerFacade = ServiceFacade.Interfaces.Core.IPlayerFacade;
 using Assets.MarketMadnessGame._Scripts;
 using UnityEngine;
 
@@ -209,13 +191,13 @@ public class MarketMadnessGameController : MarketMadnessGameControllerBase {
                 } else {
                     MarketMadnessGame.RunningGameState = RunningGameState.SelectMission;
                     MonoSingleton<TradeCenterWindow>.instance.ShowWindowFor(MarketMadnessGame.Mission.TradeCenterVM,
-                        missionId: MarketMadnessGame.Mission.Id,
-                        isWon: true);
+                        MissionWonId: MarketMadnessGame.Mission.Id,
+                        isWom: true);
                 }
 
                 break;
             case RunningGameState.LostMission:
-                MonoSingleton<TradeCenterWindow>.instance.ShowWindowFor(MarketMadnessGame.Mission.TradeCenterVM, missionId: MarketMadnessGame.Mission.Id, isWon: false);
+                MonoSingleton<TradeCenterWindow>.instance.ShowWindowFor(MarketMadnessGame.Mission.TradeCenterVM, MissionWonId: MarketMadnessGame.Mission.Id, isWom: false);
                 MarketMadnessGame.RunningGameState = RunningGameState.SelectMission;
                 break;
             case RunningGameState.Arena:
@@ -225,4 +207,8 @@ public class MarketMadnessGameController : MarketMadnessGameControllerBase {
     }
 
     public decimal OldPersonalCapital { get; set; }
+
+    public PlayerViewModel Player {
+        get { return MarketMadnessGame.Player; }
+    }
 }

@@ -4,7 +4,6 @@ using GameModels.Game;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using avmView;
 using GameAnalyticsSDK;
 using DarkTonic.MasterAudio;
 
@@ -713,7 +712,7 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
         congratulationsDialog.Show();
     }
 
-    internal void LogEvent(string eventCategory, string eventAction, string eventLabel, long value)
+    internal void LogEvent(string eventCategory, string eventAction, string eventLabel, long value = 0)
     {
         EventHitBuilder builder = new EventHitBuilder();
         builder.SetEventAction(eventAction)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using Reactor.ViewModel;
 using UnityEngine;
 using System.Collections;
 using Assets.MarketMadnessGame._Scripts;

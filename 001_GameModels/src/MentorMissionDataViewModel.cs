@@ -1,6 +1,5 @@
 using UnityEngine;
 using NetworkApi.DataObjects;
-using Ngraph.LDataHolder.JsonUtils;
 using GameModels.Game;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Reactor.ViewModel;
 
 /// <summary>
 /// A mentor attached to missions: string ids, a display name and a quote count.
@@ -64,4 +63,6 @@ public class MentorViewModel : ViewModel
 			_QuotesProperty.Value = value;
 		}
 	}
+
+	public string IconName { get; set; }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Reactor.ViewModel;
 using System.Linq;
 
 /// <summary>

@@ -1,9 +1,7 @@
-using Reactor.ViewModel;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Assets.MarketMadnessGame._Scripts.Helper;
 
 /// <summary>
 /// Player profile and running statistics, plus preformatted strings that views bind to directly.
@@ -386,4 +384,30 @@ public class PlayerViewModel : ViewModel
 	/// Plain field outside the property system, so changing it notifies no binding.
 	/// </summary>
 	public bool IgnoreCapitalOnce = false;
+
+	#region Profile sync
+	// Plain fields that GameDataSync fills from the server profile; no view binds them.
+	public ulong Capital { get; set; }
+	public float Commission { get; set; }
+	public string CurrentLocationId { get; set; }
+	public string Gender { get; set; }
+	public int GraphExposureDuration { get; set; }
+	public string Id { get; set; }
+	public bool IsAuthorized { get; set; }
+	public bool IsSoundOn { get; set; }
+	public float RelativeChange { get; set; }
+	public int Rounds { get; set; }
+	public int RoundScore { get; set; }
+	public int Score { get; set; }
+	public int CurrentLevel { get; set; }
+	public string UserName { get; set; }
+	public bool AddCommissionToCapital { get; set; }
+	public int NextLevelXPPoints { get; set; }
+	public int XPPoints { get; set; }
+	public long LastUpdateTime { get; set; }
+	public int HighestScore { get; set; }
+	public string AlgoName { get; set; }
+	public int XpCapIndex { get; set; }
+	public PlayerSettings PlayerSettings = new PlayerSettings();
+	#endregion
 }

@@ -1,4 +1,3 @@
-using Reactor.ViewModel;
 using System.Windows.Input;
 using System;
 
@@ -65,5 +64,27 @@ public class PowerUpViewModel : ViewModel
 			_AddPowerUp = value;
 		}
 	}
+	#endregion
+
+	#region Profile sync
+	// Plain fields that GameDataSync copies from the catalogue's power-ups.
+	public int PowerUpBaseId { get; set; }
+	public bool IsReal { get; set; }
+	public string AssetType { get; set; }
+	public string Description { get; set; }
+	public bool IsActive { get; set; }
+	public bool IsPlayerPurchaseEnabled { get; set; }
+	public decimal PowerUpOldPrice { get; set; }
+	public decimal PowerUpPrice { get; set; }
+	public string PowerUpRelativeParamsDefenition { get; set; }
+	/// <summary>
+	/// The same value as Type.
+	/// </summary>
+	public PowerUpType PowerUpType { get { return Type; } set { Type = value; } }
+	public int WaitingTime { get; set; }
+	public string Label { get; set; }
+	public int ActionExecutionCounter { get; set; }
+	public long TimeStarted { get; set; }
+	public float Timer { get; set; }
 	#endregion
 }

@@ -1,4 +1,3 @@
-using Reactor.ViewModel;
 
 /// <summary>
 /// A prize the player can earn, identified by a string id, with its type, a minimum requirement and

@@ -45,7 +45,7 @@ public class StoreView : PopupBase
         // The store never fills or opens on WebGL.
         if (Application.platform == RuntimePlatform.WebGLPlayer)
             return;
-        List<GameModels.ItemsBundle> ItemsBundle = AppData.instance.ItemsBundle.Where(item => item.StoreType == GameModels.BundleStoreType.PowerUp && item.ShowInShop).ToList();
+        List<ItemsBundle> ItemsBundle = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.PowerUp && item.ShowInShop).ToList();
         // Slot i takes the i-th matching bundle, so there must be at least as many shop bundles of
         // the type as slots, or indexing throws.
         for (int i = 0; i < PowerUpBundle.Count(); i++)
@@ -57,7 +57,7 @@ public class StoreView : PopupBase
             item.action = action;
         }
 
-        List<GameModels.ItemsBundle> ItemsBundle2 = AppData.instance.ItemsBundle.Where(item => item.StoreType == GameModels.BundleStoreType.MadCoins && item.ShowInShop).ToList();
+        List<ItemsBundle> ItemsBundle2 = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.MadCoins && item.ShowInShop).ToList();
         for (int i = 0; i < CoinsBundleSprite.Count(); i++)
         {
             var item = ((BundelItemView)CoinsBundleSprite[i].GetComponent(typeof(BundelItemView)));

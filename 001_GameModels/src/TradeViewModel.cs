@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using Reactor.ViewModel;
 using Assets.MarketMadnessGame._Scripts;
 using UnityEngine;
 using GameModels.Game;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using avmView.value_generator;
 
 /// <summary>
 /// Adds nothing to ValueGenerator; it gives the generator a separate component type to attach.

@@ -69,5 +69,11 @@ namespace GameModels.Game
         public string AssetType { get; set; }
         public int WinCount { get; set; }
         public int AchievementLevel { get; set; }
+
+        public int AchievementType { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsCompleted { get; set; }
+        public int? Value { get; set; }
+        public int? GoalValue { get; set; }
     }
 }

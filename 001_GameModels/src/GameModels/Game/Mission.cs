@@ -81,6 +81,8 @@ namespace GameModels.Game
         public uint Star2MinVal { get; set; }
         public uint Star3MinVal { get; set; }
 
+        public long CompleteLevelXp { get; set; }
+
         public ulong TradeLimit { get; set; }
 
         public List<Trade> Trades { get; private set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace GameModels.Game
 {
@@ -72,5 +73,30 @@ namespace GameModels.Game
         public string MediaSource { get; internal set; }
 
         public bool IsFbUser { get; private set; }
+
+        // Not read from the JSON; the profile service's answer would carry them (see GameDataSync).
+        public float Commission { get; set; }
+        public string CurrentLocationId { get; set; }
+        public string Gender { get; set; }
+        public int GraphExposureDuration { get; set; }
+        public bool IsAuthorized { get; set; }
+        public bool IsSoundOn { get; set; }
+        public float RelativeChange { get; set; }
+        public int Rounds { get; set; }
+        public int RoundScore { get; set; }
+        public int Score { get; set; }
+        public int CurrentLevel { get; set; }
+        public string UserName { get; set; }
+        public bool AddCommissionToCapital { get; set; }
+        public long NextLevelXpPoints { get; set; }
+        public long XpPoints { get; set; }
+        public long LastUpdateTime { get; set; }
+        public int HighestScore { get; set; }
+        public string AlgoName { get; set; }
+        public List<Setting> Settings { get; set; }
+        public List<Achievement> Achievements { get; set; }
+        public List<RuntimeAssetParam> RuntimeAssetParams { get; set; }
+        public List<TradeCenter> TradeCenters { get; set; }
+        public List<TradeCenter> GalmelorTradeCenters { get; set; }
     }
 }

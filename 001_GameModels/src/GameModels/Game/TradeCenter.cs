@@ -61,7 +61,7 @@ namespace GameModels.Game
                 for (int j = tradesJSON.Count - 1; j >= 0; j--)
                 {
                     var tradeJSON = tradesJSON[j];
-                    var trade = new Model.Trade
+                    var trade = new Trade
                     {
                         AssetId = WWW.EscapeURL((string)tradeJSON["assetId"]),
                         Id = (uint)tradeJSON["id"].AsInt,
@@ -99,5 +99,9 @@ namespace GameModels.Game
         public uint Price { get; set; }
         public GameState RelevantGameState { get; set; }
         public TradeCenterTypes TradeCenterType { get; set; }
+        /// <summary>
+        /// Not read from the JSON; its digits give the mentor's number in GameDataSync.
+        /// </summary>
+        public string Code { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace NetworkApi.DataObjects
         public float? Commission { get; set; }
         public uint? Stars { get; set; }
         public uint? HighestCapital { get; set; }
-        public ElementsStatus Status { get; set; }
+        public EntryStatus Status { get; set; }
         public long EndTime { get; set; }
         public uint? Star2MinVal { get; set; }
         public uint? Star3MinVal { get; set; }

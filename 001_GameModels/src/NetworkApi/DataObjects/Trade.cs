@@ -23,6 +23,6 @@ namespace NetworkApi.DataObjects
         /// Null means the double flag was not supplied, which is distinct from false.
         /// </summary>
         public bool? IsDouble { get; set; }
-        public ElementsStatus Status { get; set; }
+        public EntryStatus Status { get; set; }
     }
 }

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Tells the player that a newer version is in the store; ShowPopup only makes it, so it shows
+/// itself.
+/// </summary>
+public class NewVersionPopupView : PopupBase
+{
+	public void Start()
+	{
+		Show();
+	}
+
+	public void UpdateClick()
+	{
+		Application.OpenURL("market://details?id=com.MarketMadness.Game");
+		Hide();
+	}
+}
