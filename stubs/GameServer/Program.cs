@@ -56,7 +56,7 @@ namespace GameServer
         public HttpError(int code, string message) : base(message) { Code = code; }
     }
 
-    class Server
+    public class Server
     {
         const string ArenaCenterId = "16d2afef-8261-472c-bc1a-68174ff82a96";
         const long RateStepMs = 250;
@@ -71,28 +71,37 @@ namespace GameServer
 
         static void Main(string[] args)
         {
-            int port = int.Parse(args[0]);
-            string seedPath = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "seed.json");
+            Start(int.Parse(args[0]), args.Length > 1 ? args[1] : null);
+            Console.WriteLine("GameServer listening on http://127.0.0.1:" + args[0] + "/");
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+        }
+
+        /// <summary>Listens on 127.0.0.1:port and answers on a background thread (also for a host that starts it in-process).</summary>
+        public static void Start(int port, string seedPath = null)
+        {
+            if (seedPath == null) seedPath = Path.Combine(AppContext.BaseDirectory, "seed.json");
             var server = new Server(JsonNode.Parse(File.ReadAllText(seedPath)).AsObject());
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Console.WriteLine("GameServer listening on http://127.0.0.1:" + port + "/");
-            while (true)
+            new System.Threading.Thread(() =>
             {
-                var ctx = listener.GetContext();
-                int code = 200;
-                string body;
-                try { body = server.Handle(ctx.Request.Url.AbsolutePath, ctx.Request.QueryString); }
-                catch (HttpError e) { code = e.Code; body = e.Message; }
-                catch (Exception e) { code = 400; body = e.Message; }
-                var bytes = Encoding.UTF8.GetBytes(body);
-                ctx.Response.StatusCode = code;
-                ctx.Response.ContentType = "application/json; charset=utf-8";
-                ctx.Response.ContentLength64 = bytes.Length;
-                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                ctx.Response.Close();
-            }
+                while (true)
+                {
+                    var ctx = listener.GetContext();
+                    int code = 200;
+                    string body;
+                    try { body = server.Handle(ctx.Request.Url.AbsolutePath, ctx.Request.QueryString); }
+                    catch (HttpError e) { code = e.Code; body = e.Message; }
+                    catch (Exception e) { code = 400; body = e.Message; }
+                    var bytes = Encoding.UTF8.GetBytes(body);
+                    ctx.Response.StatusCode = code;
+                    ctx.Response.ContentType = "application/json; charset=utf-8";
+                    ctx.Response.ContentLength64 = bytes.Length;
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    ctx.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
         }
 
         public string Handle(string path, System.Collections.Specialized.NameValueCollection q)

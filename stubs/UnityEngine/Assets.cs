@@ -86,6 +86,8 @@ namespace UnityEngine
 
         public bool isDone { get { return task.IsCompleted; } }
 
+        internal void Wait() { task.Wait(TimeSpan.FromSeconds(10)); }
+
         public string error { get { return isDone ? _error : null; } }
 
         public byte[] bytes { get { return isDone && _bytes != null ? _bytes : new byte[0]; } }

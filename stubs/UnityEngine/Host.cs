@@ -112,6 +112,10 @@ namespace UnityEngine
             Time.deltaTime = DeltaTime;
             now += DeltaTime;
 
+            // A transfer that a coroutine waits for holds the simulated clock: the frame waits for its answer.
+            foreach (var co in routines.ToList())
+                if (!co.done && co.wait is WWW www) www.Wait();
+
             foreach (var load in loads.ToList())
             {
                 loads.Remove(load);
@@ -219,6 +223,9 @@ namespace UnityEngine
                     mb.onState = false;
             foreach (var child in go.transform.children) MakeAsset(child.gameObject);
         }
+
+        /// <summary>Every object in the loaded scenes (not the prefabs), for a host that looks objects up.</summary>
+        public static List<GameObject> Objects() { return LiveObjects(); }
 
         internal static List<GameObject> LiveObjects() { return objects.Where(o => !o.destroyed).ToList(); }
 

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using GameRunner;
+using UnityEngine;
+using Xunit;
+
+// Tests that drive the engine stand-in share its static world, so they run one at a time.
+[CollectionDefinition("Engine", DisableParallelization = true)]
+public class EngineCollection
+{
+}
+
+[Collection("Engine")]
+public class StartTests
+{
+    [Fact]
+    public void StartReachesTheLobbyWithTheServersTradeCentresAndCapital()
+    {
+        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
+        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        var game = new GameHost();
+
+        game.Start(GameHost.StartServer());
+
+        var model = MarketMadnessGameController.instance.MarketMadnessGame;
+        Assert.True(AppData.instance.IsReady);
+        Assert.Equal(RunningGameState.SelectLocation, model.RunningGameState);
+        Assert.Null(GameObject.Find("screen"));
+        var locations = MarketMadnessGameView.instance.locations.GetComponentsInChildren<LocationViewHUD>().Select(v => v.Location.Name);
+        Assert.Equal(seed["TradeCenters"].AsArray().Select(tc => (string)tc["name"]), locations);
+        Assert.Equal((decimal)seed["Player"]["c"], model.Player.PersonalCapital);
+        Assert.Equal(new[] { "dc", "ec", "fc" }.Select(k => (int)seed["Player"][k]), model.Player.PowerUps.Select(p => p.Amount));
+        string shown = game.Command("show");
+        Assert.Contains("RunningGameState: SelectLocation", shown);
+        Assert.Contains("PersonalCapital: " + (decimal)seed["Player"]["c"], shown);
+    }
+}
