@@ -22,14 +22,15 @@ namespace GameRunner
 
         string baseUrl;
 
-        /// <summary>Starts the stand-in game server in this process on a free loopback port; returns its base URL.</summary>
-        public static string StartServer()
+        /// <summary>Starts the stand-in game server in this process on a free loopback port (seeded from
+        /// the given file, or its own seed.json); returns its base URL.</summary>
+        public static string StartServer(string seedPath = null)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            GameServer.Server.Start(port);
+            GameServer.Server.Start(port, seedPath);
             return "http://127.0.0.1:" + port;
         }
 
@@ -42,6 +43,8 @@ namespace GameRunner
             AppData.instance.IsReady = false;
             Host.RegisterScene(0, BuildLoader);
             Host.RegisterScene("Game", BuildGame);
+            Host.RegisterScene("Loader", BuildLoader);
+            Host.RegisterScene("World", BuildWorld);
             RegisterPrefabs();
             Application.LoadLevel(0);
             for (int i = 0; i < 120 && !InLobby(); i++) Host.Run(0.5f);
@@ -71,7 +74,8 @@ namespace GameRunner
                         return Host.QuitRequested ? "application quit" : "waited " + rest + " s";
                     case "click": return Click(rest);
                     case "call": return Call(rest);
-                    default: return "commands: click <object>, call <object> <Component.Method> [arg], wait <seconds>, show, quit";
+                    case "type": return TypeIn(rest);
+                    default: return "commands: click <object>, call <object> <Component.Method> [arg], type <object> <text>, wait <seconds>, show, quit";
                 }
             }
             catch (Exception e)
@@ -113,7 +117,16 @@ namespace GameRunner
             var result = method.Invoke(mb, ps);
             if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
             Host.Frame();
-            return "called " + Address(go) + " " + parts[at] + (arg == "" ? "" : "(" + arg + ")");
+            return "called " + Address(go) + " " + parts[at] + (arg == "" ? "" : "(" + arg + ")") + (Host.QuitRequested ? ": application quit" : "");
+        }
+
+        // What an input field does with typed text: its label shows it (a space ends the object's name).
+        string TypeIn(string args)
+        {
+            var parts = args.Split(new[] { ' ' }, 2);
+            var go = Find(parts[0]);
+            go.GetComponent<UILabel>().text = parts.Length > 1 ? parts[1] : "";
+            return "typed into " + Address(go);
         }
 
         /// <summary>An object by name or by path from its root (e.g. MarketMadnessGame/TopBar/moneyLabel),
@@ -154,8 +167,13 @@ namespace GameRunner
                 var label = go.GetComponent<UILabel>();
                 if (label != null && !string.IsNullOrEmpty(label.text)) sb.AppendLine("label " + Address(go) + ": " + label.text.Replace("\n", " / "));
             }
+            foreach (var web in Host.Objects().Select(o => o.GetComponent<UniWebView>()).Where(w => w != null && w.isShown))
+                sb.AppendLine("web page shown: " + web.url);
+            foreach (var popup in Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<PopupBase>() is PopupBase p && (p.IsOpen() || p is QuitDialog)))
+                sb.AppendLine("popup open: " + Address(popup));
+            if (GameObject.Find("MainMenu") != null) return sb.Append("world scene: main menu").ToString();
             var controller = MarketMadnessGameController.instance;
-            if (controller == null) return sb.Append("game not loaded").ToString();
+            if (controller == null || MarketMadnessGameView.instance == null) return sb.Append("game not loaded").ToString();
             var game = controller.MarketMadnessGame;
             sb.AppendLine("AppData.IsReady: " + AppData.instance.IsReady);
             sb.AppendLine("RunningGameState: " + game.RunningGameState);
@@ -198,7 +216,7 @@ namespace GameRunner
         void BuildGame()
         {
             var sceneObject = Root("GameScene");
-            Add<GameScene>(sceneObject);
+            Add<GameScene>(sceneObject)._QuitTransition._Scenes = new[] { "World" };
             sceneObject.SetActive(true);
 
             var root = Root("MarketMadnessGame");
@@ -229,6 +247,7 @@ namespace GameRunner
             view.locations = Add<UIPanel>(Child(root, "locations", typeof(UIScrollView)));
             view._LocationsContainer = Child(view.locations.gameObject, "grid", typeof(UIGrid)).transform;
             view.quitDialog = Add<UIPanel>(Child(root, "quitDialog", typeof(QuitDialog)));
+            view.quitDialog.gameObject.SetActive(false);
             view.arenaPanel = Add<UIPanel>(Child(root, "arenaPanel"));
             view.arenaPanel.gameObject.SetActive(false);
             var arena = Add<ArenaView>(view.arenaPanel.gameObject);
@@ -239,6 +258,18 @@ namespace GameRunner
             view.SpecialOfferGO = Child(root, "SpecialOffer", typeof(SpecialOffer));
             Fill(view);
             root.SetActive(true);
+        }
+
+        // ---- the world scene: its scene manager and the main menu view ----
+
+        void BuildWorld()
+        {
+            var sceneObject = Root("WorldScene");
+            Add<WorldScene>(sceneObject)._PlayTransition._Scenes = new[] { "Loader" };
+            sceneObject.SetActive(true);
+            var menu = Root("MainMenu");
+            Fill(Add<MainMenuView>(menu));
+            menu.SetActive(true);
         }
 
         // ---- prefabs (Resources and the views made by name) ----
@@ -270,12 +301,56 @@ namespace GameRunner
             foreach (var name in new[] { "Lead", "WelcomePopup", "StoreView", "RatePopup", "congratulationsDialog", "WelcomeLead", "FacebookDialog",
                 "ApproveRegLead", "NewVersionPopupView", "RealLeadPage", "RateUsLeaveDetails" })
                 Prefab(name, typeof(LoadView).Assembly.GetType(name));
+            LeadForms();
             Prefab("OutOfMoneyPopup", typeof(OutOfMoneyPopupView));
             Prefab("conversionToOpenAcount", typeof(WontDeposit));
             Prefab("coin", typeof(UISprite));
             Prefab("CoinsAnimation", typeof(testCoin));
             Prefab("PopupList", typeof(UIPopupList), typeof(MyPopupListScript));
             Prefab("RealReadingLocation", typeof(UISprite), typeof(UIButton));
+        }
+
+        // The forms' input labels with their hint keys, the lead page's web view and the rate stars.
+        static void LeadForms()
+        {
+            var lead = Loaded<Lead>("Lead");
+            lead.nameLabel.key = "dedNameTip";
+            Add<LabelLanguage>(lead.phoneLabel.gameObject).key = "dedPhoneTip";
+            lead.PasswordLbl.text = "Password";
+            lead.PasswordLbl.transform.parent = lead.passwordGA.transform;
+            lead.phoneLabel.transform.parent = lead.PrefixphoneLabel.transform.parent = lead.phoneGA.transform;
+            lead.nameLabel.transform.parent = lead.nameGO.transform;
+            lead.emailLabel.transform.parent = lead.emailGO.transform;
+            Child(lead.subTitleLbl.gameObject, "sprite", typeof(UISprite));
+            var welcome = Loaded<WelcomeLead>("WelcomeLead");
+            welcome.firstNameLabel.key = "WelcomeLeadFirstName";
+            welcome.lastNameLabel.key = "WelcomeLeadLastName";
+            Add<LabelLanguage>(welcome.phoneLabel.gameObject).key = "dedPhoneTip";
+            var details = Loaded<RateUsLeaveDetails>("RateUsLeaveDetails");
+            details.nameLabel.key = "dedNameTip";
+            Add<LabelLanguage>(details.phoneLabel.gameObject).key = "dedPhoneTip";
+            var page = Loaded<RealLeadPage>("RealLeadPage");
+            Add<UniWebView>(page.WebViewGO);
+            Add<UIWidget>(page.WebViewContainerGO);
+            // RatePopup and RateStarPopup are internal to the game: set through their fields.
+            var game = typeof(Lead).Assembly;
+            var rate = ((GameObject)Resources.Load("RatePopup")).GetComponent(game.GetType("RatePopup"));
+            var fills = new List<UISprite>();
+            for (int i = 1; i <= 5; i++)
+            {
+                var fill = Child(Child(rate.gameObject, "star" + i, game.GetType("RateStarPopup")), "fill", typeof(UISprite), typeof(TweenAlpha));
+                fill.GetComponent<TweenAlpha>().from = 0;
+                fill.SetActive(false);
+                fills.Add(fill.GetComponent<UISprite>());
+                var star = fill.transform.parent.GetComponent(game.GetType("RateStarPopup"));
+                star.GetType().GetField("stars").SetValue(star, fills.ToArray());
+            }
+            rate.GetType().GetField("stars").SetValue(rate, fills.ToArray<UIWidget>());
+        }
+
+        static T Loaded<T>(string prefab) where T : Component
+        {
+            return ((GameObject)Resources.Load(prefab)).GetComponent<T>();
         }
 
         // A trade's graph: GraphView with its line, icon, tweens and panel on one object.

@@ -32,6 +32,7 @@ public class BackEnd : MonoSingleton<BackEnd>
         if (loading)
             return;
         loading = true;
+        AppData.instance.IsReady = false;
         base.Init();
         DontDestroyOnLoad(gameObject);
         StartCoroutine(InitCR());

@@ -36,7 +36,7 @@ public class RateUsLeaveDetails : PopupBase
 
         if (!string.IsNullOrEmpty(AppData.instance.playerData.PhoneNumber))
         {
-            this.phoneLabel.GetComponent<LabelLanguage>().Key = "dedPhoneTip";
+            this.phoneLabel.GetComponent<LabelLanguage>().Key = string.Empty;
             this.phoneLabel.text = AppData.instance.playerData.PhoneNumber;
         }
 
