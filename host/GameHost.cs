@@ -46,9 +46,10 @@ namespace GameRunner
             Host.RegisterScene("Loader", BuildLoader);
             Host.RegisterScene("World", BuildWorld);
             RegisterPrefabs();
+            var before = MarketMadnessGameController.instance;
             Application.LoadLevel(0);
-            for (int i = 0; i < 120 && !InLobby(); i++) Host.Run(0.5f);
-            return "started against " + baseUrl + ": " + (InLobby() ? "lobby reached" : "lobby not reached");
+            for (int i = 0; i < 120 && !(InLobby() && MarketMadnessGameController.instance != before); i++) Host.Run(0.5f);
+            return "started against " + baseUrl + ": " + (InLobby() && MarketMadnessGameController.instance != before ? "lobby reached" : "lobby not reached");
         }
 
         static bool InLobby()

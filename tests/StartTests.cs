@@ -37,3 +37,30 @@ public class StartTests
         Assert.Contains("PersonalCapital: " + (decimal)seed["Player"]["c"], shown);
     }
 }
+
+/// <summary>The game started through the host against the stand-in server, with its own PlayerPrefs
+/// folder (prefs given are saved there first) and, if given, another server seed.</summary>
+public static class Lobby
+{
+    public static GameHost Start(string seedPath = null, Action prefs = null)
+    {
+        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "lobby-test-" + Guid.NewGuid().ToString("N"));
+        prefs?.Invoke();
+        PlayerPrefs.Save();
+        var game = new GameHost();
+        Assert.EndsWith("lobby reached", game.Start(GameHost.StartServer(seedPath)));
+        return game;
+    }
+
+    /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>
+    public static string Run(this GameHost game, params string[] commands)
+    {
+        string output = "";
+        foreach (var command in commands)
+        {
+            output = game.Command(command);
+            Assert.False(output.StartsWith("error"), command + ": " + output);
+        }
+        return output;
+    }
+}

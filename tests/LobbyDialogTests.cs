@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using GameRunner;
+using UnityEngine;
+using Xunit;
+
+// The lobby's dialogs driven as a player does, through the host's scenes and the stand-in server.
+[Collection("Engine")]
+public class LobbyDialogTests
+{
+    const string View = "call MarketMadnessGame MarketMadnessGameView.";
+
+    [Fact]
+    public void LeadButtonOpensItsFormWhichRefusesBadFieldsThenRegistersAndOpensTheIframePage()
+    {
+        var game = Lobby.Start();
+        game.Run(View + "OpenArena", "click RealBtn");
+        Assert.Contains("web page shown: https://broker.example/signup?src=arena", game.Show());
+
+        game.Run(View + "ExecuteReturn", View + "OpenLeadPage lead_lobby_mission_up", "call Lead(Clone) Lead.Submit");
+        Assert.Contains("resultLabel: Email Not Valid.", game.Show());
+        game.Run("type emailLabel ann@mail.com", "type phoneLabel 5555", "call Lead(Clone) Lead.Submit");
+        Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
+        game.Run("type phoneLabel 12345", "call Lead(Clone) Lead.Submit", "wait 1");
+        Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
+
+        game.Run("type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit", "wait 3");
+        Assert.Contains("web page shown: https://broker.example/signup?email=ann%40mail.com&password=", game.Show());
+        Assert.Equal("+15551234567", AppData.instance.playerData.PhoneNumber);
+        Assert.True(AppData.instance.playerData.LeftLead);
+        Assert.Null(GameObject.Find("Lead(Clone)"));
+    }
+
+    [Fact]
+    public void EducationDownloadAndOptionFormsDoWhatTheirTypeSays()
+    {
+        var game = Lobby.Start();
+        game.Run(View + "OpenLeadPage lead_education", "call Lead(Clone) Lead.Submit", "wait 2");
+        Assert.Contains("web page shown: https://broker.example/learn?src=game", game.Show());
+
+        var log = new StringWriter();
+        var output = Console.Out;
+        Console.SetOut(log);
+        try { game.Run(View + "OpenLeadPage lead_download", "call Lead(Clone) Lead.Submit"); }
+        finally { Console.SetOut(output); }
+        Assert.Contains("OpenURL: https://broker.example/app?src=game&afp=" + AppData.instance.playerData.UserId, log.ToString());
+
+        game.Run("wait 3", View + "OpenLeadPage lead_ctoption", "call Lead(Clone) Lead.Submit");
+        Assert.Contains(": Options account", game.Show());
+        game.Run("type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit");
+        Assert.Contains(": Password Not Valid.", game.Show());
+        game.Run("type PasswordLbl secret1", "call Lead(Clone) Lead.Submit", "wait 3");
+        Assert.Equal(75000m, MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital);
+    }
+
+    [Fact]
+    public void WelcomeLeadSendsTheDetailsAndFacebookLoginMeetsTheNotLoggedInAnswer()
+    {
+        var game = Lobby.Start();
+        game.Run(View + "ShowFacebookDialog", "type emailLabel ann@mail", "call WelcomeLead(Clone) WelcomeLead.Submit");
+        Assert.Contains("resultLabel: Email Not Valid.", game.Show());
+        game.Run("type emailLabel ann@mail.com", "type phoneLabel 12", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 1");
+        Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
+        game.Run("type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
+        Assert.Null(GameObject.Find("WelcomeLead(Clone)"));
+        Assert.Equal("ann@mail.com", AppData.instance.playerData.Email);
+        Assert.Equal("+15551234567", AppData.instance.playerData.PhoneNumber);
+
+        game.Run(View + "ShowPopup FacebookDialog", "call FacebookDialog(Clone) FacebookDialog.OnLogin", "wait 2");
+        Assert.Null(GameObject.Find("FacebookDialog(Clone)"));
+        Assert.False(AppData.instance.playerData.IsFbUser);
+    }
+
+    [Fact]
+    public void RateUsTakesTheStarsAndSendsTheCommentToTheServer()
+    {
+        var game = Lobby.Start();
+        game.Run(View + "ShowFacebookDialog", "type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
+        game.Run(View + "OpenRateUsPopup", "call star3 RateStarPopup.OnPress True", "call RatePopup(Clone) RatePopup.Rate");
+        Assert.Null(GameObject.Find("RatePopup(Clone)"));
+        Assert.Contains("phoneLabel: +15551234567", game.Show());
+        game.Run("type commentLbl Great game", "call RateUsLeaveDetails(Clone) RateUsLeaveDetails.Submit", "wait 2");
+        Assert.Null(GameObject.Find("RateUsLeaveDetails(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("RateUs", 0));
+    }
+
+    [Fact]
+    public void BackStepsBackFromEachStateAndOnTheLobbyAsksToQuit()
+    {
+        var game = Lobby.Start();
+        var model = MarketMadnessGameController.instance.MarketMadnessGame;
+        game.Run("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation");
+        Assert.Equal(RunningGameState.SelectMission, model.RunningGameState);
+        game.Run(View + "ExecuteReturn");
+        Assert.Equal(RunningGameState.SelectLocation, model.RunningGameState);
+        game.Run(View + "OpenArena", View + "ExecuteReturn");
+        Assert.Equal(RunningGameState.SelectLocation, model.RunningGameState);
+        game.Run(View + "OpenRateUsPopup", View + "ExecuteReturn");
+        Assert.Null(GameObject.Find("RatePopup(Clone)"));
+        Assert.DoesNotContain("popup open: MarketMadnessGame/quitDialog", game.Show());
+
+        game.Run(View + "ExecuteReturn");
+        Assert.Contains("popup open: MarketMadnessGame/quitDialog", game.Show());
+        Assert.EndsWith("application quit", game.Run("call quitDialog QuitDialog.OnYes"));
+        Assert.True(Host.QuitRequested);
+    }
+
+    [Fact]
+    public void NewVersionPopupShowsWhenTheServersVersionIsAboveTheBundles()
+    {
+        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        seed["Settings"]["AndroidApkLatestVersion"] = 1.5;
+        string path = Path.Combine(Path.GetTempPath(), "seed-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(path, seed.ToJsonString());
+
+        var game = Lobby.Start(path);
+        Assert.Contains("popup open: MarketMadnessGame/hoverPanel/NewVersionPopupView(Clone)", game.Show());
+        game = Lobby.Start();
+        Assert.DoesNotContain("NewVersionPopupView", game.Show());
+    }
+
+    [Fact]
+    public void SavedLanguageIsPickedAtStartAndResetLanguageRelabelsTheLabels()
+    {
+        var game = Lobby.Start(prefs: () => PlayerPrefs.SetInt("Language", (int)LanguageManager.Language.fr));
+        game.Run(View + "OpenLeadPage lead_lobby_mission_up", "wait 0.1");
+        Assert.Contains("phoneLabel: Votre numéro de téléphone", game.Show());
+        game.Run("call LanguageManager LanguageManager.ReSetLanguage en");
+        Assert.Contains("phoneLabel: Your phone number", game.Show());
+        Assert.Equal((int)LanguageManager.Language.en, PlayerPrefs.GetInt("Language"));
+    }
+
+    [Fact]
+    public void QuitGoesToTheWorldSceneAndPlayComesBackToTheLobby()
+    {
+        var game = Lobby.Start();
+        game.Run(View + "ExecuteQuit", "wait 1");
+        Assert.Equal("world scene: main menu", game.Show());
+        Assert.Null(GameObject.Find("MarketMadnessGame"));
+
+        game.Run("call MainMenu MainMenuView.ExecutePlay", "wait 5");
+        Assert.Equal(RunningGameState.SelectLocation, MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState);
+        Assert.Contains("location MarketMadnessGame/locations/grid/LocationView(Clone)#1: New York", game.Show());
+    }
+}
