@@ -22,6 +22,9 @@ namespace GameRunner
 
         string baseUrl;
 
+        /// <summary>The stand-in server last started; its clock follows the game's simulated time.</summary>
+        public static GameServer.Server Server;
+
         /// <summary>Starts the stand-in game server in this process on a free loopback port; returns its base URL.</summary>
         public static string StartServer()
         {
@@ -29,7 +32,9 @@ namespace GameRunner
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            GameServer.Server.Start(port);
+            Server = GameServer.Server.Start(port);
+            long epoch = Server.Now();
+            Server.Now = () => epoch + (long)(Time.time * 1000);
             return "http://127.0.0.1:" + port;
         }
 
@@ -223,6 +228,7 @@ namespace GameRunner
             view.tradeCenter.width = 1830;
             var window = Add<TradeCenterWindow>(view.tradeCenter.gameObject);
             window.missionHudPrefab = Prefab("MissionHUD button", typeof(MissionHUD), typeof(UIWidget), typeof(BoxCollider));
+            window.missionHudPrefab.GetComponent<MissionHUD>().Starts = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(window.missionHudPrefab, "star" + i))).ToList();
             window._missionsGrid = Add<UIGrid>(Child(Child(window.gameObject, "missions", typeof(UIScrollView)), "grid"));
             Fill(window);
 
@@ -245,8 +251,8 @@ namespace GameRunner
 
         void RegisterPrefabs()
         {
-            var mission = Prefab("MissionHUD", typeof(MissionView));
-            var missionView = mission.GetComponent<MissionView>();
+            var mission = Prefab("MissionHUD");
+            var missionView = Add<MissionView>(mission);
             missionView._BindTrades = missionView._BindCapital = missionView._BindMissionTimer = missionView._BindStatus = true;
             missionView.GraphContainer = Child(mission, "GraphContainer");
             missionView._TradesContainer = missionView.GraphContainer.transform;
@@ -281,8 +287,11 @@ namespace GameRunner
         // A trade's graph: GraphView with its line, icon, tweens and panel on one object.
         static void Graph(string name)
         {
-            var go = Prefab(name, typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale));
+            var go = Prefab(name);
+            foreach (var type in new[] { typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale) }) Add(go, type);
             var graph = go.GetComponent<GraphView>();
+            graph.LineGenerator = go.GetComponent<LineGenerator>();
+            graph.GraphIcon = go.GetComponent<GraphIcon>();
             graph._BindIsReady = graph._BindGraphState = graph._BindBetTimer = graph._BindInvestment = graph._BindIsZoomedIn = true;
             go.GetComponent<LineGenerator>().graphLine = Add<NGraphLine>(Child(go, "line"));
             Bet[] bets = { Bet.Up, Bet.Down };

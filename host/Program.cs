@@ -9,8 +9,9 @@ namespace GameRunner
 {
     static class Program
     {
-        static void Main()
+        static void Main(string[] args)
         {
+            if (args.Length > 0) PlayerPrefs.SetString("DeviceId", args[0]);
             TextWriter output = Console.Out;
             Console.SetOut(Console.Error);
             var game = new GameHost();

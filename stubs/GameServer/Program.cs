@@ -77,7 +77,7 @@ namespace GameServer
         }
 
         /// <summary>Listens on 127.0.0.1:port and answers on a background thread (also for a host that starts it in-process).</summary>
-        public static void Start(int port, string seedPath = null)
+        public static Server Start(int port, string seedPath = null)
         {
             if (seedPath == null) seedPath = Path.Combine(AppContext.BaseDirectory, "seed.json");
             var server = new Server(JsonNode.Parse(File.ReadAllText(seedPath)).AsObject());
@@ -102,6 +102,7 @@ namespace GameServer
                     ctx.Response.Close();
                 }
             }) { IsBackground = true }.Start();
+            return server;
         }
 
         public string Handle(string path, System.Collections.Specialized.NameValueCollection q)
@@ -165,6 +166,7 @@ namespace GameServer
                 p = new PlayerState { Id = "player-" + deviceId, UserId = Guid.NewGuid().ToString(), Token = Guid.NewGuid().ToString("N") };
                 p.Name = (string)seed["Player"]["dn"];
                 Reset(p);
+                if (deviceId.StartsWith("played")) Played(p);
                 byDevice[deviceId] = p;
                 byToken[p.Token] = p;
             }
@@ -184,6 +186,17 @@ namespace GameServer
                 if ((int)tc["minStars"] == 0) p.UnlockedCenters.Add((string)tc["id"]);
                 foreach (var m in tc["missions"].AsArray())
                     p.Missions[(string)tc["id"] + "/" + (int)m["id"]] = new MissionState { Status = (int)m["status"], Capital = (decimal)m["initCap"] };
+            }
+        }
+
+        // A device id starting with "played" gets a player past the tutorial with the stars of seed.json's "Played".
+        void Played(PlayerState p)
+        {
+            p.Tutorial = false;
+            foreach (var m in seed["Played"].AsObject())
+            {
+                p.Missions[m.Key].Star = (int)m.Value;
+                p.Missions[m.Key].Status = St.Open;
             }
         }
 
