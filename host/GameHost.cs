@@ -21,6 +21,7 @@ namespace GameRunner
         const BindingFlags Methods = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         string baseUrl;
+        static long background;
 
         /// <summary>The stand-in server last started; its clock follows the game's simulated time.</summary>
         public static GameServer.Server Server;
@@ -34,7 +35,8 @@ namespace GameRunner
             probe.Stop();
             Server = GameServer.Server.Start(port);
             long epoch = Server.Now();
-            Server.Now = () => epoch + (long)(Time.time * 1000);
+            background = 0;
+            Server.Now = () => epoch + (long)(Time.time * 1000) + background;
             return "http://127.0.0.1:" + port;
         }
 
@@ -75,8 +77,14 @@ namespace GameRunner
                         Host.Run(float.Parse(rest, CultureInfo.InvariantCulture));
                         return Host.QuitRequested ? "application quit" : "waited " + rest + " s";
                     case "click": return Click(rest);
+                    case "pause":
+                        Host.Pause(true);
+                        background += (long)(float.Parse(rest, CultureInfo.InvariantCulture) * 1000);
+                        Host.Pause(false);
+                        Host.Frame();
+                        return "paused for " + rest + " s";
                     case "call": return Call(rest);
-                    default: return "commands: click <object>, call <object> <Component.Method> [arg], wait <seconds>, show, quit";
+                    default: return "commands: click <object>, call <object> <Component.Method> [arg], wait <seconds>, pause <seconds>, show, quit";
                 }
             }
             catch (Exception e)
@@ -177,6 +185,8 @@ namespace GameRunner
                 sb.AppendLine("mission " + mission.Id + ": capital " + mission.Capital + ", status " + mission.Status);
                 foreach (var trade in mission.Trades)
                     sb.AppendLine("trade " + trade.Id + " " + trade.AssetId + ": " + trade.GraphState + ", investment " + trade.Investment);
+                foreach (var graph in Host.Objects().Select(o => o.GetComponent<GraphView>()).Where(g => g != null && g.betEndPrefab.activeInHierarchy))
+                    sb.AppendLine("end window " + Address(graph.betEndPrefab) + ": " + (graph.betEndPrefab.GetComponent<BetEndWindow>().wonPanel.activeSelf ? "won" : "lost"));
             }
             return sb.ToString().TrimEnd();
         }
@@ -228,7 +238,9 @@ namespace GameRunner
             view.tradeCenter.width = 1830;
             var window = Add<TradeCenterWindow>(view.tradeCenter.gameObject);
             window.missionHudPrefab = Prefab("MissionHUD button", typeof(MissionHUD), typeof(UIWidget), typeof(BoxCollider));
-            window.missionHudPrefab.GetComponent<MissionHUD>().Starts = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(window.missionHudPrefab, "star" + i))).ToList();
+            var hud = window.missionHudPrefab.GetComponent<MissionHUD>();
+            hud.Starts = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(hud.gameObject, "star" + i))).ToList();
+            foreach (var sprite in hud.Starts.Append(hud.LockSprite).Append(hud.againSprite)) sprite.gameObject.SetActive(false);
             window._missionsGrid = Add<UIGrid>(Child(Child(window.gameObject, "missions", typeof(UIScrollView)), "grid"));
             Fill(window);
 
@@ -268,9 +280,12 @@ namespace GameRunner
             Graph("TradeView");
             Graph("ArenaTrade");
             var location = Prefab("LocationView", typeof(LocationViewHUD)).GetComponent<LocationViewHUD>();
+            location._BindIsUnlocked = true;
             Add<TweenPosition>(location.starSprite.gameObject);
             Add<LabelLanguage>(Prefab("Your Mission", typeof(YourMissionView)).GetComponent<YourMissionView>().timeTitle.gameObject);
-            Prefab("EndMissionWindow", typeof(MissionEndWindow));
+            var end = Prefab("EndMissionWindow", typeof(MissionEndWindow)).GetComponent<MissionEndWindow>();
+            end.stars = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(end.gameObject, "star" + i))).ToArray();
+            foreach (var star in end.stars) star.gameObject.SetActive(false);
             Prefab("BuyTrades", typeof(BuyTradesView));
             Prefab("NewTradeCenterDialog", typeof(NewTradeCenterDialog));
             foreach (var name in new[] { "Lead", "WelcomePopup", "StoreView", "RatePopup", "congratulationsDialog", "WelcomeLead", "FacebookDialog",
@@ -316,8 +331,11 @@ namespace GameRunner
             Child(graph.GuidanceGO.gameObject, "label", typeof(UILabel));
             Child(graph.GuidanceGO.gameObject, "sprite", typeof(UISprite));
             graph.ExitPowerUpBtn = Child(go, "ExitPowerUpBtn", typeof(TweenScale));
+            graph.notAvailableMessage = Child(go, "notAvailableMessage");
+            graph.notAvailableLabel = Add<LabelLanguage>(Child(graph.notAvailableMessage, "notAvailableLabel"));
             graph.ArenaTradeCapital = Child(go, "ArenaTradeCapital", typeof(UILabel));
             foreach (var c in go.GetComponentsInChildren<MonoBehaviour>()) Fill(c);
+            graph.betEndPrefab.SetActive(false);
         }
 
         // ---- building blocks ----
