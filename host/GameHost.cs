@@ -57,7 +57,7 @@ namespace GameRunner
 
         static bool InLobby()
         {
-            return MarketMadnessGameController.instance != null && GameObject.Find("screen") == null
+            return AppData.instance.IsReady && MarketMadnessGameController.instance != null && GameObject.Find("screen") == null
                 && MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState == RunningGameState.SelectLocation;
         }
 

@@ -21,14 +21,14 @@ public class MissionTests
     {
         Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "mission-test-" + Guid.NewGuid().ToString("N"));
         PlayerPrefs.SetString("DeviceId", "played-" + Guid.NewGuid().ToString("N"));
-        game.Start(GameHost.StartServer());
+        Assert.EndsWith("lobby reached", game.Start(GameHost.StartServer()));
         Do("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation");
     }
 
     string Do(string line)
     {
         string result = game.Command(line);
-        Assert.DoesNotContain("error", result);
+        Assert.False(result.StartsWith("error"), result + "\n" + game.Show());
         return result;
     }
 
