@@ -21,6 +21,10 @@ namespace GameRunner
         const BindingFlags Methods = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         string baseUrl;
+        static long background;
+
+        /// <summary>The stand-in server last started; its clock follows the game's simulated time.</summary>
+        public static GameServer.Server Server;
 
         /// <summary>Starts the stand-in game server in this process on a free loopback port (seeded from
         /// the given file, or its own seed.json); returns its base URL.</summary>
@@ -30,7 +34,10 @@ namespace GameRunner
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            GameServer.Server.Start(port, seedPath);
+            Server = GameServer.Server.Start(port, seedPath);
+            long epoch = Server.Now();
+            background = 0;
+            Server.Now = () => epoch + (long)(Time.time * 1000) + background;
             return "http://127.0.0.1:" + port;
         }
 
@@ -54,7 +61,7 @@ namespace GameRunner
 
         static bool InLobby()
         {
-            return MarketMadnessGameController.instance != null && GameObject.Find("screen") == null
+            return AppData.instance.IsReady && MarketMadnessGameController.instance != null && GameObject.Find("screen") == null
                 && MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState == RunningGameState.SelectLocation;
         }
 
@@ -74,9 +81,15 @@ namespace GameRunner
                         Host.Run(float.Parse(rest, CultureInfo.InvariantCulture));
                         return Host.QuitRequested ? "application quit" : "waited " + rest + " s";
                     case "click": return Click(rest);
+                    case "pause":
+                        Host.Pause(true);
+                        background += (long)(float.Parse(rest, CultureInfo.InvariantCulture) * 1000);
+                        Host.Pause(false);
+                        Host.Frame();
+                        return "paused for " + rest + " s";
                     case "call": return Call(rest);
                     case "type": return TypeIn(rest);
-                    default: return "commands: click <object>, call <object> <Component.Method> [arg], type <object> <text>, wait <seconds>, show, quit";
+                    default: return "commands: click <object>, call <object> <Component.Method> [arg], type <object> <text>, wait <seconds>, pause <seconds>, show, quit";
                 }
             }
             catch (Exception e)
@@ -191,6 +204,8 @@ namespace GameRunner
                 sb.AppendLine("mission " + mission.Id + ": capital " + mission.Capital + ", status " + mission.Status);
                 foreach (var trade in mission.Trades)
                     sb.AppendLine("trade " + trade.Id + " " + trade.AssetId + ": " + trade.GraphState + ", investment " + trade.Investment);
+                foreach (var graph in Host.Objects().Select(o => o.GetComponent<GraphView>()).Where(g => g != null && g.betEndPrefab.activeInHierarchy))
+                    sb.AppendLine("end window " + Address(graph.betEndPrefab) + ": " + (graph.betEndPrefab.GetComponent<BetEndWindow>().wonPanel.activeSelf ? "won" : "lost"));
             }
             return sb.ToString().TrimEnd();
         }
@@ -242,6 +257,9 @@ namespace GameRunner
             view.tradeCenter.width = 1830;
             var window = Add<TradeCenterWindow>(view.tradeCenter.gameObject);
             window.missionHudPrefab = Prefab("MissionHUD button", typeof(MissionHUD), typeof(UIWidget), typeof(BoxCollider));
+            var hud = window.missionHudPrefab.GetComponent<MissionHUD>();
+            hud.Starts = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(hud.gameObject, "star" + i))).ToList();
+            foreach (var sprite in hud.Starts.Append(hud.LockSprite).Append(hud.againSprite)) sprite.gameObject.SetActive(false);
             window._missionsGrid = Add<UIGrid>(Child(Child(window.gameObject, "missions", typeof(UIScrollView)), "grid"));
             Fill(window);
 
@@ -277,8 +295,8 @@ namespace GameRunner
 
         void RegisterPrefabs()
         {
-            var mission = Prefab("MissionHUD", typeof(MissionView));
-            var missionView = mission.GetComponent<MissionView>();
+            var mission = Prefab("MissionHUD");
+            var missionView = Add<MissionView>(mission);
             missionView._BindTrades = missionView._BindCapital = missionView._BindMissionTimer = missionView._BindStatus = true;
             missionView.GraphContainer = Child(mission, "GraphContainer");
             missionView._TradesContainer = missionView.GraphContainer.transform;
@@ -294,9 +312,12 @@ namespace GameRunner
             Graph("TradeView");
             Graph("ArenaTrade");
             var location = Prefab("LocationView", typeof(LocationViewHUD)).GetComponent<LocationViewHUD>();
+            location._BindIsUnlocked = true;
             Add<TweenPosition>(location.starSprite.gameObject);
             Add<LabelLanguage>(Prefab("Your Mission", typeof(YourMissionView)).GetComponent<YourMissionView>().timeTitle.gameObject);
-            Prefab("EndMissionWindow", typeof(MissionEndWindow));
+            var end = Prefab("EndMissionWindow", typeof(MissionEndWindow)).GetComponent<MissionEndWindow>();
+            end.stars = Enumerable.Range(1, 3).Select(i => Add<UISprite>(Child(end.gameObject, "star" + i))).ToArray();
+            foreach (var star in end.stars) star.gameObject.SetActive(false);
             Prefab("BuyTrades", typeof(BuyTradesView));
             Prefab("NewTradeCenterDialog", typeof(NewTradeCenterDialog));
             foreach (var name in new[] { "Lead", "WelcomePopup", "StoreView", "RatePopup", "congratulationsDialog", "WelcomeLead", "FacebookDialog",
@@ -357,8 +378,11 @@ namespace GameRunner
         // A trade's graph: GraphView with its line, icon, tweens and panel on one object.
         static void Graph(string name)
         {
-            var go = Prefab(name, typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale));
+            var go = Prefab(name);
+            foreach (var type in new[] { typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale) }) Add(go, type);
             var graph = go.GetComponent<GraphView>();
+            graph.LineGenerator = go.GetComponent<LineGenerator>();
+            graph.GraphIcon = go.GetComponent<GraphIcon>();
             graph._BindIsReady = graph._BindGraphState = graph._BindBetTimer = graph._BindInvestment = graph._BindIsZoomedIn = true;
             go.GetComponent<LineGenerator>().graphLine = Add<NGraphLine>(Child(go, "line"));
             Bet[] bets = { Bet.Up, Bet.Down };
@@ -383,8 +407,11 @@ namespace GameRunner
             Child(graph.GuidanceGO.gameObject, "label", typeof(UILabel));
             Child(graph.GuidanceGO.gameObject, "sprite", typeof(UISprite));
             graph.ExitPowerUpBtn = Child(go, "ExitPowerUpBtn", typeof(TweenScale));
+            graph.notAvailableMessage = Child(go, "notAvailableMessage");
+            graph.notAvailableLabel = Add<LabelLanguage>(Child(graph.notAvailableMessage, "notAvailableLabel"));
             graph.ArenaTradeCapital = Child(go, "ArenaTradeCapital", typeof(UILabel));
             foreach (var c in go.GetComponentsInChildren<MonoBehaviour>()) Fill(c);
+            graph.betEndPrefab.SetActive(false);
         }
 
         // ---- building blocks ----
