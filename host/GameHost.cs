@@ -22,14 +22,15 @@ namespace GameRunner
 
         string baseUrl;
 
-        /// <summary>Starts the stand-in game server in this process on a free loopback port; returns its base URL.</summary>
-        public static string StartServer()
+        /// <summary>Starts the stand-in game server in this process on a free loopback port, from the
+        /// given seed file or its own; returns its base URL.</summary>
+        public static string StartServer(string seedPath = null)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            GameServer.Server.Start(port);
+            GameServer.Server.Start(port, seedPath);
             return "http://127.0.0.1:" + port;
         }
 
@@ -40,6 +41,7 @@ namespace GameRunner
             this.baseUrl = baseUrl;
             Host.Reset();
             AppData.instance.IsReady = false;
+            MarketMadnessGameController.instance = null; // a game started before in this process left it
             Host.RegisterScene(0, BuildLoader);
             Host.RegisterScene("Game", BuildGame);
             RegisterPrefabs();
@@ -237,6 +239,7 @@ namespace GameRunner
             view.RealBtn = Child(root, "RealBtn", typeof(ButtonTestLead), typeof(UIButton));
             Child(view.RealBtn, "label", typeof(UILabel), typeof(LabelLanguage));
             view.SpecialOfferGO = Child(root, "SpecialOffer", typeof(SpecialOffer));
+            Fill(view.SpecialOfferGO.GetComponent<SpecialOffer>());
             Fill(view);
             root.SetActive(true);
         }
@@ -270,6 +273,16 @@ namespace GameRunner
             foreach (var name in new[] { "Lead", "WelcomePopup", "StoreView", "RatePopup", "congratulationsDialog", "WelcomeLead", "FacebookDialog",
                 "ApproveRegLead", "NewVersionPopupView", "RealLeadPage", "RateUsLeaveDetails" })
                 Prefab(name, typeof(LoadView).Assembly.GetType(name));
+            // The store's slots: four bundles of each kind, each slot's store panel the store itself.
+            var store = ((GameObject)Resources.Load("StoreView")).GetComponent<StoreView>();
+            foreach (var kind in new[] { store.PowerUpSprite, store.CoinsSprite })
+                for (int i = 1; i <= 4; i++)
+                {
+                    var slot = Child(kind.gameObject, "slot" + i, typeof(UISprite), typeof(BundelItemView)).GetComponent<BundelItemView>();
+                    slot.StorePnl = Add<UIPanel>(store.gameObject);
+                    Fill(slot);
+                    (kind == store.PowerUpSprite ? store.PowerUpBundle : store.CoinsBundleSprite).Add(slot.GetComponent<UISprite>());
+                }
             Prefab("OutOfMoneyPopup", typeof(OutOfMoneyPopupView));
             Prefab("conversionToOpenAcount", typeof(WontDeposit));
             Prefab("coin", typeof(UISprite));

@@ -1,5 +1,6 @@
-// The console host: starts the stand-in game server in this process on a free loopback port, runs
-// the game against it from scene 0 and reads player commands from standard input, one a line.
+// The console host: starts the stand-in game server in this process on a free loopback port (from the
+// seed file given as the argument, if any), runs the game against it from scene 0 and reads player
+// commands from standard input, one a line.
 // Command results go to standard output, the game's own log to standard error.
 using System;
 using System.IO;
@@ -9,12 +10,12 @@ namespace GameRunner
 {
     static class Program
     {
-        static void Main()
+        static void Main(string[] args)
         {
             TextWriter output = Console.Out;
             Console.SetOut(Console.Error);
             var game = new GameHost();
-            output.WriteLine(game.Start(GameHost.StartServer()));
+            output.WriteLine(game.Start(GameHost.StartServer(args.Length > 0 ? args[0] : null)));
             string line;
             while ((line = Console.ReadLine()) != null)
             {

@@ -15,14 +15,22 @@ public class EngineCollection
 [Collection("Engine")]
 public class StartTests
 {
+    /// <summary>A new player (fresh PlayerPrefs) in the lobby, against a server started from the seed
+    /// file given (in the test's folder) or its own; baseUrl is the server's.</summary>
+    public static GameHost StartGame(out string baseUrl, string seedFile = null)
+    {
+        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
+        var game = new GameHost();
+        baseUrl = GameHost.StartServer(seedFile == null ? null : Path.Combine(AppContext.BaseDirectory, seedFile));
+        Assert.EndsWith(": lobby reached", game.Start(baseUrl));
+        return game;
+    }
+
     [Fact]
     public void StartReachesTheLobbyWithTheServersTradeCentresAndCapital()
     {
-        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
         var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
-        var game = new GameHost();
-
-        game.Start(GameHost.StartServer());
+        var game = StartGame(out _);
 
         var model = MarketMadnessGameController.instance.MarketMadnessGame;
         Assert.True(AppData.instance.IsReady);

@@ -65,6 +65,20 @@ public class BackEnd : MonoSingleton<BackEnd>
         AppData.instance.IsReady = true;
         MarketMadnessGameView.instance.InitIFrameLeadPage();
         loading = false;
+        // GameLoop builds the locations once IsReady is set.
+        while (!gameLoopController.MarketMadnessGame.Locations.Any())
+            yield return null;
+        MarkNextUnlock();
+    }
+
+    /// <summary>
+    /// Marks the first locked trade center as the next one to open (CanUnlock): by stars or bought.
+    /// </summary>
+    private void MarkNextUnlock()
+    {
+        LocationViewModel next = MarketMadnessGameController.instance.MarketMadnessGame.Locations.FirstOrDefault(l => !l.IsUnlocked);
+        if (next != null)
+            next.CanUnlock = true;
     }
 
     /// <summary>
@@ -354,11 +368,14 @@ public class BackEnd : MonoSingleton<BackEnd>
     }
 
     /// <summary>
-    /// Opens a trade center (bought, or earned by stars), crediting its bonus before onUnlocked.
+    /// Opens a trade center (bought, or earned by stars), crediting its bonus before onUnlocked;
+    /// a purchase is reported first.
     /// </summary>
     public IEnumerator OpenMission(GooglePurchase purchase, LocationViewModel location, Action onUnlocked)
     {
         string text = null;
+        if (purchase != null)
+            yield return StartCoroutine(Get("OrderCompleted", "&sku=" + Esc(purchase.productId), null));
         yield return StartCoroutine(Get("OpenMission", "&tradeCenterId=" + location.TradCenterId, t => text = t));
         if (text == null)
             yield break;
@@ -367,6 +384,7 @@ public class BackEnd : MonoSingleton<BackEnd>
         UpdateTradeCenters(node["TradeCenters"]);
         GameDataSync.instance.SyncTradeCenter(AppData.instance.tradeCenters[location.TradCenterId]);
         onUnlocked();
+        MarkNextUnlock();
     }
 
     public void BuyTrades(MissionViewModel mission)

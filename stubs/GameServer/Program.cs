@@ -3,7 +3,7 @@
 // seed.json; answers are computed from the request and that state. Status numbers are the game's
 // EntryStatus ones (Running 1, Open 2, Locked 9). Rates are a deterministic function of asset and
 // time, so any start and end that a client reports can be judged.
-// Usage: dotnet run --project stubs/GameServer -- <port> [seed.json]
+// Usage: dotnet run --project stubs/GameServer -- <port> [seed.json] (e.g. after-tutorial.json)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,7 +80,15 @@ namespace GameServer
         public static void Start(int port, string seedPath = null)
         {
             if (seedPath == null) seedPath = Path.Combine(AppContext.BaseDirectory, "seed.json");
-            var server = new Server(JsonNode.Parse(File.ReadAllText(seedPath)).AsObject());
+            var seed = JsonNode.Parse(File.ReadAllText(seedPath)).AsObject();
+            // A seed with "Base" names the seed (beside it) whose top-level entries it replaces.
+            if (seed["Base"] != null)
+            {
+                var overlay = seed;
+                seed = JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(seedPath)), (string)overlay["Base"]))).AsObject();
+                foreach (var entry in overlay) seed[entry.Key] = entry.Value?.DeepClone();
+            }
+            var server = new Server(seed);
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();

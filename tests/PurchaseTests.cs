@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using GameRunner;
+using UnityEngine;
+using Xunit;
+
+// Purchases through the billing stand-in: a player's try is refused; a paid one only after the
+// test's own SucceedNextPurchaseForTest.
+[Collection("Engine")]
+public class PurchaseTests
+{
+    const string Store = "MarketMadnessGame/hoverPanel/StoreView(Clone)/";
+    const string London = "MarketMadnessGame/locations/grid/LocationView(Clone)#2";
+
+    static MarketMadnessGameViewModel Game { get { return MarketMadnessGameController.instance.MarketMadnessGame; } }
+
+    static int[] PowerUps() { return Game.Player.PowerUps.Select(p => p.Amount).ToArray(); }
+
+    // The player as the server keeps it, read by logging in again with the game's device id.
+    static JsonNode ServerPlayer(string baseUrl)
+    {
+        using (var http = new HttpClient())
+            return JsonNode.Parse(http.GetStringAsync(baseUrl + "/api/Login?deviceId=" + PlayerPrefs.GetString("DeviceId")).Result)["Player"];
+    }
+
+    [Fact]
+    public void StoreListsTheServersBundlesRefusesAnUnpaidBuyAndCreditsAndReportsAPaidOne()
+    {
+        var game = StartTests.StartGame(out string baseUrl);
+        game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
+        string shown = game.Command("show");
+        Assert.Contains(Store + "PowerUpSprite/slot4/Countlbl: 5", shown);
+        Assert.Contains(Store + "PowerUpSprite/slot4/Bunoslbl: 2", shown);
+        Assert.Contains(Store + "CoinsSprite/slot2/Countlbl: 150K", shown);
+        string buyAll = "call " + Store + "PowerUpSprite/slot4 BundelItemView.purchaseProduct";
+
+        game.Command(buyAll);
+        Assert.Equal(new[] { 3, 3, 3 }, PowerUps());
+        Assert.NotNull(GameObject.Find("StoreView(Clone)"));
+
+        GoogleIAB.SucceedNextPurchaseForTest();
+        game.Command(buyAll);
+        game.Command("wait 1");
+        Assert.Equal(new[] { 10, 10, 10 }, PowerUps());
+        Assert.Null(GameObject.Find("StoreView(Clone)"));
+        Assert.Equal("7", GameObject.Find("congratulationsDialog(Clone)").GetComponent<congratulationsDialog>().label.text);
+        Assert.Equal(new[] { 10, 10, 10 }, new[] { "dc", "ec", "fc" }.Select(k => (int)ServerPlayer(baseUrl)[k]));
+    }
+
+    [Fact]
+    public void BoughtCoinsAreAddedToTheCapitalWhenTheDialogCloses()
+    {
+        var game = StartTests.StartGame(out string baseUrl);
+        game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
+        GoogleIAB.SucceedNextPurchaseForTest();
+        game.Command("call " + Store + "CoinsSprite/slot1 BundelItemView.purchaseProduct");
+        game.Command("wait 1");
+        Assert.Equal(100000m, Game.Player.PersonalCapital);
+
+        game.Command("call congratulationsDialog(Clone) congratulationsDialog.Hide");
+        game.Command("wait 3");
+        Assert.Equal(150000m, Game.Player.PersonalCapital);
+        Assert.Equal(150000, (long)ServerPlayer(baseUrl)["c"]);
+    }
+
+    [Fact]
+    public void TheNextTradeCentreOpensOnlyWhenPaidAndCreditsItsBonus()
+    {
+        var game = StartTests.StartGame(out _, "after-tutorial.json");
+        var london = GameHost.Find(London).GetComponent<LocationViewHUD>().Location;
+        Assert.True(london.CanUnlock);
+
+        game.Command("call " + London + " LocationViewHUD.ExecuteGoToLocation");
+        game.Command("wait 1");
+        Assert.False(london.IsUnlocked);
+
+        GoogleIAB.SucceedNextPurchaseForTest();
+        game.Command("call " + London + " LocationViewHUD.ExecuteGoToLocation");
+        game.Command("wait 1");
+        Assert.True(london.IsUnlocked);
+        Assert.Equal(2, london.Missions.Count);
+        game.Command("call NewTradeCenterDialog(Clone) NewTradeCenterDialog.Hide");
+        game.Command("wait 3");
+        Assert.Equal(105000m, Game.Player.PersonalCapital);
+    }
+
+    [Fact]
+    public void TheSpecialOfferShowsWhileItsTimerRunsAndNotOnceExpired()
+    {
+        var game = StartTests.StartGame(out _, "after-tutorial.json");
+        string shown = game.Command("show");
+        Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", shown);
+        Assert.Matches("SpecialOffer/timerLabel: 0[12]:", shown);
+
+        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "after-tutorial.json")));
+        seed["Base"] = Path.Combine(AppContext.BaseDirectory, "seed.json");
+        seed["SpecialOffer"]["timer"] = 0;
+        string expired = Path.Combine(Path.GetTempPath(), "expired-offer-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(expired, seed.ToJsonString());
+        game = StartTests.StartGame(out _, expired);
+        Assert.DoesNotContain("SpecialOffer/", game.Command("show"));
+    }
+}
