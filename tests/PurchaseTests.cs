@@ -88,12 +88,20 @@ public class PurchaseTests
     }
 
     [Fact]
-    public void TheSpecialOfferShowsWhileItsTimerRunsAndNotOnceExpired()
+    public void TheSpecialOfferShowsCountingDownInRealSecondsAndIsGoneOnceExpired()
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         var game = StartTests.StartGame(out _, "after-tutorial.json");
-        string shown = game.Command("show");
-        Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", shown);
-        Assert.Matches("SpecialOffer/timerLabel: 0[12]:", shown);
+        Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", game.Command("show"));
+        // Each return to the lobby counts down by the real seconds since the one before.
+        for (int i = 0; i < 3; i++)
+        {
+            System.Threading.Thread.Sleep(1500);
+            game.Command("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation");
+            game.Command("call MarketMadnessGame MarketMadnessGameView.ExecuteReturn");
+        }
+        var left = TimeSpan.ParseExact(GameObject.Find("timerLabel").GetComponent<UILabel>().text, @"mm\:ss", null);
+        Assert.InRange(left.TotalSeconds, 119 - clock.Elapsed.TotalSeconds, 120 - 4);
 
         var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "after-tutorial.json")));
         seed["Base"] = Path.Combine(AppContext.BaseDirectory, "seed.json");

@@ -367,9 +367,11 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
     {
         if (!AppData.instance.playerData.IsTutorialMode && AppData.instance.SpecialItemsBundle != null)
         {
-            // The saved timer is reduced by the seconds since the bundle date, and the offer is
-            // cleared once that reaches zero or less.
-            AppData.instance.SpecialItemsBundle.timer -= (int)(DateTime.Now - AppData.instance.SpecialItemsBundle.Date).TotalSeconds;
+            // The saved timer is reduced by the whole seconds since the bundle date, which moves on by
+            // as many, and the offer is cleared once that reaches zero or less.
+            int elapsed = (int)(DateTime.Now - AppData.instance.SpecialItemsBundle.Date).TotalSeconds;
+            AppData.instance.SpecialItemsBundle.timer -= elapsed;
+            AppData.instance.SpecialItemsBundle.Date = AppData.instance.SpecialItemsBundle.Date.AddSeconds(elapsed);
             if (AppData.instance.SpecialItemsBundle.timer > 0)
                 SpecialOfferGO.GetComponent<SpecialOffer>().Show();
             else
