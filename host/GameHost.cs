@@ -48,6 +48,7 @@ namespace GameRunner
             this.baseUrl = baseUrl;
             Host.Reset();
             AppData.instance.IsReady = false;
+            MarketMadnessGameController.instance = null; // a game started before in this process left it
             Host.RegisterScene(0, BuildLoader);
             Host.RegisterScene("Game", BuildGame);
             Host.RegisterScene("Loader", BuildLoader);
@@ -275,6 +276,7 @@ namespace GameRunner
             view.RealBtn = Child(root, "RealBtn", typeof(ButtonTestLead), typeof(UIButton));
             Child(view.RealBtn, "label", typeof(UILabel), typeof(LabelLanguage));
             view.SpecialOfferGO = Child(root, "SpecialOffer", typeof(SpecialOffer));
+            Fill(view.SpecialOfferGO.GetComponent<SpecialOffer>());
             Fill(view);
             root.SetActive(true);
         }
@@ -324,6 +326,16 @@ namespace GameRunner
                 "ApproveRegLead", "NewVersionPopupView", "RealLeadPage", "RateUsLeaveDetails" })
                 Prefab(name, typeof(LoadView).Assembly.GetType(name));
             LeadForms();
+            // The store's slots: four bundles of each kind, each slot's store panel the store itself.
+            var store = ((GameObject)Resources.Load("StoreView")).GetComponent<StoreView>();
+            foreach (var kind in new[] { store.PowerUpSprite, store.CoinsSprite })
+                for (int i = 1; i <= 4; i++)
+                {
+                    var slot = Child(kind.gameObject, "slot" + i, typeof(UISprite), typeof(BundelItemView)).GetComponent<BundelItemView>();
+                    slot.StorePnl = Add<UIPanel>(store.gameObject);
+                    Fill(slot);
+                    (kind == store.PowerUpSprite ? store.PowerUpBundle : store.CoinsBundleSprite).Add(slot.GetComponent<UISprite>());
+                }
             Prefab("OutOfMoneyPopup", typeof(OutOfMoneyPopupView));
             Prefab("conversionToOpenAcount", typeof(WontDeposit));
             Prefab("coin", typeof(UISprite));
