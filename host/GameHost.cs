@@ -184,7 +184,7 @@ namespace GameRunner
             }
             foreach (var web in Host.Objects().Select(o => o.GetComponent<UniWebView>()).Where(w => w != null && w.isShown))
                 sb.AppendLine("web page shown: " + web.url);
-            foreach (var popup in Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<PopupBase>() is PopupBase p && (p.IsOpen() || p is QuitDialog)))
+            foreach (var popup in Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<PopupBase>() is PopupBase p && (p.IsOpen() || p is QuitDialog || o.name.EndsWith("(Clone)"))))
                 sb.AppendLine("popup open: " + Address(popup));
             if (GameObject.Find("MainMenu") != null) return sb.Append("world scene: main menu").ToString();
             var controller = MarketMadnessGameController.instance;
@@ -202,7 +202,7 @@ namespace GameRunner
             var mission = controller.LocationController.MissionController.CurrentMission;
             if (mission != null)
             {
-                sb.AppendLine("mission " + mission.Id + ": capital " + mission.Capital + ", status " + mission.Status);
+                sb.AppendLine("mission " + mission.Id + ": capital " + mission.Capital + ", status " + mission.Status + (mission.IsTreadeLimit ? ", trades left " + mission.RemainsTradesCount : ""));
                 foreach (var trade in mission.Trades)
                     sb.AppendLine("trade " + trade.Id + " " + trade.AssetId + ": " + trade.GraphState + ", investment " + trade.Investment);
                 foreach (var graph in Host.Objects().Select(o => o.GetComponent<GraphView>()).Where(g => g != null && g.betEndPrefab.activeInHierarchy))

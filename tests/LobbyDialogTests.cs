@@ -143,4 +143,50 @@ public class LobbyDialogTests
         Assert.Equal(RunningGameState.SelectLocation, MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState);
         Assert.Contains("location MarketMadnessGame/locations/grid/LocationView(Clone)#1: New York", game.Show());
     }
+
+    [Fact]
+    public void AfterAMissionTheServersLeadFormOpensAndRegisters()
+    {
+        var game = Lobby.StartPlayed(Path.Combine(AppContext.BaseDirectory, "lead-after-mission.json"));
+        game.Run(Lobby.NewYork);
+        game.StartMission(1);
+        game.EndMission();
+        Assert.Contains("popup open: MarketMadnessGame/hoverPanel/Lead(Clone)", game.Show());
+        game.Run("type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit", "wait 3");
+        Assert.Null(GameObject.Find("Lead(Clone)"));
+        Assert.Equal("ann@mail.com", AppData.instance.playerData.Email);
+    }
+
+    [Fact]
+    public void AfterAMissionAPlayerWithNoLeadIsAskedToRegisterAndOnceRegisteredIsNotAskedAgain()
+    {
+        var game = Lobby.StartPlayed();
+        game.Run(Lobby.NewYork);
+        game.StartMission(1);
+        game.EndMission();
+        game.Run("call ApproveRegLead(Clone) ApproveRegLead.ApproveClick", "wait 2");
+        Assert.True(AppData.instance.playerData.LeftLead);
+        game.StartMission(1);
+        game.EndMission();
+        Assert.Null(GameObject.Find("ApproveRegLead(Clone)"));
+    }
+
+    [Fact]
+    public void AfterACentresLastMissionRateUsOpensAtTheNextScreenButNotOnceRated()
+    {
+        var game = Lobby.StartPlayed();
+        // New York's last mission, then back: the register prompt closes, then the map.
+        Action lastMission = () =>
+        {
+            game.Run(Lobby.NewYork);
+            game.StartMission(3);
+            game.EndMission();
+            game.Run(View + "ExecuteReturn", View + "ExecuteReturn");
+        };
+        lastMission();
+        Assert.Contains("popup open: MarketMadnessGame/hoverPanel/RatePopup(Clone)", game.Show());
+        game.Run("call star3 RateStarPopup.OnPress True", "call RatePopup(Clone) RatePopup.Rate", "call RateUsLeaveDetails(Clone) RateUsLeaveDetails.Submit", "wait 2");
+        lastMission();
+        Assert.Null(GameObject.Find("RatePopup(Clone)"));
+    }
 }

@@ -20,10 +20,10 @@ public class PurchaseTests
     static int[] PowerUps() { return Game.Player.PowerUps.Select(p => p.Amount).ToArray(); }
 
     // The player as the server keeps it, read by logging in again with the game's device id.
-    static JsonNode ServerPlayer(string baseUrl)
+    static JsonNode ServerLogin(string baseUrl)
     {
         using (var http = new HttpClient())
-            return JsonNode.Parse(http.GetStringAsync(baseUrl + "/api/Login?deviceId=" + PlayerPrefs.GetString("DeviceId")).Result)["Player"];
+            return JsonNode.Parse(http.GetStringAsync(baseUrl + "/api/Login?deviceId=" + PlayerPrefs.GetString("DeviceId")).Result);
     }
 
     [Fact]
@@ -47,7 +47,7 @@ public class PurchaseTests
         Assert.Equal(new[] { 10, 10, 10 }, PowerUps());
         Assert.Null(GameObject.Find("StoreView(Clone)"));
         Assert.Equal("7", GameObject.Find("congratulationsDialog(Clone)").GetComponent<congratulationsDialog>().label.text);
-        Assert.Equal(new[] { 10, 10, 10 }, new[] { "dc", "ec", "fc" }.Select(k => (int)ServerPlayer(baseUrl)[k]));
+        Assert.Equal(new[] { 10, 10, 10 }, new[] { "dc", "ec", "fc" }.Select(k => (int)ServerLogin(baseUrl)["Player"][k]));
     }
 
     [Fact]
@@ -63,7 +63,7 @@ public class PurchaseTests
         game.Command("call congratulationsDialog(Clone) congratulationsDialog.Hide");
         game.Command("wait 3");
         Assert.Equal(150000m, Game.Player.PersonalCapital);
-        Assert.Equal(150000, (long)ServerPlayer(baseUrl)["c"]);
+        Assert.Equal(150000, (long)ServerLogin(baseUrl)["Player"]["c"]);
     }
 
     [Fact]
@@ -110,5 +110,37 @@ public class PurchaseTests
         File.WriteAllText(expired, seed.ToJsonString());
         game = StartTests.StartGame(out _, expired);
         Assert.DoesNotContain("SpecialOffer/", game.Command("show"));
+    }
+
+    [Fact]
+    public void ATradeLimitedMissionCountsItsTradesDownAndOutOfThemSellsMoreOnlyWhenPaid()
+    {
+        const string Graph = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
+        var game = Lobby.StartPlayed();
+        game.Run(Lobby.NewYork);
+        game.StartMission(2);
+        var mission = MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission;
+        Assert.Equal(4, mission.RemainsTradesCount);
+        foreach (int left in new[] { 2, 0 })
+        {
+            // The least stake on each graph keeps the capital under the goal however the bets end.
+            foreach (int g in new[] { 2, 1 })
+            {
+                for (int i = 0; i < 9; i++) game.Run("call " + Graph + "#" + g + " GraphView.ExecuteDecInvestment");
+                game.Run("click " + Graph + "/buttonBetUp#" + g);
+            }
+            Assert.Equal(left, mission.RemainsTradesCount);
+            game.Run("wait 31", "click " + Graph + "/betEnd/collect", "click " + Graph + "/betEnd/collect", "wait 1");
+        }
+        Assert.Contains("popup open: MarketMadnessGame/MissionHUD(Clone)/BuyTrades(Clone)", game.Show());
+
+        game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades");
+        Assert.Equal(0, mission.RemainsTradesCount);
+        GoogleIAB.SucceedNextPurchaseForTest();
+        game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades", "wait 1");
+        Assert.Equal(3, mission.RemainsTradesCount);
+        Assert.Null(GameObject.Find("BuyTrades(Clone)"));
+        var onServer = ServerLogin(BackEnd.instance.GetBaseUrl())["TradeCenters"][0]["missions"][1];
+        Assert.Equal(3, (int)onServer["MaxTrades"] - (int)onServer["TradesCount"]);
     }
 }

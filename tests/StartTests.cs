@@ -60,6 +60,26 @@ public static class Lobby
         return game;
     }
 
+    /// <summary>A player past the tutorial (device id "played...") in the lobby.</summary>
+    public static GameHost StartPlayed(string seedPath = null)
+    {
+        return Start(seedPath, () => PlayerPrefs.SetString("DeviceId", "played-" + Guid.NewGuid().ToString("N")));
+    }
+
+    public const string NewYork = "call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation";
+
+    /// <summary>From a centre's mission list, starts the mission of the N-th HUD.</summary>
+    public static void StartMission(this GameHost game, int hud)
+    {
+        game.Run("click MissionHUD button(Clone)#" + hud, "wait 2", "call Your Mission(Clone) YourMissionView.Hide", "wait 5");
+    }
+
+    /// <summary>Finishes the mission at once and collects it, back to the mission list.</summary>
+    public static void EndMission(this GameHost game)
+    {
+        game.Run("call MissionHUD(Clone) MissionView.FinishMissionClick", "wait 8", "call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked", "wait 3");
+    }
+
     /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>
     public static string Run(this GameHost game, params string[] commands)
     {

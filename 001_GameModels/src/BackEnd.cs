@@ -304,7 +304,7 @@ public class BackEnd : MonoSingleton<BackEnd>
 
     public IEnumerator CollectTrade(TradeViewModel trade)
     {
-        return Get("CollectTrade", TradeIds(trade), null);
+        return Get("CollectTrade", TradeIds(trade), t => trade.onCollect = false);
     }
 
     public IEnumerator UseExit(TradeViewModel trade)
@@ -390,7 +390,14 @@ public class BackEnd : MonoSingleton<BackEnd>
 
     public void BuyTrades(MissionViewModel mission)
     {
-        StartCoroutine(Get("BuyTrades", Ids(mission.Id, mission.TradeCenterVM.TradCenterId), null));
+        StartCoroutine(BuyTradesCR(mission));
+    }
+
+    // The purchase is reported first, as OpenMission does.
+    private IEnumerator BuyTradesCR(MissionViewModel mission)
+    {
+        yield return StartCoroutine(Get("OrderCompleted", "&sku=" + Esc(AppData.instance.BuyTradeName), null));
+        yield return StartCoroutine(Get("BuyTrades", Ids(mission.Id, mission.TradeCenterVM.TradCenterId), null));
     }
 
     public void OrderCompleted(ItemsBundle item)

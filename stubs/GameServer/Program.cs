@@ -615,7 +615,9 @@ namespace GameServer
             }
             return new JsonObject
             {
-                ["totalSuccTrades"] = totalSuccTrades, ["LeadForm"] = null, ["Stars"] = stars, ["Reward"] = (long)reward,
+                ["totalSuccTrades"] = totalSuccTrades,
+                // The seed's "LeadAfterMission" names a lead form sent after each mission until the player leaves a lead.
+                ["LeadForm"] = p.LeftLead ? null : seed["LeadForms"].AsArray().FirstOrDefault(f => (string)f["ButtonId"] == (string)seed["LeadAfterMission"])?.DeepClone(), ["Stars"] = stars, ["Reward"] = (long)reward,
                 ["Player"] = PlayerJson(p),
                 ["TradeCenters"] = new JsonArray(changed.Select(id => (JsonNode)CenterJson(p, Center(id))).ToArray()),
                 ["UnlockedTradeCenterId"] = unlocked
