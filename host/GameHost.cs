@@ -23,6 +23,11 @@ namespace GameRunner
         string baseUrl;
         static long background;
 
+        // The tutorial's hints (arrows, finger, tips): hidden in the scene and prefabs until the code shows them.
+        static readonly HashSet<string> Hints = new HashSet<string> { "Arrow", "finger", "tutorialStar", "chooseGraphGO", "tutorialFinish",
+            "moneySpriteTutorial", "ArrowsSelectBetTutorial", "startBetSpriteTutorial", "timeSpriteTutorial", "tutorialPowerUP",
+            "tutorialPowerUPExit", "tutorialPowerUPForfiet", "tutorialPowerUPDouble" };
+
         /// <summary>The stand-in server last started; its clock follows the game's simulated time.</summary>
         public static GameServer.Server Server;
 
@@ -186,12 +191,15 @@ namespace GameRunner
                 sb.AppendLine("web page shown: " + web.url);
             foreach (var popup in Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<PopupBase>() is PopupBase p && (p.IsOpen() || p is QuitDialog)))
                 sb.AppendLine("popup open: " + Address(popup));
+            foreach (var hint in Host.Objects().Where(o => o.activeInHierarchy && Hints.Contains(o.name)))
+                sb.AppendLine("hint shown: " + Address(hint));
             if (GameObject.Find("MainMenu") != null) return sb.Append("world scene: main menu").ToString();
             var controller = MarketMadnessGameController.instance;
             if (controller == null || MarketMadnessGameView.instance == null) return sb.Append("game not loaded").ToString();
             var game = controller.MarketMadnessGame;
             sb.AppendLine("AppData.IsReady: " + AppData.instance.IsReady);
             sb.AppendLine("RunningGameState: " + game.RunningGameState);
+            sb.AppendLine("TutorialMode: " + AppData.instance.playerData.IsTutorialMode);
             if (game.Player != null)
             {
                 sb.AppendLine("PersonalCapital: " + game.Player.PersonalCapital);
@@ -493,6 +501,7 @@ namespace GameRunner
                         f.SetValue(c, blank);
                         if (blank is MonoBehaviour) Fill(blank, false);
                     }
+                    if (Hints.Contains(f.Name)) (f.GetValue(c) as GameObject ?? ((Component)f.GetValue(c)).gameObject).SetActive(false);
                 }
         }
     }

@@ -158,7 +158,10 @@ public class BackEnd : MonoSingleton<BackEnd>
 
     private void UpdatePlayer(JSONNode player)
     {
+        // A tutorial ended here stays ended: the answer to a call sent before SkipTutorial still says tutorial.
+        bool tutorialEnded = !AppData.instance.playerData.IsTutorialMode;
         AppData.instance.playerData = new PlayerData(player);
+        AppData.instance.playerData.IsTutorialMode &= !tutorialEnded;
         FillPlayer();
     }
 

@@ -27,7 +27,7 @@ public class LocationController : LocationControllerBase
         locationViewModel.RelevantGameState = (GameState) tradeCenter.RelevantGameState;
         // A trade center counts as unlocked once it has any missions.
         locationViewModel.IsUnlocked = tradeCenter.Missions.Any();
-        locationViewModel.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint) EntryStatus.Open);
+        locationViewModel.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint) EntryStatus.Running);
         locationViewModel.NameInStore = tradeCenter.NameInStore;
         foreach (Mission mission in tradeCenter.Missions)
         {
