@@ -68,7 +68,7 @@ namespace GameRunner
         static bool InLobby()
         {
             return AppData.instance.IsReady && MarketMadnessGameController.instance != null && GameObject.Find("screen") == null
-                && MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState == RunningGameState.SelectLocation;
+                && MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState.MatchOne(RunningGameState.SelectLocation, RunningGameState.Arena);
         }
 
         /// <summary>Runs one command line; returns its output, or null for quit.</summary>
@@ -191,6 +191,8 @@ namespace GameRunner
                 sb.AppendLine("web page shown: " + web.url);
             foreach (var popup in Host.Objects().Where(o => o.activeInHierarchy && o.GetComponent<PopupBase>() is PopupBase p && (p.IsOpen() || p is QuitDialog)))
                 sb.AppendLine("popup open: " + Address(popup));
+            foreach (var list in Host.Objects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UIPopupList>()).Where(l => l != null))
+                sb.AppendLine("list " + Address(list.gameObject) + ": " + string.Join(" | ", list.items) + (list.value == null ? "" : " (chosen: " + list.value + ")"));
             foreach (var hint in Host.Objects().Where(o => o.activeInHierarchy && Hints.Contains(o.name)))
                 sb.AppendLine("hint shown: " + Address(hint));
             if (GameObject.Find("MainMenu") != null) return sb.Append("world scene: main menu").ToString();
@@ -216,6 +218,9 @@ namespace GameRunner
                 foreach (var graph in Host.Objects().Select(o => o.GetComponent<GraphView>()).Where(g => g != null && g.betEndPrefab.activeInHierarchy))
                     sb.AppendLine("end window " + Address(graph.betEndPrefab) + ": " + (graph.betEndPrefab.GetComponent<BetEndWindow>().wonPanel.activeSelf ? "won" : "lost"));
             }
+            foreach (var arena in Host.Objects().Select(o => o.GetComponent<GraphView>()).Where(g => g != null && g.gameObject.activeInHierarchy && g.IsArenaTrade))
+                sb.AppendLine("arena trade " + arena.Trade.AssetId + ": " + arena.Trade.GraphState + ", investment " + arena.Trade.Investment + ", bet duration "
+                    + arena.Trade.BetDuration + " s" + (arena.betEndPrefab.activeInHierarchy ? ", end window " + (arena.betEndPrefab.GetComponent<BetEndWindow>().wonPanel.activeSelf ? "won" : "lost") : ""));
             return sb.ToString().TrimEnd();
         }
 
@@ -320,7 +325,7 @@ namespace GameRunner
             Fill(missionView);
 
             Graph("TradeView");
-            Graph("ArenaTrade");
+            Graph("ArenaTrade", false);
             var location = Prefab("LocationView", typeof(LocationViewHUD)).GetComponent<LocationViewHUD>();
             location._BindIsUnlocked = true;
             Add<TweenPosition>(location.starSprite.gameObject);
@@ -348,7 +353,7 @@ namespace GameRunner
             Prefab("conversionToOpenAcount", typeof(WontDeposit));
             Prefab("coin", typeof(UISprite));
             Prefab("CoinsAnimation", typeof(testCoin));
-            Prefab("PopupList", typeof(UIPopupList), typeof(MyPopupListScript));
+            Child(Prefab("PopupList", typeof(UISprite), typeof(UIPopupList), typeof(MyPopupListScript)), "label", typeof(UILabel));
             Prefab("RealReadingLocation", typeof(UISprite), typeof(UIButton));
         }
 
@@ -396,10 +401,11 @@ namespace GameRunner
         }
 
         // A trade's graph: GraphView with its line, icon, tweens and panel on one object.
-        static void Graph(string name)
+        // The arena's graph has no icon in a strip.
+        static void Graph(string name, bool icon = true)
         {
             var go = Prefab(name);
-            foreach (var type in new[] { typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale) }) Add(go, type);
+            foreach (var type in new[] { typeof(GraphView), typeof(LineGenerator), typeof(GraphIcon), typeof(TweenPosition), typeof(TweenRotation), typeof(UIPanel), typeof(TweenScale) }.Where(t => icon || t != typeof(GraphIcon))) Add(go, type);
             var graph = go.GetComponent<GraphView>();
             graph.LineGenerator = go.GetComponent<LineGenerator>();
             graph.GraphIcon = go.GetComponent<GraphIcon>();
@@ -423,6 +429,7 @@ namespace GameRunner
             var markers = Child(go, "markers");
             graph.spriteUp = Add<UISprite>(Child(markers, "spriteUp"));
             graph.spriteDown = Add<UISprite>(Child(markers, "spriteDown"));
+            foreach (var marker in new[] { graph.spriteUp, graph.spriteDown }) Child(marker.gameObject, "label", typeof(UILabel));
             graph.GuidanceGO = Add<UIWidget>(Child(go, "Guidance"));
             Child(graph.GuidanceGO.gameObject, "label", typeof(UILabel));
             Child(graph.GuidanceGO.gameObject, "sprite", typeof(UISprite));
@@ -431,6 +438,7 @@ namespace GameRunner
             graph.notAvailableLabel = Add<LabelLanguage>(Child(graph.notAvailableMessage, "notAvailableLabel"));
             graph.ArenaTradeCapital = Child(go, "ArenaTradeCapital", typeof(UILabel));
             foreach (var c in go.GetComponentsInChildren<MonoBehaviour>()) Fill(c);
+            if (!icon) UnityEngine.Object.Destroy(graph.GraphIcon.gameObject);
             graph.betEndPrefab.SetActive(false);
         }
 

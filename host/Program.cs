@@ -1,5 +1,5 @@
 // The console host: starts the stand-in game server in this process on a free loopback port, runs
-// the game against it from scene 0 (optional arguments: a device id to play as, and a .json seed file for the server) and reads player commands from standard input, one a line.
+// the game against it from scene 0 (optional arguments: a device id to play as, a .json seed file for the server, and a platform to run as, e.g. WebGLPlayer) and reads player commands from standard input, one a line.
 // Command results go to standard output, the game's own log to standard error.
 using System;
 using System.IO;
@@ -14,6 +14,7 @@ namespace GameRunner
             string seed = null;
             foreach (string arg in args)
                 if (arg.EndsWith(".json")) seed = arg;
+                else if (Enum.IsDefined(typeof(RuntimePlatform), arg)) Host.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), arg);
                 else PlayerPrefs.SetString("DeviceId", arg);
             TextWriter output = Console.Out;
             Console.SetOut(Console.Error);

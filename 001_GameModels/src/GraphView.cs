@@ -580,12 +580,12 @@ public class GraphView : TradeViewBase
                 // share one container.
                 spriteStarBet = NGUITools.AddChild(spriteUp.parent.gameObject, spriteDown.gameObject);
             }
+            spriteStarBet.gameObject.SetActive(true);
             if (IsArenaTrade)
             {
                 
                 StartCoroutine(UpdateArenaTradeTime(spriteStarBet.GetComponentInChildren<UILabel>()));
             }
-            spriteStarBet.gameObject.SetActive(true);
 			sprites.Add(spriteStarBet);            
         }
     }
@@ -982,8 +982,8 @@ public class GraphView : TradeViewBase
             }
             if (percent > 0)
             {
-                GuidanceGO.GetComponentInChildren<UILabel>().text = percent + " %";
                 GuidanceGO.gameObject.SetActive(true);
+                GuidanceGO.GetComponentInChildren<UILabel>().text = percent + " %";
                 GuidanceGO.GetComponentInChildren<UISprite>().transform.localEulerAngles = new Vector3(0, 0, angel);
             }
         }

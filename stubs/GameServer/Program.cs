@@ -24,7 +24,7 @@ namespace GameServer
         public int Id, Status = St.Open, Dir, DurationMs;
         public string AssetId;
         public decimal Investment, Payoff, Payback;
-        public long Start;
+        public long Start, Placed; // Start: the rate time bet on; Placed: when the server got the arena bet
         public float StartValue, EndValue;
     }
 
@@ -431,7 +431,7 @@ namespace GameServer
                 var a = Asset(assetId);
                 p.Capital -= inv;
                 p.Arena[assetId] = new TradeState { Id = 0, AssetId = assetId, Status = St.Running, Dir = dir, DurationMs = 10000, Investment = inv,
-                    Payoff = (decimal)a["ArenaPayout"], Payback = (decimal)a["ArenaPayback"], Start = start, StartValue = Rate(assetId, start) };
+                    Payoff = (decimal)a["ArenaPayout"], Payback = (decimal)a["ArenaPayback"], Start = start, Placed = Now(), StartValue = Rate(assetId, start) };
                 return;
             }
             var ms = Mission(p, q);
@@ -504,6 +504,7 @@ namespace GameServer
 
         void CollectTrade(PlayerState p, System.Collections.Specialized.NameValueCollection q)
         {
+            if (q["tradeCenterId"] == ArenaCenterId) return; // an arena bet was settled by its EndTrade
             var ms = Mission(p, q);
             var t = Trade(p, q);
             Settle(p, t, t.Start + t.DurationMs, ms);
@@ -676,7 +677,8 @@ namespace GameServer
         JsonArray ArenaTrades(PlayerState p)
         {
             long now = Now();
-            foreach (var t in p.Arena.Values.Where(t => t.Start + t.DurationMs <= now).ToList())
+            // An arena bet runs its time from when it was placed (the game's line shows rates a little behind).
+            foreach (var t in p.Arena.Values.Where(t => t.Placed + t.DurationMs <= now).ToList())
             {
                 Settle(p, t, t.Start + t.DurationMs, null);
                 p.Capital += Payout(t);
@@ -685,7 +687,7 @@ namespace GameServer
             return new JsonArray(p.Arena.Values.Select(t => (JsonNode)new JsonObject
             {
                 ["Id"] = "arena-" + t.AssetId, ["AssetId"] = t.AssetId, ["Investment"] = (long)t.Investment, ["Seconds"] = t.DurationMs / 1000,
-                ["MilisecondsRemaining"] = Math.Max(0, t.Start + t.DurationMs - now), ["Direction "] = t.Dir,
+                ["MilisecondsRemaining"] = Math.Max(0, t.Placed + t.DurationMs - now), ["Direction "] = t.Dir,
                 ["StartValue"] = t.StartValue, ["EndValue"] = 0, ["Status"] = t.Status
             }).ToArray());
         }
