@@ -23,6 +23,7 @@ public class StartTests
         var game = new GameHost();
         baseUrl = GameHost.StartServer(seedFile == null ? null : Path.Combine(AppContext.BaseDirectory, seedFile));
         Assert.EndsWith(": lobby reached", game.Start(baseUrl));
+        Lobby.CloseWelcome(game);
         return game;
     }
 
@@ -50,14 +51,21 @@ public class StartTests
 /// folder (prefs given are saved there first) and, if given, another server seed.</summary>
 public static class Lobby
 {
-    public static GameHost Start(string seedPath = null, Action prefs = null)
+    public static GameHost Start(string seedPath = null, Action prefs = null, bool keepWelcome = false)
     {
         Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "lobby-test-" + Guid.NewGuid().ToString("N"));
         prefs?.Invoke();
         PlayerPrefs.Save();
         var game = new GameHost();
         Assert.EndsWith("lobby reached", game.Start(GameHost.StartServer(seedPath)));
+        if (!keepWelcome) CloseWelcome(game);
         return game;
+    }
+
+    /// <summary>What a new player does first: closes the welcome popup, which credits the initial bonus.</summary>
+    public static void CloseWelcome(GameHost game)
+    {
+        if (GameObject.Find("WelcomePopup(Clone)") != null) game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2");
     }
 
     /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>

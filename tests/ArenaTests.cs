@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using GameRunner;
+using UnityEngine;
+using Xunit;
+
+// The arena as a player types it, by a player past the tutorial.
+[Collection("Engine")]
+public class ArenaTests
+{
+    const string A = "MarketMadnessGame/arenaPanel/TradeContainer/ArenaTrade(Clone)";
+    const string Open = "call MarketMadnessGame MarketMadnessGameView.OpenArena";
+    static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
+    static TradeViewModel Trade { get { return GameHost.Find(A).GetComponent<GraphView>().Trade; } }
+
+    static GameHost Start(string seed = null)
+    {
+        return Lobby.Start(seed, () => PlayerPrefs.SetString("DeviceId", "played-" + Guid.NewGuid().ToString("N")));
+    }
+
+    static long ServerCapital()
+    {
+        var q = new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } };
+        return (long)JsonNode.Parse(GameHost.Server.Handle("/api/Login", q))["Player"]["c"];
+    }
+
+    [Fact]
+    public void AChosenAssetsBetOfTheChosenDurationSettlesByTheRateIntoTheCapital()
+    {
+        var game = Start();
+        string shown = game.Run(Open, "wait 3", "show");
+        Assert.Contains("PopupList(Clone)#2: Commodities | Gold", shown);
+        Assert.Contains("PopupList(Clone)#5: Bitcoin | Bitcoin", shown);
+
+        game.Run("call MarketMadnessGame/arenaPanel/popupListGrid/PopupList(Clone)#2 UIPopupList.set_value Gold", "wait 3");
+        Assert.Equal("GOLD", Trade.AssetId);
+        Assert.True(Trade.IsReady && Trade.feeder.Count > 0);
+        game.Run("call " + A + " GraphView.SetBetDuration 0.2");
+        Assert.Equal(20f, Trade.BetDuration);
+
+        // Bets the way the rate goes over the next 20 s, at a moment when it moves clearly.
+        Func<float> move = () => GameHost.Server.Rate("GOLD", Trade.LastKey + 20000) - GameHost.Server.Rate("GOLD", Trade.LastKey);
+        while (Math.Abs(move()) < 0.6f) game.Run("wait 0.25");
+        game.Run("click " + A + "/buttonBet" + (move() > 0 ? "Up" : "Down"), "wait 26");
+        Assert.Equal(100000m - 1000m + 1750m, Capital);
+    }
+
+    [Fact]
+    public void ABetStillRunningOnTheServerIsRestoredWhenTheArenaOpensAgain()
+    {
+        var game = Start();
+        game.Run(Open, "wait 3", "click " + A + "/buttonBetDown", "wait 2", "call MarketMadnessGame MarketMadnessGameView.ExecuteReturn", "wait 1", Open, "wait 2");
+
+        Assert.Equal(EntryStatus.Running, Trade.GraphState);
+        Assert.Equal(Bet.Down, Trade.Bet);
+        Assert.Equal(1000m, Trade.Investment);
+        Assert.InRange(Trade.BetTimer, 1f, 7f);
+    }
+
+    [Fact]
+    public void TheArenaOnlyProductStartsInTheArenaAndOutOfMoneyTheServerResetsTheCapital()
+    {
+        Host.Platform = RuntimePlatform.WebGLPlayer;
+        try
+        {
+            var game = Start(Path.Combine(AppContext.BaseDirectory, "arena-only.json"));
+            Assert.Equal(RunningGameState.Arena, MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState);
+            Assert.Contains("popup open: MarketMadnessGame/arenaPanel/OutOfMoneyPopup(Clone)", game.Run("wait 2", "show"));
+
+            game.Run("call OutOfMoneyPopup(Clone) OutOfMoneyPopupView.ResetClick", "wait 3");
+            Assert.Equal(100000m, Capital);
+            Assert.Equal(100000, ServerCapital());
+        }
+        finally { Host.Platform = RuntimePlatform.Android; }
+    }
+}

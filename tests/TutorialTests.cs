@@ -1,0 +1,71 @@
+using System.Collections.Specialized;
+using System.Linq;
+using System.Text.Json.Nodes;
+using GameRunner;
+using UnityEngine;
+using Xunit;
+
+// The new player's tutorial as a player types it: the server's default player starts in it.
+[Collection("Engine")]
+public class TutorialTests
+{
+    const string G = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
+    const string NewYork = "call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation";
+    static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
+    static MissionViewModel Mission { get { return MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission; } }
+
+    // Whether the server still has the player in the tutorial.
+    static bool ServerTutorial()
+    {
+        var q = new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } };
+        return (bool)JsonNode.Parse(GameHost.Server.Handle("/api/Login", q))["Player"]["tutorial"];
+    }
+
+    static void StartMission(GameHost game, int hud)
+    {
+        game.Run("click MissionHUD button(Clone)#" + hud, "wait 2", "call Your Mission(Clone) YourMissionView.Hide", "wait 8");
+    }
+
+    [Fact]
+    public void WelcomeBonusGuidedBetPowerUpHintsAndTheEndTellsTheServer()
+    {
+        var game = Lobby.Start(keepWelcome: true);
+        Assert.Contains("WelcomePopup(Clone)/label: ¤100,000", game.Show());
+        Assert.Equal(0m, Capital);
+        game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2", NewYork);
+        Assert.Equal(100000m, Capital);
+
+        StartMission(game, 1);
+        Assert.Single(GameObject.Find("GraphContainer").GetComponentsInChildren<GraphView>());
+        Assert.Contains("hint shown: MarketMadnessGame/MissionHUD(Clone)/tutorialStar", game.Show());
+        game.Run("call MissionHUD(Clone) MissionView.TutorialAfterStarTutorial", "wait 5", "call " + G + " GraphView.ExecuteIncInvestment", "click " + G + "/buttonBetUp", "wait 1");
+        Assert.All(Mission.Trades, t => Assert.Equal(EntryStatus.Open, t.GraphState));
+        game.Run("call " + G + " GraphView.StartBetTutorial2", "wait 62", "click " + G + "/betEnd/collect", "wait 3");
+        Assert.Contains("hint shown: MarketMadnessGame/tutorialFinish", game.Show());
+        game.Run("call MissionHUD(Clone) MissionView.FinishMissionTutorial", "wait 5", "call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked", "wait 3");
+        Assert.True(AppData.instance.playerData.IsTutorialMode);
+
+        StartMission(game, 2);
+        game.Run("click " + G + "/buttonBetUp#2", "wait 1");
+        Assert.Contains("/tutorialPowerUPExit", game.Show());
+        game.Run("wait 31", "click " + G + "/betEnd/collect", "call MissionHUD(Clone) MissionView.FinishMissionClick", "wait 5");
+        Assert.False(AppData.instance.playerData.IsTutorialMode);
+        Assert.False(ServerTutorial());
+    }
+
+    [Fact]
+    public void ARunningMissionGivesNoWelcomeBonusAndGoingBackIntoItSkipsTheTutorial()
+    {
+        var game = StartTests.StartGame(out string baseUrl);
+        game.Run(NewYork);
+        StartMission(game, 1);
+        game.Run("click " + G + "/buttonBetUp", "wait 1", "call MissionHUD(Clone) MissionView.ExecuteRetrun", "wait 2");
+
+        Assert.EndsWith("lobby reached", new GameHost().Start(baseUrl));
+        Assert.Null(GameObject.Find("WelcomePopup(Clone)"));
+        Assert.True(AppData.instance.playerData.IsTutorialMode);
+        game.Run(NewYork, "click MissionHUD button(Clone)", "wait 2");
+        Assert.False(AppData.instance.playerData.IsTutorialMode);
+        Assert.False(ServerTutorial());
+    }
+}
