@@ -1,13 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using NetworkApi.DataObjects;
 using SimpleJSON;
+using UnityEngine;
 using Xunit;
 
 // Feeder's rules, seen through the code that uses it: TradeViewModel.AddTradeValues and
-// LastValue/LastKey, and LineGenerator.FixedUpdate's loop over GetData.
-public class FeederTests
+// LastValue/LastKey, and LineGenerator drawing the points GetData hands out.
+[Collection("Engine")]
+public class FeederTests : IDisposable
 {
     static JSONArray Points(long from, long to, long step)
     {
@@ -17,19 +19,39 @@ public class FeederTests
         return JSON.Parse("[" + string.Join(",", items) + "]").AsArray;
     }
 
-    // As LineGenerator.FixedUpdate: a miss moves the key on by one 20 ms step, a hit draws the point.
-    static List<FeedData> Play(TradeViewModel trade, ref long key, int steps)
+    // A real LineGenerator drawing the trade; the fetch flag is held so that no server fetch starts.
+    class TradeLine : LineGenerator
     {
-        var drawn = new List<FeedData>();
-        for (int i = 0; i < steps; i++)
-        {
-            FeedData feedData = trade.feeder.GetData(key);
-            if (feedData.TimeMsec == -1)
-                key += 20;
-            else
-                drawn.Add(feedData);
-        }
-        return drawn;
+        public TradeViewModel trade;
+        public override TradeViewModel Trade { get { return trade; } }
+    }
+
+    public FeederTests()
+    {
+        Host.Reset();
+        AppData.instance.IsGetDataCalled = true;
+    }
+
+    public void Dispose()
+    {
+        AppData.instance.IsGetDataCalled = false;
+        Host.Reset();
+    }
+
+    static TradeLine Line(TradeViewModel trade)
+    {
+        var go = new GameObject("graph");
+        new GameObject("line").AddComponent<NGraphLine>().transform.parent = go.transform;
+        var line = go.AddComponent<TradeLine>();
+        line.trade = trade;
+        return line;
+    }
+
+    // Runs the line for that many seconds of game time; returns the times of the points it has drawn.
+    static IEnumerable<long> Play(TradeLine line, float seconds)
+    {
+        Host.Run(seconds);
+        return line.graphLine.mSeries1.Data.Select(p => (long)p.x).ToList();
     }
 
     [Fact]
@@ -52,12 +74,10 @@ public class FeederTests
     {
         var trade = new TradeViewModel();
         trade.AddTradeValues(Points(1000, 10000, 1000));
-        long key = trade.feeder.NextKey;
+        var line = Line(trade);
 
-        Assert.Empty(Play(trade, ref key, 49));
-        List<FeedData> drawn = Play(trade, ref key, 300);
-
-        Assert.Equal(new long[] { 6000, 7000, 8000, 9000, 10000 }, drawn.Select(p => p.TimeMsec));
+        Assert.Empty(Play(line, 0.9f));
+        Assert.Equal(new long[] { 6000, 7000, 8000, 9000, 10000 }, Play(line, 10));
         Assert.Equal(10000, trade.LastKey);
         Assert.Equal(1.01f, trade.LastValue);
     }
@@ -71,9 +91,7 @@ public class FeederTests
 
         Assert.Equal(40, trade.feeder.Count);
         Assert.True(trade.feeder.HasEnoughValues);
-        long key = trade.feeder.NextKey;
-        List<FeedData> drawn = Play(trade, ref key, 3000);
-        Assert.Equal(Enumerable.Range(6, 35).Select(s => s * 1000L), drawn.Select(p => p.TimeMsec));
+        Assert.Equal(Enumerable.Range(6, 35).Select(s => s * 1000L), Play(Line(trade), 40));
     }
 
     [Fact]
@@ -85,10 +103,7 @@ public class FeederTests
         trade.BetOnPosition = trade.LastValue;
 
         trade.feeder.setTutorialMode(trade.Bet, trade.BetOnPosition, 1, 3);
-        long key = trade.feeder.NextKey;
-        List<FeedData> drawn = Play(trade, ref key, 1000);
-
-        Assert.Equal(new long[] { 6000, 7000, 8000, 9000 }, drawn.Select(p => p.TimeMsec));
+        Assert.Equal(new long[] { 6000, 7000, 8000, 9000 }, Play(Line(trade), 10));
         Assert.True(trade.Won);
     }
 }
