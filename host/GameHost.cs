@@ -95,7 +95,11 @@ namespace GameRunner
                         return "paused for " + rest + " s";
                     case "call": return Call(rest);
                     case "type": return TypeIn(rest);
-                    default: return "commands: click <object>, call <object> <Component.Method> [arg], type <object> <text>, wait <seconds>, pause <seconds>, show, quit";
+                    case "key":
+                        Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                        Host.Frame();
+                        return "pressed " + rest;
+                    default: return "commands: click <object>, call <object> <Component.Method> [arg], type <object> <text>, key <KeyCode>, wait <seconds>, pause <seconds>, show, quit";
                 }
             }
             catch (Exception e)

@@ -16,11 +16,6 @@ public class ArenaTests
     static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
     static TradeViewModel Trade { get { return GameHost.Find(A).GetComponent<GraphView>().Trade; } }
 
-    static GameHost Start(string seed = null)
-    {
-        return Lobby.Start(seed, () => PlayerPrefs.SetString("DeviceId", "played-" + Guid.NewGuid().ToString("N")));
-    }
-
     static long ServerCapital()
     {
         var q = new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } };
@@ -30,7 +25,7 @@ public class ArenaTests
     [Fact]
     public void AChosenAssetsBetOfTheChosenDurationSettlesByTheRateIntoTheCapital()
     {
-        var game = Start();
+        var game = Lobby.StartPlayed();
         string shown = game.Run(Open, "wait 3", "show");
         Assert.Contains("PopupList(Clone)#2: Commodities | Gold", shown);
         Assert.Contains("PopupList(Clone)#5: Bitcoin | Bitcoin", shown);
@@ -43,7 +38,7 @@ public class ArenaTests
 
         // Bets the way the rate goes over the next 20 s, at a moment when it moves clearly.
         Func<float> move = () => GameHost.Server.Rate("GOLD", Trade.LastKey + 20000) - GameHost.Server.Rate("GOLD", Trade.LastKey);
-        while (Math.Abs(move()) < 0.6f) game.Run("wait 0.25");
+        while (Math.Abs(move()) < 2f) game.Run("wait 0.25");
         game.Run("click " + A + "/buttonBet" + (move() > 0 ? "Up" : "Down"), "wait 26");
         Assert.Equal(100000m - 1000m + 1750m, Capital);
     }
@@ -51,7 +46,7 @@ public class ArenaTests
     [Fact]
     public void ABetStillRunningOnTheServerIsRestoredWhenTheArenaOpensAgain()
     {
-        var game = Start();
+        var game = Lobby.StartPlayed();
         game.Run(Open, "wait 3", "click " + A + "/buttonBetDown", "wait 2", "call MarketMadnessGame MarketMadnessGameView.ExecuteReturn", "wait 1", Open, "wait 2");
 
         Assert.Equal(EntryStatus.Running, Trade.GraphState);
@@ -66,7 +61,7 @@ public class ArenaTests
         Host.Platform = RuntimePlatform.WebGLPlayer;
         try
         {
-            var game = Start(Path.Combine(AppContext.BaseDirectory, "arena-only.json"));
+            var game = Lobby.StartPlayed(Path.Combine(AppContext.BaseDirectory, "arena-only.json"));
             Assert.Equal(RunningGameState.Arena, MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState);
             Assert.Contains("popup open: MarketMadnessGame/arenaPanel/OutOfMoneyPopup(Clone)", game.Run("wait 2", "show"));
 

@@ -102,6 +102,9 @@ public class LobbyDialogTests
 
         game.Run(View + "ExecuteReturn");
         Assert.Contains("popup open: MarketMadnessGame/quitDialog", game.Show());
+        game.Run("key Escape");
+        Assert.DoesNotContain("popup open: MarketMadnessGame/quitDialog", game.Show());
+        game.Run(View + "ExecuteReturn");
         Assert.EndsWith("application quit", game.Run("call quitDialog QuitDialog.OnYes"));
         Assert.True(Host.QuitRequested);
     }

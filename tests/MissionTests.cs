@@ -12,17 +12,14 @@ using Xunit;
 public class MissionTests
 {
     const string G = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
-    readonly GameHost game = new GameHost();
+    readonly GameHost game = Lobby.StartPlayed();
     MarketMadnessGameViewModel Model { get { return MarketMadnessGameController.instance.MarketMadnessGame; } }
     MissionViewModel Mission { get { return MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission; } }
     TradeViewModel Eur { get { return Mission.Trades.First(t => t.AssetId == "EURUSD"); } }
 
     public MissionTests()
     {
-        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "mission-test-" + Guid.NewGuid().ToString("N"));
-        PlayerPrefs.SetString("DeviceId", "played-" + Guid.NewGuid().ToString("N"));
-        Assert.EndsWith("lobby reached", game.Start(GameHost.StartServer()));
-        Do("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation");
+        Do(Lobby.NewYork);
     }
 
     string Do(string line)
@@ -32,14 +29,6 @@ public class MissionTests
         return result;
     }
 
-    void StartMission(int hud = 1)
-    {
-        Do("click MissionHUD button(Clone)#" + hud);
-        Do("wait 2");
-        Do("call Your Mission(Clone) YourMissionView.Hide");
-        Do("wait 5");
-    }
-
     // The EURUSD graph, as show numbers the graphs (GOLD first).
     static string EurPath(string child = "") { return G + child + "#2"; }
 
@@ -47,7 +36,7 @@ public class MissionTests
     void Bet(bool win)
     {
         Func<float> move = () => GameHost.Server.Rate("EURUSD", Eur.LastKey + 30000) - GameHost.Server.Rate("EURUSD", Eur.LastKey);
-        while (Math.Abs(move()) < 0.0003f) Do("wait 0.25");
+        while (Math.Abs(move()) < 0.001f) Do("wait 0.25");
         Do("click " + EurPath("/buttonBet" + ((move() > 0) == win ? "Up" : "Down")));
     }
 
@@ -81,7 +70,7 @@ public class MissionTests
     [Fact]
     public void StartingAMissionShowsAFedGraphPerTradeAndTakesTheEntryCapital()
     {
-        StartMission();
+        game.StartMission(1);
 
         Assert.Equal(RunningGameState.InMission, Model.RunningGameState);
         var graphs = GameObject.Find("GraphContainer").GetComponentsInChildren<GraphView>();
@@ -94,7 +83,7 @@ public class MissionTests
     [Fact]
     public void TheStakeMovesByTheIntervalWithinTheMissionCapitalAndFollowsIt()
     {
-        StartMission();
+        game.StartMission(1);
         Assert.Equal(5000m, Eur.Investment);
         Do("call " + EurPath() + " GraphView.ExecuteDecInvestment");
         Assert.Equal(4000m, Eur.Investment);
@@ -109,7 +98,7 @@ public class MissionTests
     [Fact]
     public void ABetRunsTakesTheStakeAndTellsTheServer()
     {
-        StartMission();
+        game.StartMission(1);
         Do("click " + EurPath("/buttonBetUp"));
         Do("wait 1");
 
@@ -123,7 +112,7 @@ public class MissionTests
     [Fact]
     public void AfterItsDurationTheBetEndsByTheRateAndCollectPaysByTheRule()
     {
-        StartMission();
+        game.StartMission(1);
         Bet(win: true);
         Do("wait 31");
         Assert.Equal(EntryStatus.Won, Eur.GraphState);
@@ -138,7 +127,7 @@ public class MissionTests
     [Fact]
     public void ALostBetPaysBackItsShare()
     {
-        StartMission();
+        game.StartMission(1);
         Bet(win: false);
         Do("wait 31");
         Assert.Equal(EntryStatus.Lose, Eur.GraphState);
@@ -151,7 +140,7 @@ public class MissionTests
     [Fact]
     public void PowerUpsEachTakeOneAndDoTheirPartAndWithNoneLeftTheStoreOpens()
     {
-        StartMission();
+        game.StartMission(1);
         Do("click " + EurPath("/buttonBetUp"));
         Do("wait 2");
         Do("call " + EurPath() + " GraphView.ExecuteDoubleUp");
@@ -180,7 +169,7 @@ public class MissionTests
     [Fact]
     public void AWonMissionGivesStarsAndRewardReturnsToTheListAndUnlocksACentreByStars()
     {
-        StartMission();
+        game.StartMission(1);
         Bet(win: true);
         Do("wait 31");
         Do("click " + G + "/betEnd/collect");
@@ -203,7 +192,7 @@ public class MissionTests
     [Fact]
     public void WhenTheMissionClockRunsOutTheMissionEndsLost()
     {
-        StartMission();
+        game.StartMission(1);
         Bet(win: false);
         Do("wait 302");
 
@@ -214,7 +203,7 @@ public class MissionTests
     [Fact]
     public void ReturningFromPauseResyncsTheTimersFromTheServer()
     {
-        StartMission();
+        game.StartMission(1);
         Do("click " + EurPath("/buttonBetUp"));
         Do("wait 5");
         Do("pause 100");

@@ -19,11 +19,8 @@ public class StartTests
     /// file given (in the test's folder) or its own; baseUrl is the server's.</summary>
     public static GameHost StartGame(out string baseUrl, string seedFile = null)
     {
-        Host.PlayerPrefsFolder = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
-        var game = new GameHost();
-        baseUrl = GameHost.StartServer(seedFile == null ? null : Path.Combine(AppContext.BaseDirectory, seedFile));
-        Assert.EndsWith(": lobby reached", game.Start(baseUrl));
-        Lobby.CloseWelcome(game);
+        var game = Lobby.Start(seedFile == null ? null : Path.Combine(AppContext.BaseDirectory, seedFile));
+        baseUrl = BackEnd.instance.GetBaseUrl();
         return game;
     }
 

@@ -372,7 +372,7 @@ public class BackEnd : MonoSingleton<BackEnd>
     }
 
     /// <summary>
-    /// Opens a trade center (bought, or earned by stars), crediting its bonus before onUnlocked;
+    /// Opens a bought trade center, crediting its bonus before onUnlocked;
     /// a purchase is reported first.
     /// </summary>
     public IEnumerator OpenMission(GooglePurchase purchase, LocationViewModel location, Action onUnlocked)

@@ -10,10 +10,4 @@ public class NewVersionPopupView : PopupBase
 	{
 		Show();
 	}
-
-	public void UpdateClick()
-	{
-		Application.OpenURL("market://details?id=com.MarketMadness.Game");
-		Hide();
-	}
 }

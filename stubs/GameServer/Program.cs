@@ -494,7 +494,10 @@ namespace GameServer
             var t = Trade(p, q);
             if (q["tradeCenterId"] == ArenaCenterId)
             {
-                Settle(p, t, EndTime(q), null);
+                // The game doesn't send an arena bet's duration (10 s unless the slider moved), so its end is the one the client reports.
+                long end = EndTime(q);
+                t.DurationMs = (int)Math.Max(t.DurationMs, end - t.Start);
+                Settle(p, t, end, null);
                 p.Capital += Payout(t);
                 p.Arena.Remove(t.AssetId);
                 return;
@@ -631,7 +634,7 @@ namespace GameServer
             p.Capital += (int)tc["BonusWhenOpened"];
         }
 
-        // Opens a trade center that the player's stars allow, or one paid for through OrderCompleted.
+        // Opens a trade center paid for through OrderCompleted (stars unlock centers in FinishMission).
         JsonObject OpenMission(PlayerState p, System.Collections.Specialized.NameValueCollection q)
         {
             var tc = Center(q["tradeCenterId"]);
@@ -639,7 +642,7 @@ namespace GameServer
             if (!p.UnlockedCenters.Contains(id))
             {
                 string sku = (string)tc["GooglePlayId"];
-                if (!p.PaidSkus.Remove(sku) && (int)tc["minStars"] > TotalStars(p)) throw new HttpError(402, "not paid");
+                if (!p.PaidSkus.Remove(sku)) throw new HttpError(402, "not paid");
                 Unlock(p, tc);
             }
             return new JsonObject { ["Player"] = PlayerJson(p), ["TradeCenters"] = new JsonArray(CenterJson(p, tc)) };

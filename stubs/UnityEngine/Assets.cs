@@ -72,6 +72,8 @@ namespace UnityEngine
         {
             try
             {
+                // This machine has no network beyond loopback, so any other address fails as offline.
+                if (!new Uri(url).IsLoopback) throw new HttpRequestException("offline: " + url);
                 var response = form == null ? await client.GetAsync(url) : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
                 _bytes = await response.Content.ReadAsByteArrayAsync();
                 if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;

@@ -95,6 +95,7 @@ namespace UnityEngine
             timers.Clear();
             loads.Clear();
             keysDown.Clear();
+            GoogleIAB.Forget();
             scenesByName.Clear();
             scenesByIndex.Clear();
             prefabs.Clear();

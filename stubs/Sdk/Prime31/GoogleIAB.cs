@@ -46,6 +46,9 @@ public static class GoogleIAB
     // For a test only: the next purchaseProduct call succeeds once.
     public static void SucceedNextPurchaseForTest() { nextPurchasePaid = true; }
 
+    // A new world (Host.Reset) starts with nothing paid or owned.
+    internal static void Forget() { nextPurchasePaid = false; owned.Clear(); }
+
     public static void queryInventory(string[] skus)
     {
         GoogleIABManager.OnQueryInventorySucceeded(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
