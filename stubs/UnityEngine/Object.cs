@@ -134,11 +134,6 @@ namespace UnityEngine
             return Host.Start(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToList()) co.Stop();

@@ -115,7 +115,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
 
@@ -148,21 +147,17 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out var v) ? v : defaultValue; }
 
-        public static float GetFloat(string key, float defaultValue = 0f) { return Data.floats.TryGetValue(key, out var v) ? v : defaultValue; }
-
         public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out var v) ? v : defaultValue; }
 
         public static void SetInt(string key, int value) { Set(Data.ints, key, value); }
 
-        public static void SetFloat(string key, float value) { Set(Data.floats, key, value); }
-
         public static void SetString(string key, string value) { Set(Data.strings, key, value); }
 
-        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
+        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key); }
 
         public static void DeleteKey(string key)
         {
-            if (Data.ints.Remove(key) | Data.floats.Remove(key) | Data.strings.Remove(key)) Write();
+            if (Data.ints.Remove(key) | Data.strings.Remove(key)) Write();
         }
 
         public static void Save() { Write(); }

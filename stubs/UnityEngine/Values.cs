@@ -114,8 +114,6 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
-        public static void InitState(int seed) { random = new System.Random(seed); }
-
         /// <summary>max is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 
