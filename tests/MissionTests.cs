@@ -29,8 +29,12 @@ public class MissionTests
         return result;
     }
 
-    // The EURUSD graph, as show numbers the graphs (GOLD first).
-    static string EurPath(string child = "") { return G + child + "#2"; }
+    // The EURUSD graph, numbered as show numbers the graphs.
+    string EurPath(string child = "")
+    {
+        var graphs = GameHost.Find("MarketMadnessGame/MissionHUD(Clone)/GraphContainer").GetComponentsInChildren<GraphView>().ToList();
+        return G + child + "#" + (graphs.FindIndex(g => g.Trade == Eur) + 1);
+    }
 
     // Waits for a moment when the rate moves clearly over the bet, then bets the way it goes (win) or the other.
     void Bet(bool win)
@@ -187,6 +191,21 @@ public class MissionTests
         Assert.Equal(90000m + 14000m + 1400m + 5000m, Model.Player.PersonalCapital);
         Assert.True(Model.Locations.First(l => l.Name == "London").IsUnlocked);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<NewTradeCenterDialog>());
+    }
+
+    [Fact]
+    public void WinningACentresLastMissionReturnsToTheMap()
+    {
+        game.StartMission(3);
+        Bet(win: true);
+        Do("wait 31");
+        Do("click " + EurPath("/betEnd/collect"));
+        Do("call MissionHUD(Clone) MissionView.FinishMissionClick");
+        Do("wait 8");
+        Do("call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked");
+        Do("wait 3");
+
+        Assert.Equal(RunningGameState.SelectLocation, Model.RunningGameState);
     }
 
     [Fact]
