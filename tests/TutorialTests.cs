@@ -10,7 +10,6 @@ using Xunit;
 public class TutorialTests
 {
     const string G = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
-    const string NewYork = "call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation";
     static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
     static MissionViewModel Mission { get { return MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission; } }
 
@@ -32,7 +31,7 @@ public class TutorialTests
         var game = Lobby.Start(keepWelcome: true);
         Assert.Contains("WelcomePopup(Clone)/label: ¤100,000", game.Show());
         Assert.Equal(0m, Capital);
-        game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2", NewYork);
+        game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2", Lobby.NewYork);
         Assert.Equal(100000m, Capital);
 
         StartMission(game, 1);
@@ -57,14 +56,14 @@ public class TutorialTests
     public void ARunningMissionGivesNoWelcomeBonusAndGoingBackIntoItSkipsTheTutorial()
     {
         var game = StartTests.StartGame(out string baseUrl);
-        game.Run(NewYork);
+        game.Run(Lobby.NewYork);
         StartMission(game, 1);
         game.Run("click " + G + "/buttonBetUp", "wait 1", "call MissionHUD(Clone) MissionView.ExecuteRetrun", "wait 2");
 
         Assert.EndsWith("lobby reached", new GameHost().Start(baseUrl));
         Assert.Null(GameObject.Find("WelcomePopup(Clone)"));
         Assert.True(AppData.instance.playerData.IsTutorialMode);
-        game.Run(NewYork, "click MissionHUD button(Clone)", "wait 2");
+        game.Run(Lobby.NewYork, "click MissionHUD button(Clone)", "wait 2");
         Assert.False(AppData.instance.playerData.IsTutorialMode);
         Assert.False(ServerTutorial());
     }
