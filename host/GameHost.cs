@@ -111,7 +111,7 @@ namespace GameRunner
         // What NGUI does on a click: every script on the object gets OnClick (a UIButton runs its onClick).
         string Click(string name)
         {
-            var go = Find(name);
+            var go = Shown(name);
             int n = 0;
             foreach (var mb in go.GetComponents<MonoBehaviour>())
             {
@@ -130,7 +130,7 @@ namespace GameRunner
             var parts = args.Split(' ');
             int at = Array.FindIndex(parts, p => p.Contains('.'));
             if (at < 1) return "usage: call <object> <Component.Method> [arg]";
-            var go = Find(string.Join(" ", parts.Take(at)));
+            var go = Shown(string.Join(" ", parts.Take(at)));
             var target = parts[at].Split('.');
             var mb = go.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == target[0]);
             string arg = string.Join(" ", parts.Skip(at + 1));
@@ -148,7 +148,7 @@ namespace GameRunner
         string TypeIn(string args)
         {
             var parts = args.Split(new[] { ' ' }, 2);
-            var go = Find(parts[0]);
+            var go = Shown(parts[0]);
             go.GetComponent<UILabel>().text = parts.Length > 1 ? parts[1] : "";
             return "typed into " + Address(go);
         }
@@ -162,6 +162,14 @@ namespace GameRunner
             else index = 1;
             var go = Named(name).Skip(index - 1).FirstOrDefault();
             if (go == null) throw new ArgumentException("no object named " + name + (index > 1 ? " #" + index : ""));
+            return go;
+        }
+
+        // An object the player can reach: NGUI hands input only to objects active in the hierarchy.
+        static GameObject Shown(string name)
+        {
+            var go = Find(name);
+            if (!go.activeInHierarchy) throw new ArgumentException(Address(go) + " is not shown");
             return go;
         }
 

@@ -199,7 +199,7 @@ public class MissionTests
         game.StartMission(3);
         Bet(win: true);
         Do("wait 31");
-        Do("click " + EurPath("/betEnd/collect"));
+        Do("click " + G + "/betEnd/collect");
         Do("call MissionHUD(Clone) MissionView.FinishMissionClick");
         Do("wait 8");
         Do("call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked");

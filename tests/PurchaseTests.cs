@@ -88,28 +88,32 @@ public class PurchaseTests
     }
 
     [Fact]
-    public void TheSpecialOfferShowsCountingDownInRealSecondsAndIsGoneOnceExpired()
+    public void TheSpecialOfferCountsDownWhileShownAndAcrossLobbyVisitsAndIsGoneOnceExpired()
     {
-        var clock = System.Diagnostics.Stopwatch.StartNew();
         var game = StartTests.StartGame(out _, "after-tutorial.json");
         Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", game.Command("show"));
+        Func<double> left = () => TimeSpan.ParseExact(GameObject.Find("timerLabel").GetComponent<UILabel>().text, @"mm\:ss", null).TotalSeconds;
+        double before = left();
+        game.Run("wait 5");
+        Assert.Equal(before - 5, left());
         // Each return to the lobby counts down by the real seconds since the one before.
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < 3; i++)
         {
             System.Threading.Thread.Sleep(1500);
-            game.Command("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation");
-            game.Command("call MarketMadnessGame MarketMadnessGameView.ExecuteReturn");
+            game.Run("call MarketMadnessGame/locations/grid/LocationView(Clone)#1 LocationViewHUD.ExecuteGoToLocation", "call MarketMadnessGame MarketMadnessGameView.ExecuteReturn");
         }
-        var left = TimeSpan.ParseExact(GameObject.Find("timerLabel").GetComponent<UILabel>().text, @"mm\:ss", null);
-        Assert.InRange(left.TotalSeconds, 119 - clock.Elapsed.TotalSeconds, 120 - 4);
+        Assert.InRange(left(), before - 5 - Math.Ceiling(clock.Elapsed.TotalSeconds), before - 5 - 4);
 
         var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "after-tutorial.json")));
         seed["Base"] = Path.Combine(AppContext.BaseDirectory, "seed.json");
-        seed["SpecialOffer"]["timer"] = 0;
-        string expired = Path.Combine(Path.GetTempPath(), "expired-offer-" + Guid.NewGuid().ToString("N") + ".json");
-        File.WriteAllText(expired, seed.ToJsonString());
-        game = StartTests.StartGame(out _, expired);
-        Assert.DoesNotContain("SpecialOffer/", game.Command("show"));
+        seed["SpecialOffer"]["timer"] = 3;
+        string shortOffer = Path.Combine(Path.GetTempPath(), "short-offer-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(shortOffer, seed.ToJsonString());
+        game = StartTests.StartGame(out _, shortOffer);
+        Assert.Contains("SpecialOffer/titleLabel", game.Run("show"));
+        Assert.DoesNotContain("SpecialOffer/", game.Run("wait 4", "show"));
+        Assert.StartsWith("error", game.Command("call MarketMadnessGame/SpecialOffer SpecialOffer.purchaseProduct"));
     }
 
     [Fact]
@@ -133,6 +137,8 @@ public class PurchaseTests
             game.Run("wait 31", "click " + Graph + "/betEnd/collect", "click " + Graph + "/betEnd/collect", "wait 1");
         }
         Assert.Contains("popup open: MarketMadnessGame/MissionHUD(Clone)/BuyTrades(Clone)", game.Show());
+        Assert.StartsWith("error", game.Command("click " + Graph + "/buttonBetUp"));
+        Assert.Equal(0, mission.RemainsTradesCount);
 
         game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades");
         Assert.Equal(0, mission.RemainsTradesCount);
