@@ -53,6 +53,9 @@ public class ArenaTests
         Assert.Equal(Bet.Down, Trade.Bet);
         Assert.Equal(1000m, Trade.Investment);
         Assert.InRange(Trade.BetTimer, 1f, 7f);
+        // The restored bet's start marker (GraphView.IsReadyChanged).
+        var markers = typeof(GraphView).GetField("posInStartBet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        Assert.Single((System.Collections.IList)markers.GetValue(GameHost.Find(A).GetComponent<GraphView>()));
     }
 
     [Fact]

@@ -225,10 +225,14 @@ public class MissionTests
         game.StartMission(1);
         Do("click " + EurPath("/buttonBetUp"));
         Do("wait 5");
-        Do("pause 100");
+        Do("pause 10");
         Do("wait 1");
 
-        Assert.InRange(Mission.MissionTimer, 300 - 107, 300 - 104);
+        Assert.InRange(Mission.MissionTimer, 300 - 17, 300 - 14);
+        Assert.InRange(Eur.BetTimer, 30 - 17, 30 - 15);
+        float left = Eur.BetTimer;
+        Do("wait 5");
+        Assert.Equal(left - 5, Eur.BetTimer);
         Assert.Equal(EntryStatus.Running, Mission.Status);
     }
 }

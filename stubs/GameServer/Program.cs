@@ -24,7 +24,7 @@ namespace GameServer
         public int Id, Status = St.Open, Dir, DurationMs;
         public string AssetId;
         public decimal Investment, Payoff, Payback;
-        public long Start, Placed; // Start: the rate time bet on; Placed: when the server got the arena bet
+        public long Start, Placed; // Start: the rate time bet on; Placed: when the server got the bet
         public float StartValue, EndValue;
     }
 
@@ -445,7 +445,7 @@ namespace GameServer
             if ((bool)MissionDefOf(p, ms)["IsTradeLimit"]) ms.TradesUsed++;
             ms.Trades[tradeId] = new TradeState { Id = tradeId, AssetId = (string)def["assetId"], Status = St.Running, Dir = dir,
                 DurationMs = (int)def["time"], Investment = inv, Payoff = (decimal)def["payoff"], Payback = (decimal)def["Payback"],
-                Start = start, StartValue = Rate((string)def["assetId"], start) };
+                Start = start, Placed = Now(), StartValue = Rate((string)def["assetId"], start) };
         }
 
         // Judges a running trade by its rate at the end time (kept within the bet) against its start.
@@ -563,11 +563,12 @@ namespace GameServer
                 var o = new JsonObject { ["Id"] = (int)td["id"] };
                 if (ms.Status == St.Running && ms.Trades.TryGetValue((int)td["id"], out t))
                 {
-                    if (t.Start + t.DurationMs <= now) Settle(p, t, t.Start + t.DurationMs, ms);
+                    // A trade runs its time from when it was placed, as the game counts it.
+                    if (t.Placed + t.DurationMs <= now) Settle(p, t, t.Start + t.DurationMs, ms);
                     o["Status"] = t.Status;
                     if (t.Status != St.Open)
                     {
-                        o["MiliSecondsRemaining"] = Math.Max(0, t.Start + t.DurationMs - now);
+                        o["MiliSecondsRemaining"] = Math.Max(0, t.Placed + t.DurationMs - now);
                         o["StartValue"] = t.StartValue;
                         o["Investment"] = (long)t.Investment;
                         o["PlayDirection"] = t.Dir;

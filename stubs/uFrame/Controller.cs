@@ -1,12 +1,12 @@
 // Stand-in for the MVVM framework (uFrame 1.x family): the controller base. Controllers are plain
-// objects; their coroutines run on a hidden runner behaviour of their own, so StopAllCoroutines
-// stops only this controller's coroutines.
+// objects; their coroutines run on one hidden runner behaviour that the scene's controllers share, so
+// StopAllCoroutines stops every controller's coroutines.
 using System.Collections;
 using UnityEngine;
 
 public abstract class Controller
 {
-    private CoroutineRunner _runner;
+    private static CoroutineRunner _runner;
 
     public Container Container
     {
@@ -57,7 +57,7 @@ public abstract class Controller
         {
             // Made again if a level load destroyed it.
             if (_runner == null)
-                _runner = new GameObject(GetType().Name + " coroutines").AddComponent<CoroutineRunner>();
+                _runner = new GameObject("Controller coroutines").AddComponent<CoroutineRunner>();
             return _runner;
         }
     }

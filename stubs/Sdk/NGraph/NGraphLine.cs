@@ -17,12 +17,12 @@ public class NGraphLine : MonoBehaviour
         public Vector2 adjustPoint(Vector2 point) { return point; }
     }
 
-    public Series mSeries1 { get; private set; }
+    public Series mSeries1 { get; private set; } = new Series();
     public Graph mGraph { get; private set; }
     public float YSeriesPosition { get; set; }
     public float MinMax { get; private set; }
 
-    // The buffer, step and trade are the game's own types; the stand-in only starts an empty series.
+    // The buffer, step and trade are the game's own types; the stand-in only starts the series again.
     public void InitGraph(object firstBuffer, object baseStep, object trade)
     {
         mSeries1 = new Series();
@@ -33,13 +33,12 @@ public class NGraphLine : MonoBehaviour
 
     public void AddValue(KeyValuePair<long, float> point, float betOnPosition)
     {
-        if (mSeries1 == null) InitGraph(null, null, null);
         mSeries1.Data.Add(new Vector2(point.Key, point.Value));
     }
 
     public void Clear()
     {
-        if (mSeries1 != null) mSeries1.Data.Clear();
+        mSeries1.Data.Clear();
     }
 
     public void HideAxes() { }
