@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using GameRunner;
 using UnityEngine;
 using Xunit;
@@ -16,19 +14,13 @@ public class ArenaTests
     static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
     static TradeViewModel Trade { get { return GameHost.Find(A).GetComponent<GraphView>().Trade; } }
 
-    static long ServerCapital()
-    {
-        var q = new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } };
-        return (long)JsonNode.Parse(GameHost.Server.Handle("/api/Login", q))["Player"]["c"];
-    }
-
     [Fact]
     public void AChosenAssetsBetOfTheChosenDurationSettlesByTheRateIntoTheCapital()
     {
         var game = Lobby.StartPlayed();
         string shown = game.Run(Open, "wait 3", "show");
         Assert.Contains("PopupList(Clone)#2: Commodities | Gold", shown);
-        Assert.Contains("PopupList(Clone)#5: Bitcoin | Bitcoin", shown);
+        Assert.Contains("PopupList(Clone)#5: Bitcoin | BTC/USD", shown);
 
         game.Run("call MarketMadnessGame/arenaPanel/popupListGrid/PopupList(Clone)#2 UIPopupList.set_value Gold", "wait 3");
         Assert.Equal("GOLD", Trade.AssetId);
@@ -36,11 +28,11 @@ public class ArenaTests
         game.Run("call " + A + " GraphView.SetBetDuration 0.2");
         Assert.Equal(20f, Trade.BetDuration);
 
-        // Bets the way the rate goes over the next 20 s, at a moment when it moves clearly.
-        Func<float> move = () => GameHost.Server.Rate("GOLD", Trade.LastKey + 20000) - GameHost.Server.Rate("GOLD", Trade.LastKey);
-        while (Math.Abs(move()) < 2f) game.Run("wait 0.25");
-        game.Run("click " + A + "/buttonBet" + (move() > 0 ? "Up" : "Down"), "wait 26");
-        Assert.Equal(100000m - 1000m + 1750m, Capital);
+        // Two overlapping bets, each the way the rate goes over its 20 s: the server settles each.
+        foreach (string wait in new[] { "wait 2", "wait 26" })
+            game.Run("click " + A + "/buttonBet" + (game.ClearMove(Trade, 20, 2f) ? "Up" : "Down"), wait);
+        Assert.Equal(100000m - 2 * 1000m + 2 * 1750m, Capital);
+        Assert.Equal((long)Capital, (long)Lobby.ServerLogin()["Player"]["c"]);
     }
 
     [Fact]
@@ -70,7 +62,7 @@ public class ArenaTests
 
             game.Run("call OutOfMoneyPopup(Clone) OutOfMoneyPopupView.ResetClick", "wait 3");
             Assert.Equal(100000m, Capital);
-            Assert.Equal(100000, ServerCapital());
+            Assert.Equal(100000, (long)Lobby.ServerLogin()["Player"]["c"]);
         }
         finally { Host.Platform = RuntimePlatform.Android; }
     }

@@ -18,7 +18,7 @@ public class LobbyDialogTests
         game.Run(View + "OpenArena", "click RealBtn");
         Assert.Contains("web page shown: https://broker.example/signup?src=arena", game.Show());
 
-        game.Run(View + "ExecuteReturn", View + "OpenLeadPage lead_lobby_mission_up", "call Lead(Clone) Lead.Submit");
+        game.Run(View + "ExecuteReturn", View + "OpenLeadPage lead_lobby_mission_up", "type nameLabel Ann Smith", "call Lead(Clone) Lead.Submit");
         Assert.Contains("resultLabel: Email Not Valid.", game.Show());
         game.Run("type emailLabel ann@mail.com", "type phoneLabel 5555", "call Lead(Clone) Lead.Submit");
         Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
@@ -30,6 +30,7 @@ public class LobbyDialogTests
         Assert.Equal("+15551234567", AppData.instance.playerData.PhoneNumber);
         Assert.True(AppData.instance.playerData.LeftLead);
         Assert.Null(GameObject.Find("Lead(Clone)"));
+        Assert.Equal("Ann Smith", (string)Lobby.ServerLogin()["Player"]["dn"]);
     }
 
     [Fact]
@@ -48,7 +49,7 @@ public class LobbyDialogTests
 
         game.Run("wait 3", View + "OpenLeadPage lead_ctoption", "call Lead(Clone) Lead.Submit");
         Assert.Contains(": Options account", game.Show());
-        game.Run("type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit");
+        game.Run("type nameLabel Ann Smith", "type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit");
         Assert.Contains(": Password Not Valid.", game.Show());
         game.Run("type PasswordLbl secret1", "call Lead(Clone) Lead.Submit", "wait 3");
         Assert.Equal(75000m, MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital);
@@ -58,7 +59,7 @@ public class LobbyDialogTests
     public void WelcomeLeadSendsTheDetailsAndFacebookLoginMeetsTheNotLoggedInAnswer()
     {
         var game = Lobby.Start();
-        game.Run(View + "ShowFacebookDialog", "type emailLabel ann@mail", "call WelcomeLead(Clone) WelcomeLead.Submit");
+        game.Run(View + "ShowFacebookDialog", "type firstNameLabel Ann", "type lastNameLabel Smith", "type emailLabel ann@mail", "call WelcomeLead(Clone) WelcomeLead.Submit");
         Assert.Contains("resultLabel: Email Not Valid.", game.Show());
         game.Run("type emailLabel ann@mail.com", "type phoneLabel 12", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 1");
         Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
@@ -76,13 +77,14 @@ public class LobbyDialogTests
     public void RateUsTakesTheStarsAndSendsTheCommentToTheServer()
     {
         var game = Lobby.Start();
-        game.Run(View + "ShowFacebookDialog", "type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
+        game.Run(View + "ShowFacebookDialog", "type firstNameLabel Ann", "type lastNameLabel Smith", "type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
         game.Run(View + "OpenRateUsPopup", "call star3 RateStarPopup.OnPress True", "call RatePopup(Clone) RatePopup.Rate");
         Assert.Null(GameObject.Find("RatePopup(Clone)"));
         Assert.Contains("phoneLabel: +15551234567", game.Show());
         game.Run("type commentLbl Great game", "call RateUsLeaveDetails(Clone) RateUsLeaveDetails.Submit", "wait 2");
         Assert.Null(GameObject.Find("RateUsLeaveDetails(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("RateUs", 0));
+        Assert.Equal("Great game", (string)Lobby.ServerLogin()["Player"]["RateUs"]["Comment"]);
     }
 
     [Fact]
@@ -155,7 +157,7 @@ public class LobbyDialogTests
         game.StartMission(1);
         game.EndMission();
         Assert.Contains("popup open: MarketMadnessGame/hoverPanel/Lead(Clone)", game.Show());
-        game.Run("type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit", "wait 3");
+        game.Run("type nameLabel Ann Smith", "type emailLabel ann@mail.com", "type phoneLabel 5551234567", "call Lead(Clone) Lead.Submit", "wait 3");
         Assert.Null(GameObject.Find("Lead(Clone)"));
         Assert.Equal("ann@mail.com", AppData.instance.playerData.Email);
     }

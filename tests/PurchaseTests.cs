@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Text.Json.Nodes;
 using GameRunner;
 using UnityEngine;
@@ -19,17 +18,10 @@ public class PurchaseTests
 
     static int[] PowerUps() { return Game.Player.PowerUps.Select(p => p.Amount).ToArray(); }
 
-    // The player as the server keeps it, read by logging in again with the game's device id.
-    static JsonNode ServerLogin(string baseUrl)
-    {
-        using (var http = new HttpClient())
-            return JsonNode.Parse(http.GetStringAsync(baseUrl + "/api/Login?deviceId=" + PlayerPrefs.GetString("DeviceId")).Result);
-    }
-
     [Fact]
     public void StoreListsTheServersBundlesRefusesAnUnpaidBuyAndCreditsAndReportsAPaidOne()
     {
-        var game = StartTests.StartGame(out string baseUrl);
+        var game = StartTests.StartGame(out _);
         game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
         string shown = game.Command("show");
         Assert.Contains(Store + "PowerUpSprite/slot4/Countlbl: 5", shown);
@@ -47,13 +39,13 @@ public class PurchaseTests
         Assert.Equal(new[] { 10, 10, 10 }, PowerUps());
         Assert.Null(GameObject.Find("StoreView(Clone)"));
         Assert.Equal("7", GameObject.Find("congratulationsDialog(Clone)").GetComponent<congratulationsDialog>().label.text);
-        Assert.Equal(new[] { 10, 10, 10 }, new[] { "dc", "ec", "fc" }.Select(k => (int)ServerLogin(baseUrl)["Player"][k]));
+        Assert.Equal(new[] { 10, 10, 10 }, new[] { "dc", "ec", "fc" }.Select(k => (int)Lobby.ServerLogin()["Player"][k]));
     }
 
     [Fact]
     public void BoughtCoinsAreAddedToTheCapitalWhenTheDialogCloses()
     {
-        var game = StartTests.StartGame(out string baseUrl);
+        var game = StartTests.StartGame(out _);
         game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
         GoogleIAB.SucceedNextPurchaseForTest();
         game.Command("call " + Store + "CoinsSprite/slot1 BundelItemView.purchaseProduct");
@@ -63,7 +55,7 @@ public class PurchaseTests
         game.Command("call congratulationsDialog(Clone) congratulationsDialog.Hide");
         game.Command("wait 3");
         Assert.Equal(150000m, Game.Player.PersonalCapital);
-        Assert.Equal(150000, (long)ServerLogin(baseUrl)["Player"]["c"]);
+        Assert.Equal(150000, (long)Lobby.ServerLogin()["Player"]["c"]);
     }
 
     [Fact]
@@ -146,7 +138,7 @@ public class PurchaseTests
         game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades", "wait 1");
         Assert.Equal(3, mission.RemainsTradesCount);
         Assert.Null(GameObject.Find("BuyTrades(Clone)"));
-        var onServer = ServerLogin(BackEnd.instance.GetBaseUrl())["TradeCenters"][0]["missions"][1];
+        var onServer = Lobby.ServerLogin()["TradeCenters"][0]["missions"][1];
         Assert.Equal(3, (int)onServer["MaxTrades"] - (int)onServer["TradesCount"]);
     }
 }

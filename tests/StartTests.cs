@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -83,6 +84,26 @@ public static class Lobby
     public static void CloseWelcome(GameHost game)
     {
         if (GameObject.Find("WelcomePopup(Clone)") != null) game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2");
+    }
+
+    /// <summary>The login document of the game's player as the server keeps it.</summary>
+    public static JsonNode ServerLogin()
+    {
+        return JsonNode.Parse(GameHost.Server.Handle("/api/Login", new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } }));
+    }
+
+    /// <summary>Waits for a moment when the trade's rate moves clearly (by the least given) over a bet
+    /// of that many seconds, the same way at every end from 3 s short of it (the game judges where its
+    /// line has got to, a little behind the rate); true where it rises.</summary>
+    public static bool ClearMove(this GameHost game, TradeViewModel trade, int seconds, float least)
+    {
+        while (true)
+        {
+            var moves = Enumerable.Range(0, 13).Select(i => GameHost.Server.Rate(trade.AssetId, trade.LastKey + seconds * 1000 - i * 250)
+                - GameHost.Server.Rate(trade.AssetId, trade.LastKey)).ToList();
+            if (moves.All(m => m >= least) || moves.All(m => m <= -least)) return moves[0] > 0;
+            game.Run("wait 0.25");
+        }
     }
 
     /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>

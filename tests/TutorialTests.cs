@@ -1,6 +1,4 @@
-using System.Collections.Specialized;
 using System.Linq;
-using System.Text.Json.Nodes;
 using GameRunner;
 using UnityEngine;
 using Xunit;
@@ -12,13 +10,6 @@ public class TutorialTests
     const string G = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
     static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
     static MissionViewModel Mission { get { return MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission; } }
-
-    // Whether the server still has the player in the tutorial.
-    static bool ServerTutorial()
-    {
-        var q = new NameValueCollection { { "deviceId", PlayerPrefs.GetString("DeviceId") } };
-        return (bool)JsonNode.Parse(GameHost.Server.Handle("/api/Login", q))["Player"]["tutorial"];
-    }
 
     static void StartMission(GameHost game, int hud)
     {
@@ -49,7 +40,7 @@ public class TutorialTests
         Assert.Contains("/tutorialPowerUPExit", game.Show());
         game.Run("wait 31", "click " + G + "/betEnd/collect", "call MissionHUD(Clone) MissionView.FinishMissionClick", "wait 5");
         Assert.False(AppData.instance.playerData.IsTutorialMode);
-        Assert.False(ServerTutorial());
+        Assert.False((bool)Lobby.ServerLogin()["Player"]["tutorial"]);
     }
 
     [Fact]
@@ -65,6 +56,6 @@ public class TutorialTests
         Assert.True(AppData.instance.playerData.IsTutorialMode);
         game.Run(Lobby.NewYork, "click MissionHUD button(Clone)", "wait 2");
         Assert.False(AppData.instance.playerData.IsTutorialMode);
-        Assert.False(ServerTutorial());
+        Assert.False((bool)Lobby.ServerLogin()["Player"]["tutorial"]);
     }
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// State of a mission or of a trade's graph. The numbers are the server's (Open is 2, as
-/// GameDataSync's HasOpenTrade test reads it), so they must not be reordered.
+/// State of a mission or of a trade's graph. The numbers are the server's (Running is 1, which
+/// LocationController's HasOpenTrade test reads; Open is 2), so they must not be reordered.
 /// </summary>
 public enum EntryStatus
 {

@@ -46,8 +46,9 @@ namespace GameServer
         public Dictionary<string, int> Wins = new Dictionary<string, int>();
         public HashSet<string> UnlockedCenters = new HashSet<string>();
         public Dictionary<string, MissionState> Missions = new Dictionary<string, MissionState>();
-        public Dictionary<string, TradeState> Arena = new Dictionary<string, TradeState>();
+        public List<TradeState> Arena = new List<TradeState>(); // running arena bets, oldest first
         public List<string> PaidSkus = new List<string>();
+        public JsonObject RateUs; // what the rate-us form last sent
     }
 
     class HttpError : Exception
@@ -116,7 +117,11 @@ namespace GameServer
         public string Handle(string path, System.Collections.Specialized.NameValueCollection q)
         {
             if (path == "/api/Login") return Login(q["deviceId"]).ToJsonString(Json);
-            if (path == "/phonedata/rateus") { Player(q); return "\"ok\""; }
+            if (path == "/phonedata/rateus")
+            {
+                Player(q).RateUs = new JsonObject { ["Comment"] = q["Comment"], ["Name"] = q["username"], ["Email"] = q["userEmail"], ["Phone"] = q["phoneNumber"] };
+                return "\"ok\"";
+            }
             if (!path.StartsWith("/api/")) throw new HttpError(404, "unknown path");
             var p = Player(q);
             switch (path.Substring(5))
@@ -256,7 +261,7 @@ namespace GameServer
                 ["dc"] = p.Dc, ["ec"] = p.Ec, ["fc"] = p.Fc, ["l"] = t["l"].DeepClone(), ["xp"] = t["xp"].DeepClone(),
                 ["bonusCollectUtc"] = t["bonusCollectUtc"].DeepClone(), ["Email"] = p.Email, ["PhoneNumber"] = p.Phone,
                 ["tutorial"] = p.Tutorial, ["DebugTraceMode"] = false, ["LeftLead"] = p.LeftLead,
-                ["Campaign"] = t["Campaign"].DeepClone(), ["MediaSource"] = t["MediaSource"].DeepClone(), ["IsFbUser"] = p.IsFb,
+                ["Campaign"] = t["Campaign"].DeepClone(), ["MediaSource"] = t["MediaSource"].DeepClone(), ["IsFbUser"] = p.IsFb, ["RateUs"] = p.RateUs?.DeepClone(),
                 ["UserGameStats"] = new JsonObject
                 {
                     ["CashEarnedForHimself"] = Stat(p, "CashEarnedForHimself"), ["CashMadeForMentors"] = 0,
@@ -411,8 +416,8 @@ namespace GameServer
         {
             if (q["tradeCenterId"] == ArenaCenterId)
             {
-                TradeState a;
-                if (!p.Arena.TryGetValue(q["assetId"] ?? "", out a)) throw new HttpError(404, "no arena trade");
+                var a = p.Arena.FirstOrDefault(x => x.AssetId == q["assetId"]); // the oldest running bet on the asset
+                if (a == null) throw new HttpError(404, "no arena trade");
                 return a;
             }
             TradeState t;
@@ -430,8 +435,8 @@ namespace GameServer
             {
                 var a = Asset(assetId);
                 p.Capital -= inv;
-                p.Arena[assetId] = new TradeState { Id = 0, AssetId = assetId, Status = St.Running, Dir = dir, DurationMs = 10000, Investment = inv,
-                    Payoff = (decimal)a["ArenaPayout"], Payback = (decimal)a["ArenaPayback"], Start = start, Placed = Now(), StartValue = Rate(assetId, start) };
+                p.Arena.Add(new TradeState { Id = 0, AssetId = assetId, Status = St.Running, Dir = dir, DurationMs = 10000, Investment = inv,
+                    Payoff = (decimal)a["ArenaPayout"], Payback = (decimal)a["ArenaPayback"], Start = start, Placed = Now(), StartValue = Rate(assetId, start) });
                 return;
             }
             var ms = Mission(p, q);
@@ -499,7 +504,7 @@ namespace GameServer
                 t.DurationMs = (int)Math.Max(t.DurationMs, end - t.Start);
                 Settle(p, t, end, null);
                 p.Capital += Payout(t);
-                p.Arena.Remove(t.AssetId);
+                p.Arena.Remove(t);
                 return;
             }
             Settle(p, t, EndTime(q), Mission(p, q));
@@ -684,13 +689,13 @@ namespace GameServer
         {
             long now = Now();
             // An arena bet runs its time from when it was placed (the game's line shows rates a little behind).
-            foreach (var t in p.Arena.Values.Where(t => t.Placed + t.DurationMs <= now).ToList())
+            foreach (var t in p.Arena.Where(t => t.Placed + t.DurationMs <= now).ToList())
             {
                 Settle(p, t, t.Start + t.DurationMs, null);
                 p.Capital += Payout(t);
-                p.Arena.Remove(t.AssetId);
+                p.Arena.Remove(t);
             }
-            return new JsonArray(p.Arena.Values.Select(t => (JsonNode)new JsonObject
+            return new JsonArray(p.Arena.Select(t => (JsonNode)new JsonObject
             {
                 ["Id"] = "arena-" + t.AssetId, ["AssetId"] = t.AssetId, ["Investment"] = (long)t.Investment, ["Seconds"] = t.DurationMs / 1000,
                 ["MilisecondsRemaining"] = Math.Max(0, t.Placed + t.DurationMs - now), ["Direction "] = t.Dir,
