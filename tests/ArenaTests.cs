@@ -39,7 +39,10 @@ public class ArenaTests
     public void ABetStillRunningOnTheServerIsRestoredWhenTheArenaOpensAgain()
     {
         var game = Lobby.StartPlayed();
-        game.Run(Open, "wait 3", "click " + A + "/buttonBetDown", "wait 2", "call MarketMadnessGame MarketMadnessGameView.ExecuteReturn", "wait 1", Open, "wait 2");
+        string shown = game.Run(Open, "wait 3", "click " + A + "/buttonBetDown", "wait 2", "show");
+        Assert.Matches(@"ArenaTrade\(Clone\)/Guidance/label: \d+ %", shown);
+        Assert.Matches(@"ArenaTrade\(Clone\)/spriteDown\(Clone\)/label: \d+", shown);
+        game.Run("call MarketMadnessGame MarketMadnessGameView.ExecuteReturn", "wait 1", Open, "wait 2");
 
         Assert.Equal(EntryStatus.Running, Trade.GraphState);
         Assert.Equal(Bet.Down, Trade.Bet);

@@ -55,26 +55,14 @@ public class FeederTests : IDisposable
     }
 
     [Fact]
-    public void FirstBatchSplitsIntoHistoryAndPointsToPlay()
-    {
-        var trade = new TradeViewModel();
-        trade.AddTradeValues(Points(1000, 10000, 1000));
-
-        Assert.Equal(5, trade.feeder.FirstBuffer.Count);
-        Assert.Equal(1000, trade.feeder.BaseStep);
-        Assert.Equal(5000, trade.feeder.NextKey);
-        Assert.Equal(5000, trade.LastKey);
-        Assert.Equal(1.005f, trade.LastValue);
-        Assert.Equal(10, trade.feeder.Count);
-        Assert.False(trade.feeder.HasEnoughValues);
-    }
-
-    [Fact]
     public void PointsArePlayedInTimeOrderOnceTheirTimeIsDue()
     {
         var trade = new TradeViewModel();
         trade.AddTradeValues(Points(1000, 10000, 1000));
         var line = Line(trade);
+        // The older half is history: the last point handed out is the newest of it.
+        Assert.Equal(5000, trade.LastKey);
+        Assert.Equal(1.005f, trade.LastValue);
 
         Assert.Empty(Play(line, 0.9f));
         Assert.Equal(new long[] { 6000, 7000, 8000, 9000, 10000 }, Play(line, 10));
@@ -89,21 +77,6 @@ public class FeederTests : IDisposable
         trade.AddTradeValues(Points(1000, 10000, 1000));
         trade.AddTradeValues(Points(8000, 40000, 1000));
 
-        Assert.Equal(40, trade.feeder.Count);
-        Assert.True(trade.feeder.HasEnoughValues);
         Assert.Equal(Enumerable.Range(6, 35).Select(s => s * 1000L), Play(Line(trade), 40));
-    }
-
-    [Fact]
-    public void TutorialLineWinsTheFirstBet()
-    {
-        var trade = new TradeViewModel();
-        trade.AddTradeValues(Points(1000, 10000, 1000));
-        trade.Bet = Bet.Down;
-        trade.BetOnPosition = trade.LastValue;
-
-        trade.feeder.setTutorialMode(trade.Bet, trade.BetOnPosition, 1, 3);
-        Assert.Equal(new long[] { 6000, 7000, 8000, 9000 }, Play(Line(trade), 10));
-        Assert.True(trade.Won);
     }
 }

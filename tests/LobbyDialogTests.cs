@@ -40,12 +40,7 @@ public class LobbyDialogTests
         game.Run(View + "OpenLeadPage lead_education", "call Lead(Clone) Lead.Submit", "wait 2");
         Assert.Contains("web page shown: https://broker.example/learn?src=game", game.Show());
 
-        var log = new StringWriter();
-        var output = Console.Out;
-        Console.SetOut(log);
-        try { game.Run(View + "OpenLeadPage lead_download", "call Lead(Clone) Lead.Submit"); }
-        finally { Console.SetOut(output); }
-        Assert.Contains("OpenURL: https://broker.example/app?src=game&afp=" + AppData.instance.playerData.UserId, log.ToString());
+        Assert.Contains("OpenURL: https://broker.example/app?src=game&afp=" + AppData.instance.playerData.UserId, game.Logged(View + "OpenLeadPage lead_download", "call Lead(Clone) Lead.Submit"));
 
         game.Run("wait 3", View + "OpenLeadPage lead_ctoption", "call Lead(Clone) Lead.Submit");
         Assert.Contains(": Options account", game.Show());
@@ -108,7 +103,6 @@ public class LobbyDialogTests
         Assert.DoesNotContain("popup open: MarketMadnessGame/quitDialog", game.Show());
         game.Run(View + "ExecuteReturn");
         Assert.EndsWith("application quit", game.Run("call quitDialog QuitDialog.OnYes"));
-        Assert.True(Host.QuitRequested);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
 using GameRunner;
 using SimpleJSON;
@@ -39,9 +38,7 @@ public class MissionTests
     // Waits for a moment when the rate moves clearly over the bet, then bets the way it goes (win) or the other.
     void Bet(bool win)
     {
-        Func<float> move = () => GameHost.Server.Rate("EURUSD", Eur.LastKey + 30000) - GameHost.Server.Rate("EURUSD", Eur.LastKey);
-        while (Math.Abs(move()) < 0.001f) Do("wait 0.25");
-        Do("click " + EurPath("/buttonBet" + ((move() > 0) == win ? "Up" : "Down")));
+        Do("click " + EurPath("/buttonBet" + (game.ClearMove(Eur, 30, 0.001f) == win ? "Up" : "Down")));
     }
 
     JsonStatus ServerTrade()

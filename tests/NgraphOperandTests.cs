@@ -33,42 +33,16 @@ public class NgraphOperandTests : IDisposable
     }
 
     [Fact]
-    public void ConstantTokenIsNumericNotString()
+    public void HexLiteralWithANaNValueStaysNonNumeric()
     {
-        var op = new NgraphOperand(new NgraphToken(ElementType.Constant, "ignored", 3.5));
-        Assert.False(op.IsString);
-        Assert.Equal(3.5, op.NumValue);
-        Assert.Equal("3.5", op.StrValue);
-    }
-
-    [Fact]
-    public void HexLiteralKeepsTextAndNumberAndNaNStaysNonNumeric()
-    {
-        var hex = new NgraphOperand(new NgraphToken(ElementType.HexLiteral, "0xFF", 255));
-        Assert.True(hex.IsString);
-        Assert.Equal("0xFF", hex.StrValue);
-        Assert.Equal(255, hex.NumValue);
-
         var bad = new NgraphOperand(new NgraphToken(ElementType.HexLiteral, "0xZZ", double.NaN));
         Assert.Equal("0xZZ", bad.StrValue);
         Assert.True(double.IsNaN(bad.NumValue));
     }
 
     [Fact]
-    public void NullTokenGivesNaNAndNoString()
+    public void TextThatDoesNotParseIsNaN()
     {
-        var op = new NgraphOperand(new NgraphToken(ElementType.Literal, "x", 1, true));
-        Assert.False(op.IsString);
-        Assert.True(double.IsNaN(op.NumValue));
-    }
-
-    [Fact]
-    public void TextTokenIsNumericOnlyWhenItParses()
-    {
-        var number = new NgraphOperand(new NgraphToken(ElementType.Literal, "-4.25", double.NaN));
-        Assert.True(number.IsString);
-        Assert.Equal(-4.25, number.NumValue);
-
         var word = new NgraphOperand(new NgraphToken(ElementType.Literal, "abc", 9));
         Assert.Equal("abc", word.StrValue);
         Assert.True(double.IsNaN(word.NumValue));

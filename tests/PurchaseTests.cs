@@ -22,20 +22,18 @@ public class PurchaseTests
     public void StoreListsTheServersBundlesRefusesAnUnpaidBuyAndCreditsAndReportsAPaidOne()
     {
         var game = StartTests.StartGame(out _);
-        game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
-        string shown = game.Command("show");
+        string shown = game.Run("call MarketMadnessGame MarketMadnessGameView.OpenShopClick", "show");
         Assert.Contains(Store + "PowerUpSprite/slot4/Countlbl: 5", shown);
         Assert.Contains(Store + "PowerUpSprite/slot4/Bunoslbl: 2", shown);
         Assert.Contains(Store + "CoinsSprite/slot2/Countlbl: 150K", shown);
         string buyAll = "call " + Store + "PowerUpSprite/slot4 BundelItemView.purchaseProduct";
 
-        game.Command(buyAll);
+        Assert.Contains("Purchase not completed", game.Logged(buyAll));
         Assert.Equal(new[] { 3, 3, 3 }, PowerUps());
         Assert.NotNull(GameObject.Find("StoreView(Clone)"));
 
         GoogleIAB.SucceedNextPurchaseForTest();
-        game.Command(buyAll);
-        game.Command("wait 1");
+        game.Run(buyAll, "wait 1");
         Assert.Equal(new[] { 10, 10, 10 }, PowerUps());
         Assert.Null(GameObject.Find("StoreView(Clone)"));
         Assert.Equal("7", GameObject.Find("congratulationsDialog(Clone)").GetComponent<congratulationsDialog>().label.text);
@@ -46,14 +44,12 @@ public class PurchaseTests
     public void BoughtCoinsAreAddedToTheCapitalWhenTheDialogCloses()
     {
         var game = StartTests.StartGame(out _);
-        game.Command("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
+        game.Run("call MarketMadnessGame MarketMadnessGameView.OpenShopClick");
         GoogleIAB.SucceedNextPurchaseForTest();
-        game.Command("call " + Store + "CoinsSprite/slot1 BundelItemView.purchaseProduct");
-        game.Command("wait 1");
+        game.Run("call " + Store + "CoinsSprite/slot1 BundelItemView.purchaseProduct", "wait 1");
         Assert.Equal(100000m, Game.Player.PersonalCapital);
 
-        game.Command("call congratulationsDialog(Clone) congratulationsDialog.Hide");
-        game.Command("wait 3");
+        game.Run("call congratulationsDialog(Clone) congratulationsDialog.Hide", "wait 3");
         Assert.Equal(150000m, Game.Player.PersonalCapital);
         Assert.Equal(150000, (long)Lobby.ServerLogin()["Player"]["c"]);
     }
@@ -65,17 +61,14 @@ public class PurchaseTests
         var london = GameHost.Find(London).GetComponent<LocationViewHUD>().Location;
         Assert.True(london.CanUnlock);
 
-        game.Command("call " + London + " LocationViewHUD.ExecuteGoToLocation");
-        game.Command("wait 1");
+        Assert.Contains("Purchase not completed", game.Logged("call " + London + " LocationViewHUD.ExecuteGoToLocation", "wait 1"));
         Assert.False(london.IsUnlocked);
 
         GoogleIAB.SucceedNextPurchaseForTest();
-        game.Command("call " + London + " LocationViewHUD.ExecuteGoToLocation");
-        game.Command("wait 1");
+        game.Run("call " + London + " LocationViewHUD.ExecuteGoToLocation", "wait 1");
         Assert.True(london.IsUnlocked);
         Assert.Equal(2, london.Missions.Count);
-        game.Command("call NewTradeCenterDialog(Clone) NewTradeCenterDialog.Hide");
-        game.Command("wait 3");
+        game.Run("call NewTradeCenterDialog(Clone) NewTradeCenterDialog.Hide", "wait 3");
         Assert.Equal(105000m, Game.Player.PersonalCapital);
     }
 
@@ -83,7 +76,7 @@ public class PurchaseTests
     public void TheSpecialOfferCountsDownWhileShownAndAcrossLobbyVisitsAndIsGoneOnceExpired()
     {
         var game = StartTests.StartGame(out _, "after-tutorial.json");
-        Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", game.Command("show"));
+        Assert.Contains("SpecialOffer/titleLabel: Two-minute offer", game.Run("show"));
         Func<double> left = () => TimeSpan.ParseExact(GameObject.Find("timerLabel").GetComponent<UILabel>().text, @"mm\:ss", null).TotalSeconds;
         double before = left();
         game.Run("wait 5");
@@ -132,7 +125,7 @@ public class PurchaseTests
         Assert.StartsWith("error", game.Command("click " + Graph + "/buttonBetUp"));
         Assert.Equal(0, mission.RemainsTradesCount);
 
-        game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades");
+        Assert.Contains("Purchase not completed", game.Logged("call BuyTrades(Clone) BuyTradesView.BuyTrades"));
         Assert.Equal(0, mission.RemainsTradesCount);
         GoogleIAB.SucceedNextPurchaseForTest();
         game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades", "wait 1");

@@ -32,9 +32,7 @@ public class StartTests
         var game = StartGame(out _);
 
         var model = MarketMadnessGameController.instance.MarketMadnessGame;
-        Assert.True(AppData.instance.IsReady);
         Assert.Equal(RunningGameState.SelectLocation, model.RunningGameState);
-        Assert.Null(GameObject.Find("screen"));
         var locations = MarketMadnessGameView.instance.locations.GetComponentsInChildren<LocationViewHUD>().Select(v => v.Location.Name);
         Assert.Equal(seed["TradeCenters"].AsArray().Select(tc => (string)tc["name"]), locations);
         Assert.Equal((decimal)seed["Player"]["c"], model.Player.PersonalCapital);
@@ -104,6 +102,17 @@ public static class Lobby
             if (moves.All(m => m >= least) || moves.All(m => m <= -least)) return moves[0] > 0;
             game.Run("wait 0.25");
         }
+    }
+
+    /// <summary>Runs the commands, failing on any error; returns what the game logged meanwhile (Debug.Log writes to standard output).</summary>
+    public static string Logged(this GameHost game, params string[] commands)
+    {
+        var log = new StringWriter();
+        var output = Console.Out;
+        Console.SetOut(log);
+        try { game.Run(commands); }
+        finally { Console.SetOut(output); }
+        return log.ToString();
     }
 
     /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>

@@ -11,11 +11,6 @@ public class TutorialTests
     static decimal Capital { get { return MarketMadnessGameController.instance.MarketMadnessGame.Player.PersonalCapital; } }
     static MissionViewModel Mission { get { return MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission; } }
 
-    static void StartMission(GameHost game, int hud)
-    {
-        game.Run("click MissionHUD button(Clone)#" + hud, "wait 2", "call Your Mission(Clone) YourMissionView.Hide", "wait 8");
-    }
-
     [Fact]
     public void WelcomeBonusGuidedBetPowerUpHintsAndTheEndTellsTheServer()
     {
@@ -25,7 +20,7 @@ public class TutorialTests
         game.Run("call WelcomePopup(Clone) WelcomePopup.Hide", "wait 2", Lobby.NewYork);
         Assert.Equal(100000m, Capital);
 
-        StartMission(game, 1);
+        game.StartMission(1);
         Assert.Single(GameObject.Find("GraphContainer").GetComponentsInChildren<GraphView>());
         Assert.Contains("hint shown: MarketMadnessGame/MissionHUD(Clone)/tutorialStar", game.Show());
         game.Run("call MissionHUD(Clone) MissionView.TutorialAfterStarTutorial", "wait 5", "call " + G + " GraphView.ExecuteIncInvestment", "click " + G + "/buttonBetUp", "wait 1");
@@ -35,7 +30,7 @@ public class TutorialTests
         game.Run("call MissionHUD(Clone) MissionView.FinishMissionTutorial", "wait 5", "call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked", "wait 3");
         Assert.True(AppData.instance.playerData.IsTutorialMode);
 
-        StartMission(game, 2);
+        game.StartMission(2);
         game.Run("click " + G + "/buttonBetUp#2", "wait 1");
         Assert.Contains("/tutorialPowerUPExit", game.Show());
         game.Run("wait 31", "click " + G + "/betEnd/collect", "call MissionHUD(Clone) MissionView.FinishMissionClick", "wait 5");
@@ -48,7 +43,7 @@ public class TutorialTests
     {
         var game = StartTests.StartGame(out string baseUrl);
         game.Run(Lobby.NewYork);
-        StartMission(game, 1);
+        game.StartMission(1);
         game.Run("click " + G + "/buttonBetUp", "wait 1", "call MissionHUD(Clone) MissionView.ExecuteRetrun", "wait 2");
 
         Assert.EndsWith("lobby reached", new GameHost().Start(baseUrl));

@@ -1,5 +1,5 @@
-// Stand-in for the UniWebView plugin: a web view that loads nothing. Show and Hide keep its state,
-// and a test can raise its events.
+// Stand-in for the UniWebView plugin: a web view that loads nothing. Show and Hide keep its state;
+// its events are never raised.
 using System;
 using UnityEngine;
 
@@ -64,9 +64,4 @@ public class UniWebView : MonoBehaviour
     public void GoBack() { }
 
     public void GoForward() { }
-
-    // For tests: raise the events the native side would send.
-    public void RaiseReceivedMessage(UniWebViewMessage message) { if (OnReceivedMessage != null) OnReceivedMessage(this, message); }
-    public void RaiseReceivedKeyCode(int keyCode) { if (OnReceivedKeyCode != null) OnReceivedKeyCode(this, keyCode); }
-    public void RaiseLoadComplete(bool success, string errorMessage) { if (OnLoadComplete != null) OnLoadComplete(this, success, errorMessage); }
 }
