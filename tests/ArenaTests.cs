@@ -39,18 +39,26 @@ public class ArenaTests
     public void ABetStillRunningOnTheServerIsRestoredWhenTheArenaOpensAgain()
     {
         var game = Lobby.StartPlayed();
-        string shown = game.Run(Open, "wait 3", "click " + A + "/buttonBetDown", "wait 2", "show");
+        string shown = game.Run(Open, "wait 3", "click " + A + "/buttonBetUp", "wait 2", "show");
         Assert.Matches(@"ArenaTrade\(Clone\)/Guidance/label: \d+ %", shown);
-        Assert.Matches(@"ArenaTrade\(Clone\)/spriteDown\(Clone\)/label: \d+", shown);
+        Assert.Matches(@"ArenaTrade\(Clone\)/spriteUp\(Clone\)/label: \d+", shown);
         game.Run("call MarketMadnessGame MarketMadnessGameView.ExecuteReturn", "wait 1", Open, "wait 2");
 
         Assert.Equal(EntryStatus.Running, Trade.GraphState);
-        Assert.Equal(Bet.Down, Trade.Bet);
+        Assert.Equal(Bet.Up, Trade.Bet);
         Assert.Equal(1000m, Trade.Investment);
         Assert.InRange(Trade.BetTimer, 1f, 7f);
         // The restored bet's start marker (GraphView.IsReadyChanged).
         var markers = typeof(GraphView).GetField("posInStartBet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
         Assert.Single((System.Collections.IList)markers.GetValue(GameHost.Find(A).GetComponent<GraphView>()));
+    }
+
+    [Fact]
+    public void WithoutTheArenasOwnLeadFormTheArenaStillOpensWithNoError()
+    {
+        var game = Lobby.StartPlayed(Lobby.Seed(seed => seed["LeadForms"].AsArray().Remove(seed["LeadForms"].AsArray().First(f => (string)f["ButtonId"] == "ArenaLeftSide"))));
+        Assert.DoesNotContain("Exception", game.Logged(Open, "wait 3"));
+        Assert.True(Trade.IsReady);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using GameRunner;
 using UnityEngine;
@@ -17,6 +18,15 @@ public class LobbyDialogTests
         var game = Lobby.Start();
         game.Run(View + "OpenArena", "click RealBtn");
         Assert.Contains("web page shown: https://broker.example/signup?src=arena", game.Show());
+        // On a narrower screen the page, shown again, stands where it stood the first time.
+        var page = Host.Objects().Select(o => o.GetComponent<RealLeadPage>()).First(p => p != null && p.WebViewGO.GetComponent<UniWebView>().isShown);
+        MarketMadnessGameView.instance.tradeCenter.width = 915;
+        page.Hide();
+        game.Run("click RealBtn");
+        float y = page.WebViewContainerGO.transform.localPosition.y;
+        page.Hide();
+        game.Run("click RealBtn");
+        Assert.Equal(y, page.WebViewContainerGO.transform.localPosition.y);
 
         game.Run(View + "ExecuteReturn", View + "OpenLeadPage lead_lobby_mission_up", "type nameLabel Ann Smith", "call Lead(Clone) Lead.Submit");
         Assert.Contains("resultLabel: Email Not Valid.", game.Show());
@@ -56,12 +66,15 @@ public class LobbyDialogTests
         var game = Lobby.Start();
         game.Run(View + "ShowFacebookDialog", "type firstNameLabel Ann", "type lastNameLabel Smith", "type emailLabel ann@mail", "call WelcomeLead(Clone) WelcomeLead.Submit");
         Assert.Contains("resultLabel: Email Not Valid.", game.Show());
-        game.Run("type emailLabel ann@mail.com", "type phoneLabel 12", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 1");
+        game.Run("type emailLabel Ann@Mail.com", "type phoneLabel 12", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 1");
         Assert.Contains("resultLabel: Phone Not Valid.", game.Show());
         game.Run("type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
         Assert.Null(GameObject.Find("WelcomeLead(Clone)"));
-        Assert.Equal("ann@mail.com", AppData.instance.playerData.Email);
+        Assert.Equal("Ann@Mail.com", AppData.instance.playerData.Email);
         Assert.Equal("+15551234567", AppData.instance.playerData.PhoneNumber);
+        // Opened again, the form holds the name given; a corrected first name is what is sent.
+        game.Run(View + "ShowFacebookDialog", "type firstNameLabel Anna", "type phoneLabel 5551234567", "call WelcomeLead(Clone) WelcomeLead.Submit", "wait 2");
+        Assert.Equal("Anna Smith", (string)Lobby.ServerLogin()["Player"]["dn"]);
 
         game.Run(View + "ShowPopup FacebookDialog", "call FacebookDialog(Clone) FacebookDialog.OnLogin", "wait 2");
         Assert.Null(GameObject.Find("FacebookDialog(Clone)"));
@@ -108,12 +121,7 @@ public class LobbyDialogTests
     [Fact]
     public void NewVersionPopupShowsWhenTheServersVersionIsAboveTheBundles()
     {
-        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
-        seed["Settings"]["AndroidApkLatestVersion"] = 1.5;
-        string path = Path.Combine(Path.GetTempPath(), "seed-" + Guid.NewGuid().ToString("N") + ".json");
-        File.WriteAllText(path, seed.ToJsonString());
-
-        var game = Lobby.Start(path);
+        var game = Lobby.Start(Lobby.Seed(seed => seed["Settings"]["AndroidApkLatestVersion"] = 1.5));
         Assert.Contains("popup open: MarketMadnessGame/hoverPanel/NewVersionPopupView(Clone)", game.Show());
         game = Lobby.Start();
         Assert.DoesNotContain("NewVersionPopupView", game.Show());
@@ -167,6 +175,17 @@ public class LobbyDialogTests
         Assert.True(AppData.instance.playerData.LeftLead);
         game.StartMission(1);
         game.EndMission();
+        Assert.Null(GameObject.Find("ApproveRegLead(Clone)"));
+    }
+
+    [Fact]
+    public void WithTheWelcomeLeadPromptOffTheMissionListOpensInFullAfterAMission()
+    {
+        var game = Lobby.StartPlayed(Lobby.Seed(seed => seed["Settings"]["ShowWelcomeLead"] = false));
+        game.Run(Lobby.NewYork);
+        game.StartMission(1);
+        Assert.Contains("LocationOpened/New York", game.Logged("call MissionHUD(Clone) MissionView.FinishMissionClick", "wait 8",
+            "call EndMissionWindow(Clone) MissionEndWindow.ButtonClicked", "wait 3"));
         Assert.Null(GameObject.Find("ApproveRegLead(Clone)"));
     }
 

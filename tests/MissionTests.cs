@@ -82,6 +82,19 @@ public class MissionTests
     }
 
     [Fact]
+    public void AnEightDigitMissionCapitalCountsUpToItsExactAmount()
+    {
+        var rich = Lobby.StartPlayed(Lobby.Seed(seed =>
+        {
+            seed["Player"]["c"] = 20000000;
+            seed["TradeCenters"][0]["missions"][0]["initCap"] = 12345678;
+        }));
+        rich.Run(Lobby.NewYork);
+        rich.StartMission(1);
+        Assert.Equal(12345678m.ToString("C0"), GameObject.Find("MissionHUD(Clone)").GetComponent<MissionView>().mentorCapitalLabel.text);
+    }
+
+    [Fact]
     public void TheStakeMovesByTheIntervalWithinTheMissionCapitalAndFollowsIt()
     {
         game.StartMission(1);

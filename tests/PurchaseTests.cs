@@ -105,7 +105,13 @@ public class PurchaseTests
     public void ATradeLimitedMissionCountsItsTradesDownAndOutOfThemSellsMoreOnlyWhenPaid()
     {
         const string Graph = "MarketMadnessGame/MissionHUD(Clone)/GraphContainer/TradeView(Clone)";
-        var game = Lobby.StartPlayed();
+        // The server sells five trades at a time.
+        var game = Lobby.StartPlayed(Lobby.Seed(seed =>
+        {
+            seed["Settings"]["BuyTradeName"] = "5_trades1";
+            seed["Bundles"].AsArray().Add(JsonNode.Parse(@"{ ""id"": ""b10"", ""bundleName"": ""5 trades"", ""GooglePlayId"": ""5_trades1"", ""storeType"": ""Trades"",
+                ""type"": 0, ""base"": 5, ""bonus"": 0, ""ClientIconId"": ""trades"" }"));
+        }));
         game.Run(Lobby.NewYork);
         game.StartMission(2);
         var mission = MarketMadnessGameController.instance.LocationController.MissionController.CurrentMission;
@@ -129,9 +135,9 @@ public class PurchaseTests
         Assert.Equal(0, mission.RemainsTradesCount);
         GoogleIAB.SucceedNextPurchaseForTest();
         game.Run("call BuyTrades(Clone) BuyTradesView.BuyTrades", "wait 1");
-        Assert.Equal(3, mission.RemainsTradesCount);
+        Assert.Equal(5, mission.RemainsTradesCount);
         Assert.Null(GameObject.Find("BuyTrades(Clone)"));
         var onServer = Lobby.ServerLogin()["TradeCenters"][0]["missions"][1];
-        Assert.Equal(3, (int)onServer["MaxTrades"] - (int)onServer["TradesCount"]);
+        Assert.Equal(5, (int)onServer["MaxTrades"] - (int)onServer["TradesCount"]);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -29,7 +30,12 @@ public class StartTests
     public void StartReachesTheLobbyWithTheServersTradeCentresAndCapital()
     {
         var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
-        var game = StartGame(out _);
+        // On a device whose locale writes decimals with a comma.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        GameHost game;
+        try { game = StartGame(out _); }
+        finally { CultureInfo.CurrentCulture = culture; }
 
         var model = MarketMadnessGameController.instance.MarketMadnessGame;
         Assert.Equal(RunningGameState.SelectLocation, model.RunningGameState);
@@ -40,6 +46,8 @@ public class StartTests
         string shown = game.Command("show");
         Assert.Contains("RunningGameState: SelectLocation", shown);
         Assert.Contains("PersonalCapital: " + (decimal)seed["Player"]["c"], shown);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal(1920 / 1900f, AppData.instance.TradeScaleTo.x);
     }
 }
 
@@ -104,15 +112,28 @@ public static class Lobby
         }
     }
 
-    /// <summary>Runs the commands, failing on any error; returns what the game logged meanwhile (Debug.Log writes to standard output).</summary>
+    /// <summary>Runs the commands, failing on any error; returns what the game logged meanwhile (Debug.Log writes to
+    /// standard output, errors and exceptions to standard error).</summary>
     public static string Logged(this GameHost game, params string[] commands)
     {
         var log = new StringWriter();
         var output = Console.Out;
+        var error = Console.Error;
         Console.SetOut(log);
+        Console.SetError(log);
         try { game.Run(commands); }
-        finally { Console.SetOut(output); }
+        finally { Console.SetOut(output); Console.SetError(error); }
         return log.ToString();
+    }
+
+    /// <summary>A seed file in the temp folder: the server's seed.json as the change leaves it.</summary>
+    public static string Seed(Action<JsonNode> change)
+    {
+        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        change(seed);
+        string path = Path.Combine(Path.GetTempPath(), "seed-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(path, seed.ToJsonString());
+        return path;
     }
 
     /// <summary>Runs the commands, failing on any error; returns the last one's output.</summary>

@@ -90,8 +90,7 @@ public class ArenaController : ArenaControllerBase
             Dictionary<string,ArenaTrade> arenaTrades = new Dictionary<string, ArenaTrade>();
             JSONNode json = JSON.Parse(response)["Trades"];
             for (int i = 0; i < json.Count; i++) {
-                // Keys are URL-escaped here, so lookup by AssetId only matches ids whose escaped
-                // form is the same.
+                // Keys are URL-escaped here, as Asset.Id is, which the trade's AssetId comes from.
                 arenaTrades[WWW.EscapeURL((string)json[i]["AssetId"])] = new ArenaTrade(json[i]);
             }
             if (!arenaTrades.ContainsKey(tradeViewModel.AssetId)) {

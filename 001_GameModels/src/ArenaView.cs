@@ -71,7 +71,8 @@ public class ArenaView : ArenaViewBase
 
         StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BottomLeftBannerUrl, Bunner, (int)Bunner.width, (int)Bunner.height));
         StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].SmallLogoUrl, logo, (int)logo.width, (int)logo.height));
-        RealLbl.text = AppData.instance.RealMoneyLeadForms["ArenaLeftSide"].BtnText;
+        if (AppData.instance.RealMoneyLeadForms.ContainsKey("ArenaLeftSide"))
+            RealLbl.text = AppData.instance.RealMoneyLeadForms["ArenaLeftSide"].BtnText;
     }
 
     public void initActiveSprites()

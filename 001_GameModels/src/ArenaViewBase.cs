@@ -39,7 +39,8 @@ public abstract class ArenaViewBase : ViewBase {
     }
 
     public virtual void MissionChanged(MissionViewModel value) {
-        if (value == null) Destroy(_Mission.gameObject);
+        if (value == null && _Mission != null) Destroy(_Mission.gameObject);
+        if (value == null) return;
         if (_MissionPrefab == null) _Mission = (MissionViewBase)InstantiateView(value);
         else _Mission = (MissionViewBase)InstantiateView(_MissionPrefab, value);
     }

@@ -53,9 +53,7 @@ public class BuyTradesView : PopupBase
 
         AppData.instance.ItemsBundleDic[AppData.instance.BuyTradeName].purchaseProduct(() =>
         {
-            // The added count comes from the "3_trades1" bundle even though BuyTradeName selects
-            // the bundle bought.
-            Mission.RemainsTradesCount += AppData.instance.ItemsBundleDic["3_trades1"].Base;
+            Mission.RemainsTradesCount += AppData.instance.ItemsBundleDic[AppData.instance.BuyTradeName].Base;
             // Local count is raised first, then the purchase is reported to the back end.
             MonoSingleton<BackEnd>.instance.BuyTrades(Mission);
             Hide();

@@ -15,6 +15,9 @@ public class GameDataSync : ViewComponent  {
 	/// </summary>
 	public static GameDataSync instance;
 
+	// The sync loop SyncTradeCenter started last.
+	private UnityEngine.Coroutine syncLoop;
+
 	/// <summary>
 	/// The cast throws InvalidCastException if the view holds a view model of another type.
 	/// </summary>
@@ -371,6 +374,8 @@ public class GameDataSync : ViewComponent  {
 							loadedMission.InitCapital = mission.InitCapital;
 							loadedMission.HighestCapital = (int)mission.HighestCapital;
 							loadedMission.Star = (int)mission.Star;
+							loadedMission.IsTreadeLimit = mission.IsTradeLimit;
+							loadedMission.MissionTimer = (int)(mission.Time / 1000);
 							loadedMission.RemainsTradesCount = (int)mission.TradeLimit - mission.TradesCount;
 							loadedMission.Status = (EntryStatus)((int)mission.Status);
 							loadedMission.Id = mission.Id;
@@ -602,6 +607,8 @@ public class GameDataSync : ViewComponent  {
 							loadedMission.InitCapital = mission.InitCapital;
 							loadedMission.HighestCapital = (int)mission.HighestCapital;
 							loadedMission.Star = (int)mission.Star;
+							loadedMission.IsTreadeLimit = mission.IsTradeLimit;
+							loadedMission.MissionTimer = (int)(mission.Time / 1000);
 							loadedMission.RemainsTradesCount = (int)mission.TradeLimit - mission.TradesCount;
 							loadedMission.Status = (EntryStatus)((int)mission.Status);
 							loadedMission.Id = mission.Id;
@@ -847,7 +854,9 @@ public class GameDataSync : ViewComponent  {
 			tradeCenterVM.StarsString = tradeCenterVM.MinimumStars.ToString();
 		}
 
-		// Follows the single-location merge with a full sync through BackEndSyncCR.
-		StartCoroutine(GameDataSync.instance.BackEndSyncCR());
+		// Follows the single-location merge with a full sync through BackEndSyncCR, in place of the
+		// one an earlier call started.
+		if (syncLoop != null) StopCoroutine(syncLoop);
+		syncLoop = StartCoroutine(GameDataSync.instance.BackEndSyncCR());
 	}
 }

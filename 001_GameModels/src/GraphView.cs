@@ -487,7 +487,7 @@ public class GraphView : TradeViewBase
         tweenPosition.to = to;
         tweenPosition.ResetToBeginning();
         tweenPosition.PlayForward();
-        tweenPosition.AddOnFinished(delegate
+        tweenPosition.SetOnFinished(delegate
         {
             button.GetComponentsInChildren<BoxCollider>().ToList().ForEach(c => c.enabled = true);
         });
@@ -513,7 +513,7 @@ public class GraphView : TradeViewBase
         tweenPosition.to = to;
         tweenPosition.ResetToBeginning();
         tweenPosition.PlayForward();
-        tweenPosition.AddOnFinished(delegate
+        tweenPosition.SetOnFinished(delegate
         {
             button.GetComponentsInChildren<BoxCollider>().ToList().ForEach(c => c.enabled = false);
         });
@@ -900,11 +900,11 @@ public class GraphView : TradeViewBase
             if (Application.platform == RuntimePlatform.Android)
             {
                 doubleUpCountLabel.text =
-                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.DoubleUp).Amount.ToString();
+                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.DoubleUp)?.Amount.ToString() ?? "0";
                 forfietCountLabel.text =
-                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.Forfeit).Amount.ToString();
+                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.Forfeit)?.Amount.ToString() ?? "0";
                 exitCountLabel.text =
-                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.Exit).Amount.ToString();
+                    MarketMadnessGameController.instance.GetPlayerPowerUp(PowerUpType.Exit)?.Amount.ToString() ?? "0";
             }
             if(Trade.GraphValue > Trade.BetOnPosition && Trade.Bet == Bet.Up || Trade.GraphValue < Trade.BetOnPosition && Trade.Bet == Bet.Down)
 

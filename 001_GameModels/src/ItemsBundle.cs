@@ -86,7 +86,7 @@ public class ItemsBundle
 
     void GoogleIABManager_consumePurchaseSucceededEvent(GooglePurchase obj)
     {
-        
+        GoogleIABManager.consumePurchaseSucceededEvent -= GoogleIABManager_consumePurchaseSucceededEvent;
     }
 
 

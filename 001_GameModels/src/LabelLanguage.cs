@@ -54,7 +54,14 @@ public class LabelLanguage:MonoBehaviour
     public void AddText(string str)
     {
         _label = GetComponent<UILabel>();
-        _label.text = MonoSingleton<LanguageManager>.instance.GetValue(Key) + str;
+        try
+        {
+            _label.text = MonoSingleton<LanguageManager>.instance.GetValue(Key) + str;
+        }
+        catch (Exception)
+        {
+            _label.text = Key + str;
+        }
     }
     
 }

@@ -251,6 +251,7 @@ public class LanguageManager : MonoSingleton<LanguageManager>
 
     public void AddLabel(LabelLanguage labelLanguage)
     {
+        labels.RemoveAll(l => l == null);
         labels.Add(labelLanguage);
     }
 

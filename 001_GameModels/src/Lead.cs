@@ -164,7 +164,7 @@ public class Lead : PopupBase {
         {
             phoneLabel.GetComponent<LabelLanguage>().Key = string.Empty;
             string phone = AppData.instance.playerData.PhoneNumber.Trim(new char[] { '+' });
-            if (phone.StartsWith(AppData.instance.Country.CountryPhoneCode))
+            if (AppData.instance.Country != null && !string.IsNullOrEmpty(AppData.instance.Country.CountryPhoneCode) && phone.StartsWith(AppData.instance.Country.CountryPhoneCode))
             {
                 phone = phone.Remove(0, AppData.instance.Country.CountryPhoneCode.Count());
             }
@@ -237,7 +237,7 @@ public class Lead : PopupBase {
             resultLabel.text = "Phone Not Valid.";
         else
         {
-            if(formType == LeadFormType.NameEmailPhonePassword)
+            if(formType.MatchOne(new LeadFormType[] { LeadFormType.NameEmailPhonePassword, LeadFormType.NameEmailPassword }))
             {
                 if (string.IsNullOrEmpty(PasswordLbl.text) || PasswordLbl.text == "Password")
                 {

@@ -12,8 +12,7 @@ public class LevelUpDialog : MonoSingleton<LevelUpDialog>
 	{
 		GetComponent<UITweener> ().PlayForward ();
 		label.text = numItems.ToString ();
-		// Sets the GameObject name, not spriteName, so the displayed picture does not change.
-		powerUpSprite.name = PowerUpPicName;
+		powerUpSprite.spriteName = PowerUpPicName;
 	}
 
 	public void Hide()

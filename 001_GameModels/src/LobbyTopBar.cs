@@ -38,9 +38,8 @@ public class LobbyTopBar : PlayerViewBase
 				Storelbl.text = string.Empty;
 				break;
 		}
-		// Scales trades against a 1900 wide reference. Integer division truncates, so widths below
-		// 1900 give a scale of zero.
-		AppData.instance.TradeScaleTo = Vector3.one * (this.gameObject.GetComponent<UIWidget>().width/1900);
+		// Scales trades against a 1900 wide reference.
+		AppData.instance.TradeScaleTo = Vector3.one * (this.gameObject.GetComponent<UIWidget>().width/1900f);
 	}
 
 	public void SetFacePic()

@@ -54,7 +54,7 @@ public class MarketMadnessGameController : MarketMadnessGameControllerBase {
             yield return new WaitForEndOfFrame();
 
         // Parses the bundle version as a float, so the version string must be numeric.
-        if (AppData.instance.AndroidApkLatestVersion > float.Parse(MarketMadnessGameView.instance.googleAnalytics.bundleVersion)) {
+        if (AppData.instance.AndroidApkLatestVersion > float.Parse(MarketMadnessGameView.instance.googleAnalytics.bundleVersion, System.Globalization.CultureInfo.InvariantCulture)) {
             MarketMadnessGameView.instance.ShowPopup<NewVersionPopupView>();
         }
 

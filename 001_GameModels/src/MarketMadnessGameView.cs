@@ -141,9 +141,8 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
     {
         base.Awake();
         instance = this;
-        // With no saved Volume the default is -1, so the listener volume becomes -1 rather than a
-        // 0–1 value.
-        AudioListener.volume = (float)PlayerPrefs.GetInt("Volume", -1);
+        // With no saved Volume the listener plays at full volume.
+        AudioListener.volume = (float)PlayerPrefs.GetInt("Volume", 1);
     }
 
     public void ShowInsertDedailsFirst()
@@ -495,7 +494,7 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
         if (ShowRateUsPopUp)
         {
             ShowRateUsPopUp = false;
-            ShowPopup<RatePopup>();
+            ShowPopup<RatePopup>().Show();
         }
     }
 
@@ -550,6 +549,7 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
             AppData.instance.LogoTextures[logoUrl] = new UITexture();
             AppData.instance.LogoTextures[logoUrl].mainTexture = LogoTexture.mainTexture;
         }
+        url.Dispose();
     }
 
     public void OpenLeadPage(string btnId)

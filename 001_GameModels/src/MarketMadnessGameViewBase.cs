@@ -134,7 +134,8 @@ public abstract partial class MarketMadnessGameViewBase : ViewBase
         
         if(value == null)
         {
-            Destroy(_Player.gameObject);
+            if(_Player != null) Destroy(_Player.gameObject);
+            return;
         }
 
         if(_PlayerPrefab == null)
@@ -175,7 +176,8 @@ public abstract partial class MarketMadnessGameViewBase : ViewBase
         
         if(value == null)
         {
-            Destroy(_Arena.gameObject);
+            if(_Arena != null) Destroy(_Arena.gameObject);
+            return;
         }
 
         if(_ArenaPrefab == null)

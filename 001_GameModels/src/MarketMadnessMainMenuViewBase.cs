@@ -85,7 +85,8 @@ public abstract class MarketMadnessMainMenuViewBase : ViewBase {
     }
 
     public virtual void PlayerChanged(PlayerViewModel value) {
-        if (value == null) Destroy(_Player.gameObject);
+        if (value == null && _Player != null) Destroy(_Player.gameObject);
+        if (value == null) return;
         if (_PlayerPrefab == null) _Player = (PlayerViewBase)InstantiateView(value);
         else _Player = (PlayerViewBase)InstantiateView(_PlayerPrefab, value);
     }

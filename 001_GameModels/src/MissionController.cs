@@ -215,7 +215,7 @@ public class MissionController : MissionControllerBase
   
                 // The server gives milliseconds; the timer runs in seconds, e.g. 90500 ms gives
                 // 90.5.
-                mission.MissionTimer = (float)(double.Parse(jsonResult["MiliSecondsRemaining"]) / 1000.0);
+                mission.MissionTimer = (float)(double.Parse(jsonResult["MiliSecondsRemaining"], System.Globalization.CultureInfo.InvariantCulture) / 1000.0);
 
                 if (mission.Status == EntryStatus.Running && !mission.IsTreadeLimit)
                     StartCoroutine(this.StartProgressBetCR(mission));
@@ -235,7 +235,7 @@ public class MissionController : MissionControllerBase
                         {
                             // The cast to long comes before the division, so this is integer
                             // division and drops fractions, e.g. 4999 ms gives 4 s.
-                            trade.BetTimer = (long)(double.Parse(tradesJSON[i]["MiliSecondsRemaining"])) / 1000;
+                            trade.BetTimer = (long)(double.Parse(tradesJSON[i]["MiliSecondsRemaining"], System.Globalization.CultureInfo.InvariantCulture)) / 1000;
                             trade.BetOnPosition = tradesJSON[i]["StartValue"].AsFloat;
                             trade.Investment = tradesJSON[i]["Investment"].AsInt;
 

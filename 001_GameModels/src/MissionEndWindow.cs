@@ -178,7 +178,6 @@ public class MissionEndWindow : PopupBase
         Mentor mentor; string title; string imgUrl;
         int tmp = UnityEngine.Random.Range(1, 20);
         mentor = MonoSingleton<BackEnd>.instance.GetMentor(tmp.ToString());
-        title = "I made $" + _mission.Capital + " with "+mentor.Name+" trading"+placmentsComment;
         imgUrl = "https://media.example/facebook/fbPosts/mentor" + mentor.Id + ".png";
         if (Application.platform != RuntimePlatform.WebGLPlayer)
             GameAnalyticsSDK.Events.GA_Design.NewEvent("shareMissionClick:" + missionView.Mission.TradeCenterVM.Name + ":" + missionView.Mission.Id);
@@ -189,6 +188,7 @@ public class MissionEndWindow : PopupBase
             placmentsComment += ", " + AppData.instance.assets[item.AssetId].Title;
         }
         placmentsComment += ".";
+        title = "I made $" + _mission.Capital + " with "+mentor.Name+" trading"+placmentsComment;
         Uri imgUrlUri = new Uri(imgUrl);
         FB.ShareLink(new Uri("http://apps.facebook.com/" + FB.AppId),title, "Market Madness", imgUrlUri, s =>
         {

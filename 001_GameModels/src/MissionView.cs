@@ -58,6 +58,7 @@ public class MissionView : MissionViewBase {
 	private decimal PersonalCapital;
 	private float yVelocity;
 	private float yVelocity2;
+	private Coroutine progressCR;
 	public override void Start()
 	{
 		initLogo();
@@ -136,7 +137,7 @@ public class MissionView : MissionViewBase {
 			}
 			else
 			{
-				StartCoroutine(UpdateProgressCR());
+				progressCR = StartCoroutine(UpdateProgressCR());
 			}
 
 			
@@ -271,7 +272,7 @@ public class MissionView : MissionViewBase {
 				{
 					GA_Design.NewEvent("tutorial:Mission1:Step2_TradeZoom");
 				}
-				MarketMadnessGameView.instance.googleAnalytics.LogEvent("Tutorial", "Mission1", "radeZoom", 0);
+				MarketMadnessGameView.instance.googleAnalytics.LogEvent("Tutorial", "Mission1", "TradeZoom", 0);
 				graph.startTutorail();
 				tutorialStar.SetActive(false);
 			});
@@ -384,13 +385,12 @@ public class MissionView : MissionViewBase {
 	}
 	IEnumerator UpdateProgressCR()
 	{
-		// Runs until the label value equals the target exactly; the float round-trip through
-		// SmoothDamp has to land on the same decimal for the loop to end.
+		// Runs until SmoothDamp lands on the target, which the label then shows exactly.
 		while(_targetCapital != _currentCapital)
 		{
 			yield return new WaitForEndOfFrame();
 			var newCapital = Mathf.SmoothDamp((float)_currentCapital, (float)_targetCapital, ref yVelocity, smoothTime);
-			_currentCapital = (decimal)newCapital;
+			_currentCapital = newCapital == (float)_targetCapital ? _targetCapital : (decimal)(double)newCapital;
 			// "C0" formats as currency with no decimals in the current culture.
 			mentorCapitalLabel.text = _currentCapital.ToString("C0");
 			var newProgressValue = Mathf.SmoothDamp(levelProgressBar.value, _targetBarValue,ref yVelocity2,smoothTime2);
@@ -545,10 +545,13 @@ public class MissionView : MissionViewBase {
 				SetStars(0);
 				Mission.CurrStars = 0;
 			}
-			// Each change starts another smoothing coroutine, so several can run at once; each
-			// stops when the shown value reaches the target.
+			// Each change restarts the smoothing coroutine, which stops when the shown value
+			// reaches the target.
 			if (Mission.Status != EntryStatus.Open)
-				StartCoroutine(UpdateProgressCR());
+			{
+				if (progressCR != null) StopCoroutine(progressCR);
+				progressCR = StartCoroutine(UpdateProgressCR());
+			}
 
 			GraphView[] graphs = GraphContainer.GetComponentsInChildren<GraphView>();
 		foreach(GraphView graph in graphs)

@@ -52,8 +52,10 @@ public abstract class MissionViewBase : ViewBase {
 	/// _Challenge, so GetChallengeTwoWayValue and InitializeViewModel read from that child.
 	/// </summary>
 	public virtual void ChallengeChanged(ChallengeViewModel value) {
-		if (value == null)
+		if (value == null && _Challenge != null)
 			Destroy(_Challenge.gameObject);
+		if (value == null)
+			return;
 		if (_ChallengePrefab == null)
 			_Challenge = (ChallengeViewBase) InstantiateView(value);
 		else

@@ -140,5 +140,6 @@ public class RateUsLeaveDetails : PopupBase
         {
             resultLabel.text = www.error;
         }
+        www.Dispose();
     }
 }

@@ -22,6 +22,7 @@ public class RealLeadPage : MonoBehaviour
     /// this page's lifetime.
     /// </summary>
     int TryNumber = 4;
+    float? containerY;
     public void Show()
     {
         _webView.Show(false, UniWebViewTransitionEdge.None, 0.4f, null);
@@ -31,9 +32,10 @@ public class RealLeadPage : MonoBehaviour
         // 0.5.
         var scale = MarketMadnessGameView.instance.tradeCenter.width / 1830f;
         WebViewContainerGO.transform.localScale = Vector2.one * scale;
-        // Shifts the container by the height freed by scaling, e.g. scale 0.5 on a 200-high widget
-        // moves it up 100.
-        WebViewContainerGO.transform.localPosition = new Vector2(0, WebViewContainerGO.transform.localPosition.y + +((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
+        // Shifts the container from where it first stood by the height freed by scaling, e.g.
+        // scale 0.5 on a 200-high widget moves it up 100.
+        if (containerY == null) containerY = WebViewContainerGO.transform.localPosition.y;
+        WebViewContainerGO.transform.localPosition = new Vector2(0, containerY.Value + +((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
 
         WebViewContainerGO.SetActive(true);
 

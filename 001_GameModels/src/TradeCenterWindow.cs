@@ -126,12 +126,9 @@ public class TradeCenterWindow : MonoSingleton<TradeCenterWindow>
                 }
             }
 
-            // Returning here skips the grid layout and analytics below, so the lead prompt and
-            // missing reposition come together.
-            if (isWom != null && !AppData.instance.playerData.LeftLead && MarketMadnessGameView.instance.MarketMadnessGame.Player.TotalStarsCount < 4)
+            if (isWom != null && !AppData.instance.playerData.LeftLead && MarketMadnessGameView.instance.MarketMadnessGame.Player.TotalStarsCount < 4
+                && AppData.instance.ShowWelcomeLead)
             {
-                if (!AppData.instance.ShowWelcomeLead)
-                    return;
                 var apprv = MarketMadnessGameView.instance.ShowPopup<ApproveRegLead>();
                 apprv.Show(() =>
                 {

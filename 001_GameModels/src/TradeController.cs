@@ -17,8 +17,8 @@ public class TradeController : TradeControllerBase
     }
 
     /// <summary>
-    /// While a trade is open, its default stake follows mission capital. Capital 5000 gives 2500;
-    /// on decimal the /100*100 step only rounds when the value is already whole.
+    /// While a trade is open, its default stake follows mission capital, rounded down to hundreds:
+    /// capital 5000 gives 2500, 5500 gives 2700.
     /// </summary>
     public override void MissionCapitalProprtyChange(TradeViewModel trade, decimal arg)
     {
@@ -26,7 +26,7 @@ public class TradeController : TradeControllerBase
 
         if (trade.GraphState == EntryStatus.Open)
         {
-            trade.Investment = (trade.Mission.Capital / 2 / 100 * 100);
+            trade.Investment = (decimal.Truncate(trade.Mission.Capital / 2 / 100) * 100);
             // Trades in this trade center always use a stake of 1000.
             if (trade.Mission.TradeCenterVM.TradCenterId == "16d2afef-8261-472c-bc1a-68174ff82a96")
             {

@@ -108,7 +108,7 @@ public class WelcomeLead : PopupBase {
 			}
 
 			//send details to server
-			BackEnd.instance.SendWelcomeDetails(emailLabel.text,(AppData.instance.playerData.Name.Contains(" ")) ? AppData.instance.playerData.Name : firstNameLabel.text+" "+lastNameLabel.text,phoneToSend);
+			BackEnd.instance.SendWelcomeDetails(emailLabel.text,firstNameLabel.text+" "+lastNameLabel.text,phoneToSend);
 			MarketMadnessGameView.instance.LogEvent("Lead", "WelcomeSubmited",string.Empty);
 			Hide();
 		}));
@@ -128,7 +128,7 @@ public class WelcomeLead : PopupBase {
 	}
 
 	private bool IsValidEmail(string email){
-		return new System.Text.RegularExpressions.Regex(@"^(?!\.)(""([^""\r\\]|\\[""\r\\])*""|([-a-z0-9!#$%&'*+/=?^_`{|}~]|(?<!\.)\.)*)(?<!\.)@[a-z0-9][\w\.-]*[a-z0-9]\.[a-z][a-z\.]*[a-z]$").Match(email).Success;
+		return new System.Text.RegularExpressions.Regex(@"^(?!\.)(""([^""\r\\]|\\[""\r\\])*""|([-a-z0-9!#$%&'*+/=?^_`{|}~]|(?<!\.)\.)*)(?<!\.)@[a-z0-9][\w\.-]*[a-z0-9]\.[a-z][a-z\.]*[a-z]$", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Match(email).Success;
 	}
 	
 	private bool IsValidPhone(string phone){

@@ -659,7 +659,7 @@ namespace GameServer
             var ms = Mission(p, q);
             string sku = (string)seed["Settings"]["BuyTradeName"];
             if (!p.PaidSkus.Remove(sku)) throw new HttpError(402, "not paid");
-            var bundle = seed["Bundles"].AsArray().First(b => (string)b["GooglePlayId"] == "3_trades1");
+            var bundle = seed["Bundles"].AsArray().First(b => (string)b["GooglePlayId"] == sku);
             ms.ExtraTrades += (int)bundle["base"];
         }
 
@@ -698,7 +698,7 @@ namespace GameServer
             return new JsonArray(p.Arena.Select(t => (JsonNode)new JsonObject
             {
                 ["Id"] = "arena-" + t.AssetId, ["AssetId"] = t.AssetId, ["Investment"] = (long)t.Investment, ["Seconds"] = t.DurationMs / 1000,
-                ["MilisecondsRemaining"] = Math.Max(0, t.Placed + t.DurationMs - now), ["Direction "] = t.Dir,
+                ["MilisecondsRemaining"] = Math.Max(0, t.Placed + t.DurationMs - now), ["Direction"] = t.Dir,
                 ["StartValue"] = t.StartValue, ["EndValue"] = 0, ["Status"] = t.Status
             }).ToArray());
         }

@@ -16,6 +16,7 @@ public abstract class UITweener : MonoBehaviour
     int mDirection = 1;
 
     public void AddOnFinished(EventDelegate.Callback del) { onFinished.Add(new EventDelegate(del)); }
+    public void SetOnFinished(EventDelegate.Callback del) { onFinished.Clear(); AddOnFinished(del); }
 
     public void PlayForward() { mDirection = 1; enabled = true; }
 

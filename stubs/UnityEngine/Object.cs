@@ -134,6 +134,8 @@ namespace UnityEngine
             return Host.Start(this, routine);
         }
 
+        public void StopCoroutine(Coroutine routine) { routine.Stop(); }
+
         public void StopAllCoroutines()
         {
             foreach (var co in coroutines.ToList()) co.Stop();

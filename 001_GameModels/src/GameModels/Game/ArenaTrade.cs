@@ -13,9 +13,8 @@ namespace GameModels.Game
             Investment = json["Investment"].AsULong;
             Seconds = json["Seconds"].AsFloat;
             MilisecondsRemaining = json["MilisecondsRemaining"].AsLong;
-            // The key includes a trailing space; any value other than 1 becomes Down, including a
-            // missing key.
-            Bet = (json["Direction "].AsInt == 1) ? Bet.Up : Bet.Down;
+            // Any value other than 1 becomes Down, including a missing key.
+            Bet = (json["Direction"].AsInt == 1) ? Bet.Up : Bet.Down;
             StartValue = json["StartValue"].AsFloat;
             EndValue = json["EndValue"].AsFloat;
             Status = (EntryStatus)json["Status"].AsInt;

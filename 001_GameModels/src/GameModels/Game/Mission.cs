@@ -54,9 +54,8 @@ namespace GameModels.Game
             }
             set
             {
-                // Only the minutes part is checked, not the total, so 600000 ms (10 min) passes
-                // while 660000 ms throws; one hour plus a few seconds, 3605000 ms, also passes.
-                if (TimeSpan.FromMilliseconds(value).Minutes > 10)
+                // 600000 ms (10 min) passes while 660000 ms throws.
+                if (TimeSpan.FromMilliseconds(value).TotalMinutes > 10)
                 {
                     throw new Exception("The Mission is up to 10 minuts!!!!!!!!!");
                 }
