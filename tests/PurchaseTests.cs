@@ -90,11 +90,11 @@ public class PurchaseTests
         }
         Assert.InRange(left(), before - 5 - Math.Ceiling(clock.Elapsed.TotalSeconds), before - 5 - 4);
 
-        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "after-tutorial.json")));
-        seed["Base"] = Path.Combine(AppContext.BaseDirectory, "seed.json");
-        seed["SpecialOffer"]["timer"] = 3;
-        string shortOffer = Path.Combine(Path.GetTempPath(), "short-offer-" + Guid.NewGuid().ToString("N") + ".json");
-        File.WriteAllText(shortOffer, seed.ToJsonString());
+        string shortOffer = Lobby.Seed(seed =>
+        {
+            seed["Base"] = Path.Combine(AppContext.BaseDirectory, "seed.json");
+            seed["SpecialOffer"]["timer"] = 3;
+        }, "after-tutorial.json");
         game = StartTests.StartGame(out _, shortOffer);
         Assert.Contains("SpecialOffer/titleLabel", game.Run("show"));
         Assert.DoesNotContain("SpecialOffer/", game.Run("wait 4", "show"));

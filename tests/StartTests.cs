@@ -126,10 +126,10 @@ public static class Lobby
         return log.ToString();
     }
 
-    /// <summary>A seed file in the temp folder: the server's seed.json as the change leaves it.</summary>
-    public static string Seed(Action<JsonNode> change)
+    /// <summary>A seed file in the temp folder: the server's seed file given (seed.json by default) as the change leaves it.</summary>
+    public static string Seed(Action<JsonNode> change, string file = "seed.json")
     {
-        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        var seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, file)));
         change(seed);
         string path = Path.Combine(Path.GetTempPath(), "seed-" + Guid.NewGuid().ToString("N") + ".json");
         File.WriteAllText(path, seed.ToJsonString());
