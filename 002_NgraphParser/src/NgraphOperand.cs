@@ -110,12 +110,11 @@ namespace NgraphParser
         {
             get
             {
-                string alleDerivazioni = strValue;
                 // Numbers are formatted with the current culture, so 1.5 may read back as "1,5".
                 if (!isString)
-                    alleDerivazioni = numValue.ToString();
+                    return numValue.ToString();
 
-                return alleDerivazioni;
+                return strValue;
             }
         }
 
