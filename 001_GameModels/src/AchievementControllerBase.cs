@@ -16,7 +16,7 @@ public abstract class AchievementControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new AchievementViewModel ();
+		return new AchievementViewModel ();
 
 	}
 

@@ -77,7 +77,7 @@ public class ArenaController : ArenaControllerBase
         tweener.to = new Vector3(ratio, ratio, ratio);
         tweener.ResetToBeginning();
         tweener.PlayForward();
-        graphView.gameObject.transform.localPosition = (Vector2) new Vector2(0, 30);
+        graphView.gameObject.transform.localPosition = new Vector2(0, 30);
         graphView.ButonBetPowerUp.gameObject.SetActive(false);
         StartCoroutine(MonoSingleton<BackEnd>.instance.UpdateTradeValues(trades, 100));
         tradeViewModel.Mission._CapitalProperty.PropertyChanged += x => _CapitalProperty_PropertyChanged(x, tradeViewModel.Mission);

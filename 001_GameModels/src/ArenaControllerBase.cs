@@ -26,7 +26,7 @@ public abstract class ArenaControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new ArenaViewModel ();
+		return new ArenaViewModel ();
 
 	}
 

@@ -69,8 +69,8 @@ public class ArenaView : ArenaViewBase
             yield break;
         }
 
-        StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BottomLeftBannerUrl, Bunner, (int)Bunner.width, (int)Bunner.height));
-        StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].SmallLogoUrl, logo, (int)logo.width, (int)logo.height));
+        StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BottomLeftBannerUrl, Bunner, Bunner.width, Bunner.height));
+        StartCoroutine(MarketMadnessGameView.instance.initLogo(AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].SmallLogoUrl, logo, logo.width, logo.height));
         if (AppData.instance.RealMoneyLeadForms.ContainsKey("ArenaLeftSide"))
             RealLbl.text = AppData.instance.RealMoneyLeadForms["ArenaLeftSide"].BtnText;
     }

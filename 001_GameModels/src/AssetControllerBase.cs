@@ -23,7 +23,7 @@ public abstract class AssetControllerBase : Controller
 	public override ViewModel CreateEmpty ()	
 	{
 
-		return (ViewModel)new AssetViewModel ();
+		return new AssetViewModel ();
 
 	}
 

@@ -23,7 +23,7 @@ public abstract class FriendProfitControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new FriendProfitViewModel ();
+		return new FriendProfitViewModel ();
 
 	}
 

@@ -13,7 +13,7 @@ public abstract class HighscoreControllerBase : Controller
 
 	public override ViewModel CreateEmpty ()
 	{
-		return (ViewModel)new HighscoreViewModel();
+		return new HighscoreViewModel();
 	}
 
 	[Inject]

@@ -25,7 +25,7 @@ public abstract class HighscoreTableControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new HighscoreTableViewModel ();
+		return new HighscoreTableViewModel ();
 
 	}
 

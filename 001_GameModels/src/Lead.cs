@@ -93,7 +93,7 @@ public class Lead : PopupBase {
             GameAnalyticsSDK.Events.GA_Design.NewEvent("Lead:Opened");
         realMoneyLeadForm = RealMoneyLeadForm;
 
-        LeadFormType formType = RealMoneyLeadForm.FormType == LeadFormType.CTOption ? LeadFormType.WelcomeNameEmailPhone : (LeadFormType)RealMoneyLeadForm.FormType;
+        LeadFormType formType = RealMoneyLeadForm.FormType == LeadFormType.CTOption ? LeadFormType.WelcomeNameEmailPhone : RealMoneyLeadForm.FormType;
         string title = RealMoneyLeadForm.Title;
         string subTitle = RealMoneyLeadForm.SubTitle;
         MarketMadnessGameView.instance.StartCoroutine(MarketMadnessGameView.instance.initLogo(RealMoneyLeadForm.LogoUrl, logo, 672, 836));

@@ -24,7 +24,7 @@ public class LocationController : LocationControllerBase
         locationViewModel.ClientIconId = tradeCenter.ClientIconId;
         locationViewModel.Specialize = tradeCenter.Specialize;
         locationViewModel.MinimumStars = (int)tradeCenter.MinimumStars;
-        locationViewModel.RelevantGameState = (GameState) tradeCenter.RelevantGameState;
+        locationViewModel.RelevantGameState = tradeCenter.RelevantGameState;
         // A trade center counts as unlocked once it has any missions.
         locationViewModel.IsUnlocked = tradeCenter.Missions.Any();
         locationViewModel.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint) EntryStatus.Running);

@@ -223,7 +223,7 @@ public abstract partial class MarketMadnessGameViewBase : ViewBase
     /// item.
     /// </summary>
     public virtual ViewBase CreateLocationsView(LocationViewModel location){
-        return (ViewBase)InstantiateView(location);
+        return InstantiateView(location);
     }
 
     /// <summary>

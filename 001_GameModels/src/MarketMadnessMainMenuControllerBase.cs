@@ -30,7 +30,7 @@ public abstract class MarketMadnessMainMenuControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new MarketMadnessMainMenuViewModel ();
+		return new MarketMadnessMainMenuViewModel ();
 
 	}
 

@@ -19,7 +19,7 @@ public abstract class MentorQuoteControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new MentorQuoteViewModel ();
+		return new MentorQuoteViewModel ();
 
 	}
 

@@ -17,7 +17,7 @@ public abstract class ProviderDataControllerBase : Controller
 	public override ViewModel CreateEmpty ()
 	{
 
-		return (ViewModel)new ProviderDataViewModel ();
+		return new ProviderDataViewModel ();
 
 	}
 
