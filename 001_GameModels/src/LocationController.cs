@@ -51,7 +51,6 @@ public class LocationController : LocationControllerBase
     public override void GoToLocation(LocationViewModel location)
     {
         base.GoToLocation(location);
-        MarketMadnessGameViewModel marketMadnessGame = MarketMadnessGameController.instance.MarketMadnessGame;
         MarketMadnessGameController.instance.MarketMadnessGame.RunningGameState = RunningGameState.SelectMission;
         MonoSingleton<TradeCenterWindow>.instance.ShowWindowFor(location);
         // Analytics events are not sent on WebGL.

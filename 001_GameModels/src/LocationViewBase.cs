@@ -235,10 +235,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _Name,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Turning on two-way binding for Name without overriding this method makes the binding
 		// throw as soon as it reads the value.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -257,10 +256,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _IsUnlocked,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for IsUnlocked needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -279,10 +277,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _HasOpenTrade,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for HasOpenTrade needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -301,10 +298,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _TradCenterId,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for TradCenterId needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -323,10 +319,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _ClientIconId,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for ClientIconId needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -345,10 +340,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _Specialize,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for Specialize needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -367,10 +361,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _MinimumStars,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for MinimumStars needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -389,10 +382,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _RelevantGameState,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for RelevantGameState needs an override, because this base version
 		// always throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	
@@ -411,10 +403,9 @@ public abstract class LocationViewBase : ViewBase
 	{
 		//Override if you want to enable two way binding of _StarsString,
 		//This is useful if you are using input from a text box or something.
-		System.NotImplementedException notImplemented = new System.NotImplementedException();
 		// Two-way binding for StarsString needs an override, because this base version always
 		// throws.
-		throw notImplemented;
+		throw new System.NotImplementedException();
 	}
 
 	

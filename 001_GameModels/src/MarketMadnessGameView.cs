@@ -403,12 +403,10 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
         tradeCenter.alpha = 0;
         if (SpecialOfferGO)
             SpecialOfferGO.SetActive(false);
-        int topBarWidth = topBar.width;
 
         if (value == RunningGameState.SelectLocation)
         {
             ShowSpecialItemIfNeeded();
-            UIScrollView locationScrollview = locations.GetComponent<UIScrollView>();
             locations.alpha = 1;
             if (AppData.instance.CurrGameState.Current == GameState.Regular)
             {

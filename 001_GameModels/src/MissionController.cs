@@ -248,9 +248,7 @@ public class MissionController : MissionControllerBase
 
                             if (trade.GraphState == EntryStatus.Running)
                             {
-                                var tradeCopy = trade;
-
-                                StartCoroutine(TradeController.StartProgressBetCR(tradeCopy));
+                                StartCoroutine(TradeController.StartProgressBetCR(trade));
                             }
 
                         }
