@@ -856,7 +856,7 @@ public class GraphView : TradeViewBase
     IEnumerator animateDoubleInvest(decimal value)
     {
         // Ten steps of value/10. Example: 500 adds 50 every 0.08 s, for about 0.8 s in total.
-        var count = value / 10;
+        var step = value / 10;
         // Reads back the currency text written with "C0". Parsing relies on the current culture
         // and on the label holding a whole number.
         var oldInvestValue = (decimal)int.Parse(betValuelbl.text, NumberStyles.Currency);
@@ -864,7 +864,7 @@ public class GraphView : TradeViewBase
         for (int i = 0; i < 10; i++)
         {
             MasterAudio.PlaySound("collectMoney");
-            oldInvestValue += count;
+            oldInvestValue += step;
             betValuelbl.text = oldInvestValue.ToString("C0");
             yield return new WaitForSeconds(0.08f);
         }

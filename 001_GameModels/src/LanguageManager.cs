@@ -261,8 +261,8 @@ public class LanguageManager : MonoSingleton<LanguageManager>
     /// </summary>
     public string GetValue(string key)
     {
-        var var = (currentLanguage == Language.ar) ? ArabicFixer.Fix(TextValues[key]) : TextValues[key];
-        return var.Replace(@"\n", "\n");
+        var text = (currentLanguage == Language.ar) ? ArabicFixer.Fix(TextValues[key]) : TextValues[key];
+        return text.Replace(@"\n", "\n");
     }
 
     public string GetRandomQouteKey(bool won)
@@ -270,13 +270,11 @@ public class LanguageManager : MonoSingleton<LanguageManager>
         string key = null;
         // NGUITools.RandomRange includes both bounds, so every entry can be picked.
         var index = NGUITools.RandomRange(0, _qouteKeys.Length - 1);
-        var index2 = NGUITools.RandomRange(1, 3);
+        var variant = NGUITools.RandomRange(1, 3);
 
-        var temp = won ? "P" : "N";
-
-        // For example, index 0, won and index2 2 give "mentorBig PappyP2". The suffix number runs
-        // from 1 to 3.
-        key = _qouteKeys[index] + temp + index2;
+        // For example, index 0, won and variant 2 give "mentorBig PappyP2". The variant runs from
+        // 1 to 3.
+        key = _qouteKeys[index] + (won ? "P" : "N") + variant;
 
         return key;
     }

@@ -79,9 +79,9 @@ public class LobbyTopBar : PlayerViewBase
 		MarketMadnessGameView.instance.googleAnalytics.LogEvent("TopBar", "ProfileClicked", string.Empty, 0);
 	}
 
-	public void AddPersonalCapital(decimal oldCapital, decimal total,Action action = null)
+	public void AddPersonalCapital(decimal oldCapital, decimal value,Action action = null)
 	{
-		StartCoroutine(AddPersonalCapitalCR(oldCapital,total, action));
+		StartCoroutine(AddPersonalCapitalCR(oldCapital,value, action));
 	}
 
 	/// <summary>
@@ -95,13 +95,13 @@ public class LobbyTopBar : PlayerViewBase
 		if(action == null)
 			animationMoneyContainer.GetComponentsInChildren<TweenPosition>().ToList<TweenPosition>().ForEach(t=>t.enabled = true);
 		
-		decimal count = value/25;
+		decimal step = value/25;
 		
 		for(var i = 0; i<25; i++)
 		{
 			MasterAudio.PlaySound("Counter Loop");
 
-			oldCapital = oldCapital + count;
+			oldCapital = oldCapital + step;
 			MarketMadnessGameView.instance.MarketMadnessGame.Player.PersonalCapital = oldCapital;
 			yield return new WaitForSeconds(0.08f);
 		}

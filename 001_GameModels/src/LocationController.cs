@@ -36,12 +36,12 @@ public class LocationController : LocationControllerBase
             missionViewModel.MentorIconName = "mentor" + locationViewModel.ClientIconId;
             locationViewModel.Missions.Add(missionViewModel);
         }
-        int startsNum = 0;
-        locationViewModel.Missions.ToList().ForEach(m => { startsNum += m.Star; });
+        int starsNum = 0;
+        locationViewModel.Missions.ToList().ForEach(m => { starsNum += m.Star; });
         // Unlocked shows earned over possible, 3 per mission, e.g. 4/9 for three missions; locked
         // shows the stars needed.
         if (locationViewModel.IsUnlocked)
-            locationViewModel.StarsString = string.Format("{0}/{1}", startsNum, locationViewModel.Missions.Count * 3);
+            locationViewModel.StarsString = string.Format("{0}/{1}", starsNum, locationViewModel.Missions.Count * 3);
         else
             locationViewModel.StarsString = locationViewModel.MinimumStars.ToString();
             

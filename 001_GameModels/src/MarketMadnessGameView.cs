@@ -75,10 +75,10 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
         decimal oldCapital = instance.MarketMadnessGame.Player.PersonalCapital;
         // The gap is split into 25 equal steps, so going from 100 to 600 adds 20 per step; the
         // final assignment removes any rounding drift.
-        decimal count = (NewCapital - oldCapital) / 25;
+        decimal step = (NewCapital - oldCapital) / 25;
         for (int i = 0; i < 25; i++)
         {
-            instance.MarketMadnessGame.Player.PersonalCapital += count;
+            instance.MarketMadnessGame.Player.PersonalCapital += step;
             // The delay grows with the step number (0, 0.005, 0.01 seconds and so on), so the
             // count slows as it nears the target.
             yield return new WaitForSeconds(0.005f * i);
@@ -534,20 +534,20 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
             yield break;
         }
         
-        WWW url = new WWW(logoUrl);
-        yield return url;
-        if (string.IsNullOrEmpty(url.error))
+        WWW www = new WWW(logoUrl);
+        yield return www;
+        if (string.IsNullOrEmpty(www.error))
         {
             // The new texture is attached before loading the image, so the widget shows it as soon
             // as it is filled; the cache stores that same texture.
-            Texture2D textFb2 = new Texture2D(Width, Height, url.texture.format, false);
-            LogoTexture.mainTexture = textFb2;
+            Texture2D logo = new Texture2D(Width, Height, www.texture.format, false);
+            LogoTexture.mainTexture = logo;
 
-            url.LoadImageIntoTexture(textFb2);
+            www.LoadImageIntoTexture(logo);
             AppData.instance.LogoTextures[logoUrl] = new UITexture();
             AppData.instance.LogoTextures[logoUrl].mainTexture = LogoTexture.mainTexture;
         }
-        url.Dispose();
+        www.Dispose();
     }
 
     public void OpenLeadPage(string btnId)
@@ -568,8 +568,8 @@ public class MarketMadnessGameView : MarketMadnessGameViewBase
         }
         else
         {
-            GameObject lobjCamera = NGUITools.AddChild(instance.gameObject, (GameObject)Resources.Load("Lead"));
-            Lead leadScript = lobjCamera.GetComponent<Lead>();
+            GameObject leadObject = NGUITools.AddChild(instance.gameObject, (GameObject)Resources.Load("Lead"));
+            Lead leadScript = leadObject.GetComponent<Lead>();
             leadScript.Show(lead);
         }
     }

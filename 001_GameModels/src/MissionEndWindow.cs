@@ -150,8 +150,8 @@ public class MissionEndWindow : PopupBase
             }
         }
         missionView.buttonBackClick();
-        int withKey = PlayerPrefs.GetInt("RateUs", 0);
-        MarketMadnessGameView.instance.ShowRateUsPopUp = withKey == 0 && missionView.Mission.Id == missionView.Mission.TradeCenterVM.Missions.Count-1;
+        int rateUs = PlayerPrefs.GetInt("RateUs", 0);
+        MarketMadnessGameView.instance.ShowRateUsPopUp = rateUs == 0 && missionView.Mission.Id == missionView.Mission.TradeCenterVM.Missions.Count-1;
     }
 
     public void MissionEndTrayAgainButtonClicked()
@@ -176,8 +176,8 @@ public class MissionEndWindow : PopupBase
     {
         string placmentsComment = string.Empty;
         Mentor mentor; string title; string imgUrl;
-        int tmp = UnityEngine.Random.Range(1, 20);
-        mentor = MonoSingleton<BackEnd>.instance.GetMentor(tmp.ToString());
+        int mentorId = UnityEngine.Random.Range(1, 20);
+        mentor = MonoSingleton<BackEnd>.instance.GetMentor(mentorId.ToString());
         imgUrl = "https://media.example/facebook/fbPosts/mentor" + mentor.Id + ".png";
         if (Application.platform != RuntimePlatform.WebGLPlayer)
             GameAnalyticsSDK.Events.GA_Design.NewEvent("shareMissionClick:" + missionView.Mission.TradeCenterVM.Name + ":" + missionView.Mission.Id);

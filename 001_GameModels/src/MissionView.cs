@@ -372,12 +372,12 @@ public class MissionView : MissionViewBase {
 		
 		// Example: a target of 1000 gives steps of 40. Decimal division can leave a remainder, so
 		// the total can end just off the target.
-		decimal count = _targetCapital/25;
+		decimal step = _targetCapital/25;
 		Mission.Capital = 0;
 		
 		for(var i = 0; i < 25; i++)
 		{
-			Mission.Capital = Mission.Capital + count;
+			Mission.Capital = Mission.Capital + step;
 			yield return new WaitForSeconds(0.08f);
 		}
 		
@@ -442,11 +442,11 @@ public class MissionView : MissionViewBase {
 		// set.
 		if(!AppData.instance.RealMoneyLeadForms.ContainsKey("lead_lobby_mission_LeftSide"))
 			return;
-		string logoName =AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].SmallLogoUrl;
-		StartCoroutine(MarketMadnessGameView.instance.initLogo(logoName, LogoTexture, 210, 105));
-		string logoName2 =AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BottomLeftBannerUrl;
+		string logoUrl =AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].SmallLogoUrl;
+		StartCoroutine(MarketMadnessGameView.instance.initLogo(logoUrl, LogoTexture, 210, 105));
+		string bannerUrl =AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BottomLeftBannerUrl;
 		
-		StartCoroutine(MarketMadnessGameView.instance.initLogo(logoName2, BottomLeftBannerTexture, 278, 316));
+		StartCoroutine(MarketMadnessGameView.instance.initLogo(bannerUrl, BottomLeftBannerTexture, 278, 316));
 		
 		RealLbl.text = AppData.instance.RealMoneyLeadForms["lead_lobby_mission_LeftSide"].BtnText;
 	}

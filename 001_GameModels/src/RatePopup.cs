@@ -31,10 +31,10 @@ internal class RatePopup : PopupBase
     public void Rate()
     {
         // Counts stars with alpha above zero as the chosen rating.
-        var i = stars.ToList().Where(g => g.alpha > 0).Count();
+        var rating = stars.ToList().Where(g => g.alpha > 0).Count();
         // Only a full five-star rating on Android goes to the store page. Every other case asks
         // for details instead.
-        if (i == 5 && Application.platform == RuntimePlatform.Android)
+        if (rating == 5 && Application.platform == RuntimePlatform.Android)
         {
             Application.OpenURL("market://details?id=com.MarketMadness.Game");
             Hide();

@@ -45,23 +45,23 @@ public class StoreView : PopupBase
         // The store never fills or opens on WebGL.
         if (Application.platform == RuntimePlatform.WebGLPlayer)
             return;
-        List<ItemsBundle> ItemsBundle = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.PowerUp && item.ShowInShop).ToList();
+        List<ItemsBundle> powerUpBundles = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.PowerUp && item.ShowInShop).ToList();
         // Slot i takes the i-th matching bundle, so there must be at least as many shop bundles of
         // the type as slots, or indexing throws.
         for (int i = 0; i < PowerUpBundle.Count(); i++)
         {
             var item = ((BundelItemView)PowerUpBundle[i].GetComponent(typeof(BundelItemView)));
-            item.Item = ItemsBundle[i];
+            item.Item = powerUpBundles[i];
             // Every slot shares the callback passed to Show(Action); a bare Show leaves whatever
             // was set before.
             item.action = action;
         }
 
-        List<ItemsBundle> ItemsBundle2 = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.MadCoins && item.ShowInShop).ToList();
+        List<ItemsBundle> coinBundles = AppData.instance.ItemsBundle.Where(item => item.StoreType == BundleStoreType.MadCoins && item.ShowInShop).ToList();
         for (int i = 0; i < CoinsBundleSprite.Count(); i++)
         {
             var item = ((BundelItemView)CoinsBundleSprite[i].GetComponent(typeof(BundelItemView)));
-            item.Item = ItemsBundle2[i];
+            item.Item = coinBundles[i];
             item.action = action;
         }
 

@@ -9,13 +9,13 @@ namespace GameModels.Game
     /// </summary>
     public class Arena
     {
-        public Arena(string x)
+        public Arena(string json)
         {
             OffersAsset = new Dictionary<string, List<Asset>>();
             Assets = new Dictionary<string, Asset>();
            
-            JSONNode node = JSON.Parse(x)["Assets"]["Data"];
-            JSONNode tradesNode = JSON.Parse(x)["Trades"];
+            JSONNode node = JSON.Parse(json)["Assets"]["Data"];
+            JSONNode tradesNode = JSON.Parse(json)["Trades"];
 
             List<string> tradeAssetIds = new List<string>();
             for (int i = 0; i < tradesNode.Count; i++)
