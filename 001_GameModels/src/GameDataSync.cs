@@ -791,7 +791,7 @@ public class GameDataSync : ViewComponent  {
 		// Assigned outright, unlike the loop, so a location whose response has no missions is
 		// locked again here.
 		tradeCenterVM.IsUnlocked = tradeCenter.Missions.Any();
-		tradeCenterVM.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == 2);
+		tradeCenterVM.HasOpenTrade = tradeCenter.Missions.Any(m => m.Status == (uint)EntryStatus.Open);
 
 		// There is no score cut-off here, so every mission in the response is merged.
 		foreach(GameModels.Game.Mission mission in tradeCenter.Missions)

@@ -416,7 +416,7 @@ public class GraphView : TradeViewBase
             case EntryStatus.Open:
                 // Arena trades reset the bet as soon as the graph reopens instead of moving the
                 // label.
-                if (Trade.Mission.TradeCenterVM.TradCenterId == "16d2afef-8261-472c-bc1a-68174ff82a96")
+                if (IsArenaTrade)
                 {
                     ExecuteResetBet();
                     break;
@@ -548,7 +548,7 @@ public class GraphView : TradeViewBase
         ExecuteSelectBet(bet);
         // Arena trades keep the buttons and skip the per-bet power-up reset, but still record a
         // start marker below.
-        if (Trade.Mission.TradeCenterVM.TradCenterId != "16d2afef-8261-472c-bc1a-68174ff82a96")
+        if (!IsArenaTrade)
         {
             buttonBetUp.gameObject.SetActive(false);
             buttonBetDown.gameObject.SetActive(false);

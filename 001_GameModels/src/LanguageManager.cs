@@ -140,7 +140,7 @@ public class LanguageManager : MonoSingleton<LanguageManager>
                 // Any device language without a translation here falls back to English.
                 default:
                 case SystemLanguage.Unknown:
-                    currentLanguage = Language.en;
+                    currentLanguage = DefaultLanguage;
                     break;
             }
             PlayerPrefs.SetInt("Language", (int)currentLanguage);

@@ -35,7 +35,7 @@ public class RealLeadPage : MonoBehaviour
         // Shifts the container from where it first stood by the height freed by scaling, e.g.
         // scale 0.5 on a 200-high widget moves it up 100.
         if (containerY == null) containerY = WebViewContainerGO.transform.localPosition.y;
-        WebViewContainerGO.transform.localPosition = new Vector2(0, containerY.Value + +((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
+        WebViewContainerGO.transform.localPosition = new Vector2(0, containerY.Value + ((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
 
         WebViewContainerGO.SetActive(true);
 
@@ -51,7 +51,7 @@ public class RealLeadPage : MonoBehaviour
         yield return new WaitForSeconds(1);
         var scale = MarketMadnessGameView.instance.tradeCenter.width / 1830f;
         WebViewContainerGO.transform.localScale = Vector2.one * scale;
-        WebViewContainerGO.transform.localPosition = new Vector2(0, WebViewContainerGO.transform.localPosition.y + 5 + +((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
+        WebViewContainerGO.transform.localPosition = new Vector2(0, WebViewContainerGO.transform.localPosition.y + 5 + ((1 - scale) * WebViewContainerGO.GetComponent<UIWidget>().height));
     }
 
     public void Hide()

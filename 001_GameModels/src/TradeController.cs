@@ -108,7 +108,7 @@ public class TradeController : TradeControllerBase
         // Sets Running and then Open, so a change is raised even when the state was already Open.
         trade.GraphState = EntryStatus.Running;
 		trade.GraphState = EntryStatus.Open;
-        decimal MoneyToAdd = new decimal(0);
+        decimal MoneyToAdd = 0;
         var won = ((bet == Bet.Up && trade.LastValue > BetOnPosition)
             || (bet == Bet.Down && trade.LastValue < BetOnPosition));
         EntryStatus status;
