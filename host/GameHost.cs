@@ -1,8 +1,8 @@
 // The host: does Unity's part for the game and no more. It builds the two scenes the code loads
 // (scene 0, the loader, and "Game") and the prefabs it loads by name, as the scene and prefab files
 // would hold them, loads scene 0, drives the engine stand-in's frame loop and hands typed player
-// input to the objects. Inspector references that no job depends on get blank placeholders of
-// their type (a child named after the field).
+// input to the objects. Inspector references that nothing the game does depends on get blank
+// placeholders of their type (a child named after the field).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
