@@ -25,7 +25,7 @@ namespace UnityEngine
             get { return PlayerPrefs.folder; }
             set { PlayerPrefs.folder = value; PlayerPrefs.Reload(); }
         }
-        /// <summary>Where Resources.Load finds text files; by default the first 001_GameModels/Resources above the program.</summary>
+        /// <summary>Where Resources.Load finds text files; by default the first GameModels/Resources above the program.</summary>
         public static string ResourcesFolder = FindResources();
         /// <summary>Set by Application.Quit; Run stops on it.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                var path = Path.Combine(dir.FullName, "001_GameModels", "Resources");
+                var path = Path.Combine(dir.FullName, "GameModels", "Resources");
                 if (Directory.Exists(path)) return path;
             }
             return null;
